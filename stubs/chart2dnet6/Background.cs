@@ -1,0 +1,53 @@
+// Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
+// the calls that this repository makes, not from the library itself.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace com.ixnerel.chart2dnet6
+{
+    /// <summary>
+    /// Fills the plot area of its scale (type FULL_FRAME) or the whole view (any other type:
+    /// GRAPH_BACKGROUND, FULL_BORDER) with the fill colour, outlined with the line colour when
+    /// the line width is above zero.
+    /// </summary>
+    public partial class Background : GraphObj
+    {
+        internal int backgroundType;
+
+        public Background(WorkingCoordinates transform, int bgtype, Color c)
+        {
+            ChartObjScale = transform as PhysicalCoordinates;
+            backgroundType = bgtype;
+            ChartObjAttributes = new ChartAttribute(c, 1, DashStyle.Solid, c);
+            // A whole-view background is drawn before everything else, the 3-D face plates
+            // (ZOrder 10) included; a plot-area background is drawn over the face plates.
+            if (bgtype != Background.FULL_FRAME)
+                ZOrder = 0;
+        }
+
+        public override void Draw(Graphics g2)
+        {
+            if (GetChartObjEnable() != GraphObj.ENABLE)
+                return;
+            PrePlot(g2);
+            Rectangle2D r;
+            if (backgroundType == Background.FULL_FRAME)
+                r = ChartObjScale.GetGraphRect();
+            else
+                r = ChartObjScale.GetUserViewport();
+            RectangleF rf = r.GetRectangleF();
+            using (SolidBrush brush = new SolidBrush(FillColor))
+                g2.FillRectangle(brush, rf);
+            double w = LineWidth * ResizeMultiplier;
+            if (w > 0)
+            {
+                using (Pen pen = new Pen(LineColor, (float)w))
+                    g2.DrawRectangle(pen, rf.X + (float)w / 2, rf.Y + (float)w / 2, rf.Width - (float)w, rf.Height - (float)w);
+            }
+        }
+    }
+}

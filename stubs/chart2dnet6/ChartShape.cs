@@ -1,0 +1,74 @@
+// Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
+// the calls that this repository makes, not from the library itself.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace com.ixnerel.chart2dnet6
+{
+    /// <summary>
+    /// An outline (a GraphicsPath about its own origin, in the units of the shape coordinate
+    /// system) placed with its origin on the object's location and turned counter-clockwise by
+    /// the shape rotation, then filled and outlined through the scale.
+    /// </summary>
+    public class ChartShape : GraphObj
+    {
+        internal GraphicsPath shapeObj = new GraphicsPath();
+        internal int shapeCoordsType = ChartObj.DEV_POS;
+        internal double shapeRotation = 0.0;
+
+        public ChartShape(PhysicalCoordinates transform)
+        {
+            SetChartObjScale(transform);
+        }
+
+        /// <summary>
+        /// Draws the shape, building it in path (which is left holding the drawn outline).
+        /// </summary>
+        public void DrawShape(Graphics g2, GraphicsPath path)
+        {
+            PrePlot(g2);
+            path.Reset();
+            path.AddPath(shapeObj, false);
+            Point2D p = GetLocation(ChartObj.DEV_POS);
+            using (Matrix m = new Matrix())
+            {
+                m.Translate((float)p.X, (float)p.Y);
+                m.Rotate((float)-shapeRotation);
+                if (shapeCoordsType != ChartObj.DEV_POS)
+                {
+                    Dimension unit = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, new Dimension(1, 1), shapeCoordsType);
+                    m.Scale((float)Math.Abs(unit.Width), (float)Math.Abs(unit.Height));
+                }
+                path.Transform(m);
+            }
+            ChartObjScale.SetCurrentAttributes(ChartObjAttributes);
+            ChartObjScale.DrawFillPath(g2, path);
+        }
+
+        public override void Draw(Graphics g2)
+        {
+            if (GetChartObjEnable() != GraphObj.ENABLE)
+                return;
+            DrawShape(g2, ThePath ?? new GraphicsPath());
+        }
+
+        public void SetShapeCoordsType(int t)
+        {
+            shapeCoordsType = t;
+        }
+
+        public void SetShapeObj(GraphicsPath shape)
+        {
+            shapeObj = shape;
+        }
+
+        public void SetShapeRotation(double degrees)
+        {
+            shapeRotation = degrees;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+// Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
+// the calls that this repository makes, not from the library itself.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace com.ixnerel.chart2dnet6
+{
+    /// <summary>
+    /// Plot of one SimpleDataset (TheDataset); the kinds derived from it say how the points are
+    /// drawn.
+    /// </summary>
+    public class SimplePlot : ChartPlot
+    {
+        public void SetDataset(SimpleDataset ds) { TheDataset = ds; }
+        public SimpleDataset TheDataset { get; set; }
+
+        public override ChartDataset GetDataset() { return TheDataset; }
+
+        /// <summary>
+        /// Nearest data point to testpoint (physical coordinates), measured in pixels; the mode
+        /// is not told apart here.
+        /// </summary>
+        public override bool CalcNearestPoint(Point2D testpoint, int nmode, NearestPointData nearestpoint)
+        {
+            if (nearestpoint != null)
+                nearestpoint.NearestPointValid = false;
+            SimpleDataset ds = TheDataset;
+            if (ds == null)
+                return false;
+            return FindNearest(testpoint, ds.NumberDatapoints, ds.GetXDataValue, ds.GetYDataValue, 0, nearestpoint);
+        }
+
+        /// <summary>
+        /// Whether the plot can draw now: enabled, with a scale and a dataset.
+        /// </summary>
+        internal bool CanDraw(Graphics g2)
+        {
+            return g2 != null && GetChartObjEnable() == GraphObj.ENABLE && ChartObjScale != null && TheDataset != null;
+        }
+    }
+}

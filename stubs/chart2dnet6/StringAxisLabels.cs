@@ -1,0 +1,49 @@
+// Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
+// the calls that this repository makes, not from the library itself.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace com.ixnerel.chart2dnet6
+{
+    /// <summary>
+    /// Labels taken from a list of strings: label number index shows string number index (an
+    /// empty text where the list has none).
+    /// </summary>
+    public class StringAxisLabels : AxisLabels
+    {
+        internal ArrayList axisLabelStrings = new ArrayList();
+
+        public StringAxisLabels() { }
+
+        internal override void CopyLabel(ChartText source)
+        {
+            if (source is StringAxisLabels)
+                axisLabelStrings = (ArrayList)((StringAxisLabels)source).axisLabelStrings.Clone();
+        }
+
+        internal override void CloneInternals()
+        {
+            base.CloneInternals();
+            axisLabelStrings = (ArrayList)axisLabelStrings.Clone();
+        }
+
+        /// <summary>
+        /// Puts the text of label number index into label.
+        /// </summary>
+        public void FormatAxisLabel(ChartText label, int index)
+        {
+            label.TextString = LabelText(0, index);
+        }
+
+        internal override string LabelText(double v, int index)
+        {
+            if (index >= 0 && index < axisLabelStrings.Count && axisLabelStrings[index] != null)
+                return axisLabelStrings[index].ToString();
+            return "";
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
+// the calls that this repository makes, not from the library itself.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace com.ixnerel.chart2dnet6
+{
+    /// <summary>
+    /// A SimpleDataset whose x values are times in milliseconds (ChartCalendar.GetCalendarMsecs).
+    /// </summary>
+    public class TimeSimpleDataset : SimpleDataset
+    {
+        /// <summary>A named dataset of n points (0 for an empty one).</summary>
+        public TimeSimpleDataset(string name, int n)
+        {
+            dataName = name;
+            ResizeBuffers(n);
+        }
+    }
+}
