@@ -40,6 +40,25 @@ namespace com.ixnerel.rtgraphnet6
       internal Rectangle2D frameRect = new Rectangle2D(0,0,0,0);
       /// <summary> The 3D Effect light side. Property <see cref="LightMode"/> </summary>
       internal int lightMode = 1;
+      /// <summary> No lighting: every side is shaded dark. </summary>
+      public const int NO_LIGHTING = 0;
+      /// <summary> Light from the top and left, the default. See <see cref="LightMode"/>. </summary>
+      public const int LIGHTING_FROM_UPPER_LEFT = 1;
+      public const int LIGHTING_FROM_UPPER_LEFT_OUT = 2;
+      public const int LIGHTING_FROM_BOTTOM_RIGHT = 3;
+      public const int LIGHTING_FROM_BOTTOM_RIGHT_OUT = 4;
+      public const int LIGHTING_FROM_BOTTOM_LEFT = 5;
+      public const int LIGHTING_FROM_UPPER_RIGHT = 6;
+      public const int AMBIENT = 7;
+      public const int SHADOW = 8;
+      /// <summary> Side ids and the two shades that Calc3DColor maps them to. </summary>
+      private const int TOP = 0;
+      private const int BOTTOM = 1;
+      private const int LEFT = 2;
+      private const int RIGHT = 3;
+      private const int LIGHT = 0;
+      private const int DARK = 1;
+      private const int RT3DFRAME = 5390;
       /// <summary>
       /// Side thickness at which drawing switches from stacked one-pixel lines to a filled
       /// trapezoid. A width of 4 takes the line path, a width of 5 or more takes the polygon path.
@@ -93,7 +112,7 @@ namespace com.ixnerel.rtgraphnet6
          // PrimaryColor, so these values only matter until the first draw.
          highlightAttribute = new ChartAttribute(initFillColor, 1.0, System.Drawing.Drawing2D.DashStyle.Solid, RT3DFrame.CalcHighlightColor(initFillColor));
          shadowAttribute = new ChartAttribute(initFillColor, 1.0, System.Drawing.Drawing2D.DashStyle.Solid, RT3DFrame.CalcShadowColor(initFillColor));
-  		   ChartObjType = ChartObj.RT3DFRAME;
+  		   ChartObjType = RT3DFRAME;
     		// A position type of 0 is passed to ConvertRect in Draw. The four-argument constructor
     		// is the only constructor that changes it.
     		PositionType = 0;
@@ -503,7 +522,7 @@ namespace com.ixnerel.rtgraphnet6
          // conversion, and it is restored at the end.
          double saveLineWidth = LineWidth;
          // A disabled object returns before any state changes, so there is nothing to restore.
-         if(GetChartObjEnable() != YES)
+         if(GetChartObjEnable() != ChartObj.ENABLE)
 				return;
 			PrePlot(g2);
 			// Width 1 is used while converting and filling the rectangle. The saved width, scaled

@@ -20,6 +20,15 @@ namespace com.ixnerel.rtgraphnet6
     public class RTAlarmIndicator : GraphObj
     {
         /// <summary>
+        /// AlarmIndicatorMode values, see <see cref="AlarmIndicatorMode"/>.
+        /// </summary>
+        public const int RT_ALARM_NONE = 0;
+        public const int RT_ALARM_SYMBOLS = 1;
+        public const int RT_ALARM_BARLINE = 2;
+        public const int RT_ALARM_BACKGROUND = 3;
+        private const int RT_AlarmIndicator = 5220;
+
+        /// <summary>
         /// Method that determines the validity of the RTAlarmIndicator. If errors are found the return value
         /// specifies the error (see <see cref="ErrorMessages.ErrorMessage(int)"/>)
         /// </summary>
@@ -33,9 +42,9 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         private void InitDefaults()
         {
-            ChartObjType = RTGraphObjTypes.RT_AlarmIndicator;
-            ChartObjClipping = DrawingControl.SET_CLIPPING_ON;
-            PositionType = CoordinateSystem.CHART_POS_USER;
+            ChartObjType = RT_AlarmIndicator;
+            ChartObjClipping = ChartObj.PLOT_AREA_CLIPPING;
+            PositionType = ChartObj.PHYS_POS;
         }
 
         /// <summary>
@@ -54,7 +63,7 @@ namespace com.ixnerel.rtgraphnet6
         /// <summary>
         /// Draw dispatches on this mode. Values outside the four known modes draw nothing.
         /// </summary>
-        internal int alarmIndicatorMode = AlarmIndicatorTypes.RT_ALARM_SYMBOLS;
+        internal int alarmIndicatorMode = RT_ALARM_SYMBOLS;
 
         /// <summary>
         /// Creates a new RTAlarmIndicator using the current locaiton.
@@ -132,9 +141,9 @@ namespace com.ixnerel.rtgraphnet6
             pv.SortAlarmObjectsByValue();
             RTSymbol symbol;
             ArrayList alarmList = pv.AlarmList;
-            // Vertical bars or swapped coordinates put the value axis on x, so limits are marked
+            // Horizontal bars or swapped coordinates put the value axis on x, so limits are marked
             // along x instead of y.
-            bool horizInd = primaryPlot.BarOrient == PlotOrientType.RT_BAR_VERTICAL ||
+            bool horizInd = primaryPlot.BarOrient == ChartObj.HORIZ_DIR ||
                             primaryPlot.GetCoordinateSwap();
             for (int ix = 0; ix < alarmList.Count; ix++) {
                 RTAlarm ra = (RTAlarm)alarmList[ix];
@@ -150,13 +159,13 @@ namespace com.ixnerel.rtgraphnet6
                         newAttrib.SetColor(ra.AlarmSymbolColor);
                         newAttrib.SetFillFlag(true);
                         newAttrib.SetFillColor(ra.AlarmSymbolColor);
-                        if (ra.AlarmType == AlarmTypes.RT_ALARM_TOP) {
-                            symboltype = SymbolType.RT_ARROW_UP;
+                        if (ra.AlarmType == RTAlarm.LOW_VALUE_ALARM) {
+                            symboltype = 7; // up arrow
                         }
-                        else if (ra.AlarmType == AlarmTypes.RT_ALARM_BOTTOM) {
-                            symboltype = SymbolType.RT_ARROW_DOWN;
-                        } else if (ra.AlarmType == AlarmTypes.RT_ALARM_MIDDLE) {
-                            symboltype = SymbolType.RT_ARROW_UPDOWN;
+                        else if (ra.AlarmType == RTAlarm.HIGH_VALUE_ALARM) {
+                            symboltype = 9; // down arrow
+                        } else if (ra.AlarmType == 3) {
+                            symboltype = 8; // up-down arrow
                         } else {
                             // bad type, skip over it.
                             continue;
@@ -165,7 +174,7 @@ namespace com.ixnerel.rtgraphnet6
                         // The symbol sits at the limit value on x, pinned to the top end of the y
                         // scale.
                         symbol.SetLocation(xp_value, ChartObjScale.GetStop(PhysicalCoordinates.YAXIS));
-                        symbol.SetChartObjClipping(DrawingControl.SET_CLIPPING_ON);
+                        symbol.SetChartObjClipping(ChartObj.PLOT_AREA_CLIPPING);
                         alarmLimitSymbols.Add(symbol);
                     }
                     else {
@@ -175,13 +184,13 @@ namespace com.ixnerel.rtgraphnet6
                         newAttrib.SetColor(ra.AlarmSymbolColor);
                         newAttrib.SetFillFlag(true);
                         newAttrib.SetFillColor(ra.AlarmSymbolColor);
-                        if (ra.AlarmType == AlarmTypes.RT_ALARM_TOP) {
-                            symboltype = SymbolType.RT_ARROW_RIGHT;
+                        if (ra.AlarmType == RTAlarm.LOW_VALUE_ALARM) {
+                            symboltype = 4; // right arrow
                         }
-                        else if (ra.AlarmType == AlarmTypes.RT_ALARM_BOTTOM) { 
-                            symboltype = SymbolType.RT_ARROW_LEFT;
-                        } else if (ra.AlarmType == AlarmTypes.RT_ALARM_MIDDLE) {
-                            symboltype = SymbolType.RT_ARROW_LEFTRIGHT;
+                        else if (ra.AlarmType == RTAlarm.HIGH_VALUE_ALARM) { 
+                            symboltype = 6; // left arrow
+                        } else if (ra.AlarmType == 3) {
+                            symboltype = 5; // left-right arrow
                         } else {
                             // bad type, skip over it.
                             continue;
@@ -190,7 +199,7 @@ namespace com.ixnerel.rtgraphnet6
                         // The symbol sits at the limit value on y, pinned to the right end of the
                         // x scale.
                         symbol.SetLocation(ChartObjScale.GetStop(PhysicalCoordinates.XAXIS), yp_value);
-                        symbol.SetChartObjClipping(DrawingControl.SET_CLIPPING_ON);
+                        symbol.SetChartObjClipping(ChartObj.PLOT_AREA_CLIPPING);
                         alarmLimitSymbols.Add(symbol);
                     }
                 }
@@ -204,14 +213,14 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         private void AutoInitRTBarAlarmAreas(Graphics g2) {
             double plotStartpos = 0, plotStoppos = 0;
-            if (alarmIndicatorMode == AlarmIndicatorTypes.RT_ALARM_NONE) {
+            if (alarmIndicatorMode == RT_ALARM_NONE) {
                 return;
             }
             // For RTBarPlot types show the region taht is above or below the alarm limit value. 
             RTProcessVar pv = primaryPlot.GetRTProcessVar();
             pv.SortAlarmObjectsByValue();
             ArrayList alarmList = pv.AlarmList;
-            bool horizInd = primaryPlot.BarOrient == PlotOrientType.RT_BAR_VERTICAL ||
+            bool horizInd = primaryPlot.BarOrient == ChartObj.HORIZ_DIR ||
                             primaryPlot.GetCoordinateSwap();
             for (int ix = 0; ix < alarmList.Count; ix++) {
                 RTAlarm ra = (RTAlarm)alarmList[ix];
@@ -225,7 +234,7 @@ namespace com.ixnerel.rtgraphnet6
                     newAttrib.SetColor(ra.AlarmSymbolColor);
                     newAttrib.SetFillFlag(true);
                     newAttrib.SetFillColor(alarmcolor);
-                    if (ra.AlarmType == AlarmTypes.RT_ALARM_TOP) {
+                    if (ra.AlarmType == RTAlarm.LOW_VALUE_ALARM) {
 
                         // A top alarm shades from the axis minimum, or from the previous band's
                         // end, up to its own limit. With limits 20 and 80 on axis 0..100, a top
@@ -236,7 +245,7 @@ namespace com.ixnerel.rtgraphnet6
                             plotStartpos = plotStoppos;
                         plotStoppos = val;
                     }
-                    else if (ra.AlarmType == AlarmTypes.RT_ALARM_BOTTOM) {
+                    else if (ra.AlarmType == RTAlarm.HIGH_VALUE_ALARM) {
                         // A bottom alarm shades from its limit up to the next limit, or to the
                         // axis maximum if it is last. For example, a bottom alarm at 80 that is
                         // last shades 80..100.
@@ -250,7 +259,7 @@ namespace com.ixnerel.rtgraphnet6
                         }
 
 
-                    } else if (ra.AlarmType == AlarmTypes.RT_ALARM_NONE) {
+                    } else if (ra.AlarmType == 0) {
                         // fill from previous alarm point to the next alarm point.
                         if (ix == 0) {
                             plotStartpos = primaryAxis.GetAxisMin();
@@ -288,14 +297,14 @@ namespace com.ixnerel.rtgraphnet6
         }
 
         private void AutoInitRTBarAlarmLines(Graphics g2) {
-            if (alarmIndicatorMode == AlarmIndicatorTypes.RT_ALARM_NONE) {
+            if (alarmIndicatorMode == RT_ALARM_NONE) {
                 return;
             }
             // Draw a line at each alarm limit value. 
             RTProcessVar pv = primaryPlot.GetRTProcessVar();
             pv.SortAlarmObjectsByValue();
             ArrayList alarmList = pv.AlarmList;
-            bool horizInd = primaryPlot.BarOrient == PlotOrientType.RT_BAR_VERTICAL ||
+            bool horizInd = primaryPlot.BarOrient == ChartObj.HORIZ_DIR ||
                             primaryPlot.GetCoordinateSwap();
             for (int ix = 0; ix < alarmList.Count; ix++) {
                 RTAlarm ra = (RTAlarm)alarmList[ix];
@@ -391,10 +400,10 @@ namespace com.ixnerel.rtgraphnet6
             switch (alarmIndicatorMode) {
                 // RT_ALARM_NONE leaves the cached symbols untouched, so AlarmLimitSymbols can
                 // still hold the last list that was built.
-                case AlarmIndicatorTypes.RT_ALARM_NONE: {
+                case RT_ALARM_NONE: {
                         return;
                     }
-                case AlarmIndicatorTypes.RT_ALARM_SYMBOLS: {
+                case RT_ALARM_SYMBOLS: {
                         AutoInitRTAlarmSymbols();
                         for (int ix = 0; ix < alarmLimitSymbols.Count; ix++) {
                             RTSymbol sym = (RTSymbol)alarmLimitSymbols[ix];
@@ -405,11 +414,11 @@ namespace com.ixnerel.rtgraphnet6
                         }
                         return;
                     }
-                case AlarmIndicatorTypes.RT_ALARM_BARLINE: {
+                case RT_ALARM_BARLINE: {
                         AutoInitRTBarAlarmLines(g2);
                         return;
                     }
-                case AlarmIndicatorTypes.RT_ALARM_BACKGROUND: {
+                case RT_ALARM_BACKGROUND: {
                         AutoInitRTBarAlarmAreas(g2);
                         return;
                     }
@@ -428,13 +437,13 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         /// <param name="g2"> The Graphics context used to draw the alarm region.</param>
         public override void Draw(Graphics g2) {
-            if (GetChartObjEnable() != DrawingControl.CHARTOBJ_ENABLED) {
+            if (GetChartObjEnable() != ChartObj.ENABLE) {
                 return;
             }
             // This calls the base check, not the override, though the override only forwards to
             // it.
-            int errorno = base.ErrorCheck(DrawingControl.NO_ERROR);
-            if (errorno != DrawingControl.NO_ERROR) {
+            int errorno = base.ErrorCheck(ChartObj.NO_ERROR);
+            if (errorno != ChartObj.NO_ERROR) {
                 return;
             }
             // PrePlot must run before any drawing so that the scale and clipping are ready.

@@ -11,6 +11,7 @@ namespace com.ixnerel.rtgraphnet6
     /// </summary>
     public class RTAlarmPanelMeter : RTPanelMeter
     {
+        private const int RT_AlarmPanelMeter = 5346;
         /// <summary>
         /// The textframe that encloses the alarm text 
         /// <para />
@@ -31,9 +32,9 @@ namespace com.ixnerel.rtgraphnet6
         }
 
         private void InitDefaults() {
-            ChartObjType = RTGraphObjTypes.RT_AlarmPanelMeter;
-            ChartObjClipping = DrawingControl.SET_CLIPPING_ON;
-            PositionType = CoordinateSystem.CHART_POS_USER;
+            ChartObjType = RT_AlarmPanelMeter;
+            ChartObjClipping = ChartObj.PLOT_AREA_CLIPPING;
+            PositionType = ChartObj.PHYS_POS;
         }
 
         StringLabel alarmTemplate = new StringLabel();
@@ -130,7 +131,7 @@ namespace com.ixnerel.rtgraphnet6
             // any more than that and it will be clipped
             double scmax = 500; /* default, 500 user units*/
 
-            if (BarOrient == PanelMeterOrientType.HORIZONTAL_PANEL) {
+            if (BarOrient == ChartObj.VERT_DIR) {
                 // In horizontal layout the cap is the graph width shared among the channels.
                 // Math.Max guards against zero channels; for example, a width of 600 with 3
                 // channels caps the width at 200.
@@ -179,10 +180,10 @@ namespace com.ixnerel.rtgraphnet6
                 // The template's line color is saved and restored below, because the alarm colors
                 // are only for this draw.
                 Color tempColor = localtemplate.LineColor;
-                if (AlarmIndicatorColorMode == AlarmIndicatorColors.RT_IND_TEXT) {
+                if (AlarmIndicatorColorMode == COLOR_INDICATOR_TEXT) {
                     localtemplate.LineColor = GetAlarmTextColor(primaryChannel, yp_value, localtemplate.LineColor);
                 }
-                else if (AlarmIndicatorColorMode == AlarmIndicatorColors.RT_IND_FRAME) {
+                else if (AlarmIndicatorColorMode == COLOR_INDICATOR_FILL) {
                     newAttrib.FillColor = GetAlarmFillColor(primaryChannel, yp_value);
                     // When the fill has taken an alarm color, the text switches to the contrast
                     // color so it stays readable.
@@ -235,11 +236,11 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         /// <param name="g2"> The Graphics context used to draw the indicator.</param>
         public override void Draw(Graphics g2) {
-            if (GetChartObjEnable() != DrawingControl.CHARTOBJ_ENABLED) {
+            if (GetChartObjEnable() != ChartObj.ENABLE) {
                 return;
             }
-            int errorno = base.ErrorCheck(DrawingControl.NO_ERROR);
-            if (errorno != DrawingControl.NO_ERROR) {
+            int errorno = base.ErrorCheck(ChartObj.NO_ERROR);
+            if (errorno != ChartObj.NO_ERROR) {
                 return;
             }
             PrePlot(g2);

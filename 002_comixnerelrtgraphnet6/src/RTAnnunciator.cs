@@ -12,15 +12,20 @@ namespace com.ixnerel.rtgraphnet6
     public class RTAnnunciator : RTSingleValueIndicator
     {
         /// <summary>
+        /// ErrorCheck code for an annunciator without an AnnunciatorRect.
+        /// </summary>
+        private const int RT_MESSAGE_SET = 540;
+        private const int RT_AnnunciatorType = 5230;
+        /// <summary>
         /// Method that determines the validity of the RTAnnunciator. If errors are found the return value
         /// specifies the error (see <see cref="ErrorMessages.ErrorMessage(int)"/>)
         /// </summary>
         public override int ErrorCheck(int nerror) {
-            if (nerror == DrawingControl.NO_ERROR) {
+            if (nerror == ChartObj.NO_ERROR) {
                 // A missing rectangle turns a passing check into RT_MESSAGE_SET. An error already
                 // passed in is left as it is.
                 if (annunciatorRect == null) {
-                    nerror = RTDiagErrorMessages.RT_MESSAGE_SET;
+                    nerror = RT_MESSAGE_SET;
                 }
             }
 
@@ -28,8 +33,8 @@ namespace com.ixnerel.rtgraphnet6
         }
 
         private void InitDefaults() {
-            ChartObjType = RTGraphObjTypes.RT_AnnunciatorType;
-            ChartObjClipping = DrawingControl.SET_CLIPPING_ON;           
+            ChartObjType = RT_AnnunciatorType;
+            ChartObjClipping = ChartObj.PLOT_AREA_CLIPPING;           
         }
 
         /// <summary>
@@ -179,11 +184,11 @@ namespace com.ixnerel.rtgraphnet6
         /// <param name="g2"> The Graphics context used to draw the annunciator.</param>
         /// 
         public override void Draw(Graphics g2) {
-            if (GetChartObjEnable() != DrawingControl.CHARTOBJ_ENABLED) {
+            if (GetChartObjEnable() != ChartObj.ENABLE) {
                 return;
             }
-            int errorno = base.ErrorCheck(DrawingControl.NO_ERROR);
-            if (errorno != DrawingControl.NO_ERROR) {
+            int errorno = base.ErrorCheck(ChartObj.NO_ERROR);
+            if (errorno != ChartObj.NO_ERROR) {
                 return;
             }
             PrePlot(g2);

@@ -56,7 +56,7 @@ public class RTAutoClockIndicator : RTAutoIndicator
     void InitDefaults()
     {
         // Update the following flags
-        this.chartObjType = RTEnumerations.ChartObjectType.MeterGauge;
+        this.chartObjType = 5465;
 
         // you can't reduce the object size below this line
         base.SetMinimumSize(new System.Drawing.Size(25, 25));
@@ -88,16 +88,16 @@ public class RTAutoClockIndicator : RTAutoIndicator
                         );
         meterFrame.GraphBorderFrame = (Rectangle2D)graphBorder.Clone();
 
-        graphBackground = new Background(meterFrame, RTEnumerations.FillStyle.Solid, Color.White); //Graph Background object
+        graphBackground = new Background(meterFrame, 0, Color.White); //Graph Background object
         graphBackground.ChartObjAttributes = new ChartAttribute(Color.LightBlue, 3.0, System.Drawing.Drawing2D.DashStyle.Solid, Color.LightBlue);
         faceplateBackground = true;
 
-        plotBackground = new Background(meterFrame, RTEnumerations.FillStyle.Transparent, Color.White);
+        plotBackground = new Background(meterFrame, 1, Color.White);
 
         // Axis
 
         meterAxis = meterFrame.GetCompatibleAxis(meterNeedleIndicator1);
-        meterAxis.SetAxisTickDir(RTEnumerations.TickDir.OutwardFacingIn);
+        meterAxis.SetAxisTickDir(0);
         meterAxis.LineWidth = 1.0;
         meterAxis.LineColor = Color.Black;
         meterAxis.SetAxisTickSpace(0.2);
@@ -110,12 +110,12 @@ public class RTAutoClockIndicator : RTAutoIndicator
         meterAxisLab = meterAxis.GetCompatibleAxisLabels();
         meterAxisLab.SetTextFont(RTAutoIndicator.defaultAxisLabelsFont);
         meterAxisLab.SetAxisLabelsDir(meterAxis.GetAxisTickDir());
-        meterAxisLab.OverlapLabelMode = RTEnumerations.AxisLabelsOverlap.HideOverlapLimit;
-        meterAxisLab.AxisLabelsEnds = RTEnumerations.AxisLabelsEnds.HideZeroL;
+        meterAxisLab.OverlapLabelMode = 0;
+        meterAxisLab.AxisLabelsEnds = 6;
 
         Rectangle2D rectInt = new Rectangle2D(-arcRadius, -arcRadius, 2 * arcRadius, 2 * arcRadius);
 
-        clockInterior = new RTGenShape(meterFrame, rectInt, 0.0, RTEnumerations.Shape.Round, RTEnumerations.FillStyle.Solid);
+        clockInterior = new RTGenShape(meterFrame, rectInt, 0.0, RTGenShape.ELLIPSESHAPEOBJ, ChartObj.PHYS_POS);
         clockInterior.ZOrder = plotBackground.ZOrder + 1;
         clockInterior.ChartObjAttributes = new ChartAttribute(Color.Black, 0.0, System.Drawing.Drawing2D.DashStyle.Solid, Color.White);
 
@@ -130,18 +130,18 @@ public class RTAutoClockIndicator : RTAutoIndicator
             processVariable = new RTProcessVar();
 
         numericPanelMeter = new RTNumericPanelMeter(meterFrame, processVariable, panelMeterAttribute);
-        numericPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
+        numericPanelMeter.ChartObjEnable = ChartObj.DISABLE;
 
         alarmPanelMeter = new RTAlarmPanelMeter(meterFrame, processVariable, panelMeterAttribute);
-        alarmPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
+        alarmPanelMeter.ChartObjEnable = ChartObj.DISABLE;
 
         timePanelMeter = new RTTimePanelMeter(meterFrame, processVariable, panelMeterAttribute);
 
         datePanelMeter = new RTTimePanelMeter(meterFrame, processVariable, panelMeterAttribute);
 
 
-        tagPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTEnumerations.PanelPointLocation.Title);
-        unitsPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTEnumerations.PanelPointLocation.Units);
+        tagPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_TAG_NAME);
+        unitsPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_UNITS);
         // Scales
         meterNeedleIndicator1.NeedleLength = arcRadius * 0.5;
         meterNeedleIndicator1.NeedleOverhang = 0.1;
@@ -330,56 +330,56 @@ public class RTAutoClockIndicator : RTAutoIndicator
 
 
         // This sets the start position for the first panel meter object
-        timePanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.Center;
+        timePanelMeter.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 
 
 
         timePanelMeter.SetLocation(0, -0.2 * scaleChange * arcRadius);
 
-        timePanelMeter.TimeTemplate.SetXJust(RTEnumerations.TextRef.MidRight);
-        timePanelMeter.TimeTemplate.SetYJust(RTEnumerations.TextRef.BottomRight);
+        timePanelMeter.TimeTemplate.SetXJust(ChartObj.JUSTIFY_CENTER);
+        timePanelMeter.TimeTemplate.SetYJust(ChartObj.JUSTIFY_MIN);
         timePanelMeter.TimeTemplate.TextBgMode = true;  // make transparent
 
         timePanelMeter.TimeTemplate.LineColor = Color.SpringGreen;
         timePanelMeter.TimeTemplate.TextFont = RTAutoIndicator.defaultDataValueFont;
-        timePanelMeter.TimeTemplate.TimeFormat = RTEnumerations.DateTimeFormatType.HoursMinutesSecondsAMPV;
+        timePanelMeter.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS_AMPM;
 
-        timePanelMeter.AlarmIndicatorColorMode = RTEnumerations.AlarmIndicatorMode.IndicatorPlotColor;
+        timePanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
 
-        datePanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.Center;
+        datePanelMeter.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 
         datePanelMeter.SetLocation(0, 0.2 * scaleChange * arcRadius);
 
-        datePanelMeter.TimeTemplate.SetXJust(RTEnumerations.TextRef.MidRight);
-        datePanelMeter.TimeTemplate.SetYJust(RTEnumerations.TextRef.BottomLeft);
+        datePanelMeter.TimeTemplate.SetXJust(ChartObj.JUSTIFY_CENTER);
+        datePanelMeter.TimeTemplate.SetYJust(ChartObj.JUSTIFY_MIN);
         datePanelMeter.TimeTemplate.TextBgMode = true;  // make transparent
 
         datePanelMeter.TimeTemplate.LineColor = Color.SpringGreen;
         datePanelMeter.TimeTemplate.TextFont = RTAutoIndicator.defaultDataValueFont;
         datePanelMeter.SetPositionReference(timePanelMeter);
         datePanelMeter.PanelMeterNudge = new Point2D(0, -3.0);
-        datePanelMeter.AlarmIndicatorColorMode = RTEnumerations.AlarmIndicatorMode.IndicatorPlotColor;
-        datePanelMeter.TimeTemplate.TimeFormat = RTEnumerations.DateTimeFormatType.MonthDayYear;
+        datePanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
+        datePanelMeter.TimeTemplate.TimeFormat = ChartTimeLabel.MMDDYYYY;
 
-        tagPanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.TopLeft;
+        tagPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
         tagPanelMeter.SetPositionReference(datePanelMeter);
 
-        tagPanelMeter.StringTemplate.SetXJust(RTEnumerations.TextRef.MidRight);
-        tagPanelMeter.StringTemplate.SetYJust(RTEnumerations.TextRef.BottomLeft);
+        tagPanelMeter.StringTemplate.SetXJust(ChartObj.JUSTIFY_CENTER);
+        tagPanelMeter.StringTemplate.SetYJust(ChartObj.JUSTIFY_MIN);
         tagPanelMeter.StringTemplate.TextBgMode = true;  // make transparent
         tagPanelMeter.StringTemplate.TextFont = RTAutoIndicator.defaultTagFont;
-        tagPanelMeter.AlarmIndicatorColorMode = RTEnumerations.AlarmIndicatorMode.NoIndicatorModification;
+        tagPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
         tagPanelMeter.PanelMeterNudge = new Point2D(0.0, LW);
 
-        unitsPanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.BottomRight;
-        unitsPanelMeter.StringTemplate.SetXJust(RTEnumerations.TextRef.MidRight);
-        unitsPanelMeter.StringTemplate.SetYJust(RTEnumerations.TextRef.BottomLeft);
+        unitsPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
+        unitsPanelMeter.StringTemplate.SetXJust(ChartObj.JUSTIFY_CENTER);
+        unitsPanelMeter.StringTemplate.SetYJust(ChartObj.JUSTIFY_MIN);
         unitsPanelMeter.StringTemplate.TextBgMode = true;  // make transparent
         unitsPanelMeter.SetPositionReference(timePanelMeter);
         unitsPanelMeter.StringTemplate.TextBgMode = true;  // make transparent
         unitsPanelMeter.StringTemplate.TextFont = RTAutoIndicator.defaultUnitsFont;
         unitsPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-        unitsPanelMeter.AlarmIndicatorColorMode = RTEnumerations.AlarmIndicatorMode.NoIndicatorModification;
+        unitsPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
         unitsPanelMeter.Frame3DEnable = false;
 
         unitsPanelMeter.StringTemplate.TextBgMode = false;
@@ -392,14 +392,14 @@ public class RTAutoClockIndicator : RTAutoIndicator
 
         switch (format)
         {
-            case RTEnumerations.ChartStyleType.ChartStyle1:
+            case 1:
 
-                timePanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.Yes;
-                datePanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.Yes;
-                numericPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
-                alarmPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
+                timePanelMeter.ChartObjEnable = ChartObj.ENABLE;
+                datePanelMeter.ChartObjEnable = ChartObj.ENABLE;
+                numericPanelMeter.ChartObjEnable = ChartObj.DISABLE;
+                alarmPanelMeter.ChartObjEnable = ChartObj.DISABLE;
 
-                unitsPanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.Top;
+                unitsPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
 
                 unitsPanelMeter.SetPositionReference(timePanelMeter);
 
@@ -407,25 +407,25 @@ public class RTAutoClockIndicator : RTAutoIndicator
 
 
             default:
-                numericPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
-                alarmPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
-                timePanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
-                datePanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
+                numericPanelMeter.ChartObjEnable = ChartObj.DISABLE;
+                alarmPanelMeter.ChartObjEnable = ChartObj.DISABLE;
+                timePanelMeter.ChartObjEnable = ChartObj.DISABLE;
+                datePanelMeter.ChartObjEnable = ChartObj.DISABLE;
 
-                unitsPanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.BottomRight;
+                unitsPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
                 break;
 
 
-            case RTEnumerations.ChartStyleType.ChartStyle3:
+            case 3:
 
-                numericPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
-                alarmPanelMeter.ChartObjEnable = RTEnumerations.ObjEnable.No;
+                numericPanelMeter.ChartObjEnable = ChartObj.DISABLE;
+                alarmPanelMeter.ChartObjEnable = ChartObj.DISABLE;
 
 
-                timePanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.TopRight;
+                timePanelMeter.PanelMeterPosition = RTPanelMeter.PositionScreenTop;
                 meterNeedleIndicator3.NeedleOverhang = 0.0;
 
-                unitsPanelMeter.PanelMeterPosition = RTEnumerations.PanelMeterLocation.BottomRight;
+                unitsPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
 
                 arcRadius = 0.7;
 

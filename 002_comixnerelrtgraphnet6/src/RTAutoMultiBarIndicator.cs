@@ -52,6 +52,11 @@ namespace com.ixnerel.rtgraphnet6
 
     public class RTAutoMultiBarIndicator : RTAutoBarIndicator
     {
+        /// <summary>
+        /// Bar graph format that shows the alarms only.
+        /// </summary>
+        private const int ALARM_ONLY = 0;
+
         internal RTMultiBarIndicator multiBarPlot;
         internal RTMultiAlarmIndicator multiAlarmIndicator;
         internal ChartAttribute[] plotAttribArray;
@@ -104,15 +109,15 @@ namespace com.ixnerel.rtgraphnet6
             mainTitle.SetTextFont(defaultMainTitleFont);
 
             // Initalize alarm lines
-            lowAlarm = new RTAlarm(RTAlarmType.LOW_ALARM, 20);
+            lowAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 20);
             lowAlarm.AlarmMessage = "Low Alarm";
             lowAlarm.AlarmSymbolColor = Color.Blue;
             lowAlarm.AlarmTextColor = Color.Blue;
-            highAlarm = new RTAlarm(RTAlarmType.HIGH_ALARM, 70);
+            highAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 70);
             highAlarm.AlarmMessage = "High Alarm";
             highAlarm.AlarmSymbolColor = Color.Red;
             highAlarm.AlarmTextColor = Color.Red;
-            setpointAlarm = new RTAlarm(RTAlarmType.SETPOINT_ALARM, 50);
+            setpointAlarm = new RTAlarm(3, 50);
             setpointAlarm.AlarmMessage = "";
             setpointAlarm.AlarmSymbolColor = Color.Green;
             setpointAlarm.AlarmTextColor = Color.Green;
@@ -128,31 +133,31 @@ namespace com.ixnerel.rtgraphnet6
             RTProcessVar process_var = (RTProcessVar)processVariableArray[0];
             numericPanelMeter = new RTNumericPanelMeter(coordinateSystem, process_var, panelMeterAttribute);
             alarmPanelMeter = new RTAlarmPanelMeter(coordinateSystem, process_var, panelMeterAttribute);
-            tagPanelMeter = new RTStringPanelMeter(coordinateSystem, process_var, tagAttribute, RTStringPanelMeter.TAG_VALUE);
+            tagPanelMeter = new RTStringPanelMeter(coordinateSystem, process_var, tagAttribute, RTStringPanelMeter.STRING_TAG_NAME);
             unitsPanelMeter = new RTStringPanelMeter(coordinateSystem, process_var, tagAttribute,
-                RTStringPanelMeter.UNITS_VALUE);
+                RTStringPanelMeter.STRING_UNITS);
 
-            numericPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+            numericPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
             numericPanelMeter.NumericTemplate.TextBgMode = true;
             numericPanelMeter.NumericTemplate.LineColor = Color.SpringGreen;
             numericPanelMeter.NumericTemplate.TextFont = defaultDataValueFont;
             numericPanelMeter.NumericTemplate.DecimalPos = 0;
-            numericPanelMeter.AlarmIndicatorColorMode = RECTALARM;
-            alarmPanelMeter.PanelMeterPosition = PANELBASERIGHTINSIDE;
+            numericPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
+            alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             alarmPanelMeter.AlarmTemplate.TextBgMode = true;
             alarmPanelMeter.AlarmTemplate.LineColor = Color.SpringGreen;
             alarmPanelMeter.AlarmTemplate.TextFont = defaultAlarmFont;
             // The alarm panel is placed relative to the numeric panel, and the units panel
             // relative to the tag panel. Each reference must exist before its position is used.
             alarmPanelMeter.SetPositionReference(numericPanelMeter);
-            alarmPanelMeter.AlarmIndicatorColorMode = RECTALARM;
+            alarmPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
 
-            tagPanelMeter.PanelMeterPosition = PANELBOTTOMLEFTINSIDE;
+            tagPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMaxOutside;
             tagPanelMeter.StringTemplate.TextBgMode = true;
             tagPanelMeter.StringTemplate.TextFont = defaultTagFont;
-            tagPanelMeter.AlarmIndicatorColorMode = NOALARM;
+            tagPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
-            unitsPanelMeter.PanelMeterPosition = PANELBASERIGHTINSIDE;
+            unitsPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             unitsPanelMeter.StringTemplate.TextBgMode = true;
             unitsPanelMeter.SetPositionReference(tagPanelMeter);
             unitsPanelMeter.StringTemplate.TextFont = defaultUnitsFont;
@@ -196,7 +201,7 @@ namespace com.ixnerel.rtgraphnet6
             processVariableArray.CopyTo(pva);
             multiBarPlot = new RTMultiBarIndicator(coordinateSystem, pva,
                 barWidth * defaultBarWidthFraction, barWidth,
-                0, plotAttribArray, RTMultiBarIndicator.WIDTH_DEFINED, barOrientation);
+                0, plotAttribArray, ChartObj.JUSTIFY_MIN, barOrientation);
             SetFormatSpecificParameters(orientation, bargraphformat);
         }
 
@@ -232,9 +237,9 @@ namespace com.ixnerel.rtgraphnet6
             else
                 plot.SegmentSpacing = (coordinateSystem.ScaleMaxX - coordinateSystem.ScaleMinX) / 10.0;
             plot.SegmentWidth = 0.7 * plot.SegmentSpacing;
-            plot.SegmentValueRoundMode = UPVALUE;
+            plot.SegmentValueRoundMode = 2;
             plot.SegmentCornerRadius = 0.0;
-            plot.IndicatorSubType = RECTINDICATOR;
+            plot.IndicatorSubType = RTBarIndicator.SubtypeBar;
             plot.IndicatorBackgroundEnable = true;
         }
 
@@ -436,7 +441,7 @@ namespace com.ixnerel.rtgraphnet6
             multiBarPlot.AddPanelMeter(numericPanelMeter);
             multiBarPlot.AddPanelMeter(alarmPanelMeter);
             multiBarPlot.AddPanelMeter(tagPanelMeter);
-            unitsPanelMeter.AlarmIndicatorColorMode = NOALARM;
+            unitsPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
             chartVu.AddChartObject(multiBarPlot);
 
@@ -447,7 +452,7 @@ namespace com.ixnerel.rtgraphnet6
             // Set the graph border frame
             if (barOrientation == ChartObj.VERT_DIR)
             {
-                if (graphFormat == RTAlarmIndicator.ALARM_ONLY)
+                if (graphFormat == ALARM_ONLY)
                 {
                     // Turn off axis and axis labels.
                     xAxis.ChartObjEnable = ChartObj.DISABLED;
@@ -455,15 +460,15 @@ namespace com.ixnerel.rtgraphnet6
                     xAxisTitle.ChartObjEnable = ChartObj.DISABLED;
                     xGrid.ChartObjEnable = ChartObj.DISABLED;
 
-                    numericPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+                    numericPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
                     if (numericPanelMeter.ChartObjEnable == ChartObj.ENABLED)
-                        alarmPanelMeter.PanelMeterPosition = PANELBASERIGHTINSIDE;
+                        alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
                     else
                     {   // numeric panel meter disabled move the alarm to its place
-                        alarmPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+                        alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
                     }
                     alarmPanelMeter.SetPositionReference(numericPanelMeter);
-                    tagPanelMeter.PanelMeterPosition = PANELBOTTOMLEFTINSIDE;
+                    tagPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMaxOutside;
                     tagPanelMeter.PanelMeterNudge = new Point2D(0, -yAxisLab.TextFont.Size / 2.0f);
 
                     // The objects are rendered once before the axis-label rectangle is measured,
@@ -526,7 +531,7 @@ namespace com.ixnerel.rtgraphnet6
                     xGrid.ChartObjEnable = ChartObj.DISABLED;
 
                     // vertical bar indicator
-                    numericPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+                    numericPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
                     // With an end bulb, the numeric panel is pushed down past the bulb, three gaps
                     // plus the bulb's pixel size, so the two do not overlap.
                     if (multiBarPlot.BarEndBulb)
@@ -535,10 +540,10 @@ namespace com.ixnerel.rtgraphnet6
                     else
                         numericPanelMeter.PanelMeterNudge = new Point2D(0, 0);
                     if (numericPanelMeter.ChartObjEnable == ChartObj.ENABLED)
-                        alarmPanelMeter.PanelMeterPosition = PANELBASERIGHTINSIDE;
+                        alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
                     else
                     {   // numeric panel meter disabled move the alarm arrow to its place
-                        alarmPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+                        alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
                         if (multiBarPlot.BarEndBulb)
                             alarmPanelMeter.PanelMeterNudge =
                             new Point2D(0, 3 * gapw + avg_bar_width_pixels * (multiBarPlot.BarEndBulbScaleFactor - multiBarPlot.BarEndBulbOffset));
@@ -546,7 +551,7 @@ namespace com.ixnerel.rtgraphnet6
                             alarmPanelMeter.PanelMeterNudge = new Point2D(0, 0);
                     }
                     alarmPanelMeter.SetPositionReference(numericPanelMeter);
-                    tagPanelMeter.PanelMeterPosition = PANELBOTTOMLEFTINSIDE;
+                    tagPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMaxOutside;
                     tagPanelMeter.PanelMeterNudge = new Point2D(0, -yAxisLab.TextFont.Size / 2.0f);
 
                     PreDrawGraphObjects();
@@ -592,15 +597,15 @@ namespace com.ixnerel.rtgraphnet6
                 // The return value is discarded here. The layout below uses panel-meter and font
                 // sizes instead of the label rectangle.
                 GetAxisRect(xAxisLab);
-                numericPanelMeter.PanelMeterPosition = PANELBOTTOMLEFTINSIDE;
+                numericPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMaxOutside;
                 if (numericPanelMeter.ChartObjEnable == ChartObj.ENABLED)
-                    alarmPanelMeter.PanelMeterPosition = PANELBASELEFTINSIDE;
+                    alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceRight;
                 else
                 {   // numeric panel meter disabled move the alarm to its place
-                    alarmPanelMeter.PanelMeterPosition = PANELBOTTOMLEFTINSIDE;
+                    alarmPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMaxOutside;
                 }
                 alarmPanelMeter.SetPositionReference(numericPanelMeter);
-                tagPanelMeter.PanelMeterPosition = PANELBOTTOMRIGHTINSIDE;
+                tagPanelMeter.PanelMeterPosition = RTPanelMeter.PositionMinOutside;
                 PreDrawGraphObjects();
 
                 avg_bar_width_pixels = multiBarPlot.BarWidth / multiBarPlot.BarSpacing * barWidthPixels / multiBarPlot.NumChannels;

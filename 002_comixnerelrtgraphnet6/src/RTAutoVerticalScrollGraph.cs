@@ -14,6 +14,12 @@ namespace com.ixnerel.rtgraphnet6
 
     public class RTAutoVerticalScrollGraph : RTAutoIndicator
     {
+        /// <summary>
+        /// Y scale types of <see cref="InitCoordinateSystem"/>.
+        /// </summary>
+        public const int CARTESIAN_TYPE = 0;
+        public const int ELAPSEDTIME_TYPE = 1;
+        public const int UTC_TYPE = 2;
         internal double barWidth = 0; 				// == 0, then auto bar width calculation.
         internal bool datasetInitFlag = false;
         internal RTSimpleSingleValuePlot singleValuePlot;
@@ -591,13 +597,13 @@ namespace com.ixnerel.rtgraphnet6
             yScaleType = coords;
             switch (coords)
             {
-                case RTGraphObj.CARTESIAN_TYPE:	// linear x and y axis
+                case CARTESIAN_TYPE:	// linear x and y axis
                     coordinateSystem = new CartesianCoordinates(0, 0);
                     break;
-                case RTGraphObj.ELAPSEDTIME_TYPE:	// days, hours, minutes, secs axis
+                case ELAPSEDTIME_TYPE:	// days, hours, minutes, secs axis
                 	coordinateSystem= new ElapsedTimeCoordinates(0, 4);
                     break;
-                case RTGraphObj.UTC_TYPE:				// month/day/year axis
+                case UTC_TYPE:				// month/day/year axis
                     coordinateSystem = new TimeCoordinates(0, 2);				// time axis
                 	break;
                 default:								// elapsed time axis

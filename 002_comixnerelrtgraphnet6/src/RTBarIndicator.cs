@@ -9,8 +9,8 @@ public class RTBarIndicator : RTSingleValueIndicator {
 	/// <summary>
 	/// Values of IndicatorSubType. The default of 1 draws a solid bar.
 	/// </summary>
-	private const int SubtypeBar = 1;
-	private const int SubtypeSegmentedBar = 2;
+	public const int SubtypeBar = 1;
+	public const int SubtypeSegmentedBar = 2;
 	private const int SubtypeSegmentedBarReduced = 3;
 	private const int SubtypePointerTriangle = 4;
 	/// <summary>

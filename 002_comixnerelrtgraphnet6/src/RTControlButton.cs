@@ -13,9 +13,9 @@ public class RTControlButton : System.Windows.Forms.Button  /* re-implementation
     /// <summary>
     /// Values of ButtonSubtype. The default is momentary.
     /// </summary>
-    private const int BUTTON_TOGGLE = 0;
-    private const int BUTTON_MOMENTARY = 1;
-    private const int BUTTON_SELECTION = 2;
+    public const int BUTTON_TOGGLE = 0;
+    public const int BUTTON_MOMENTARY = 1;
+    public const int BUTTON_SELECTION = 2;
 
     internal bool buttonChecked = false;
     /// <summary>

@@ -11,6 +11,19 @@ namespace com.ixnerel.rtgraphnet6 {
     #region RTFormControl
     public  class RTFormControl : GraphObj
     {
+        /// <summary>
+        /// Control kinds returned by GetControlType, in the order of GetControlIndexValue.
+        /// </summary>
+        public const int FORM_CONTROL_SIMPLE = 0;
+        public const int FORM_CONTROL_TRACKBAR = 1;
+        public const int FORM_CONTROL_HORZSCROLLBAR = 2;
+        public const int FORM_CONTROL_VERTSCROLLBAR = 3;
+        public const int FORM_CONTROL_BUTTON = 4;
+        public const int FORM_CONTROL_RADIOBUTTON = 5;
+        public const int FORM_CONTROL_RT_BUTTON = 6;
+        public const int FORM_CONTROL_RT_TRACKBAR = 7;
+        public const int FORM_CONTROL_PICTUREBOX = 8;
+        private const int FORM_CONTROL = 5400;
 
 
         #region private instance variables
@@ -54,9 +67,9 @@ namespace com.ixnerel.rtgraphnet6 {
 		/// </summary>
 		private void InitDefaults()
         {
-		    	ChartObjType = ChartTypeRT.FORM_CONTROL;
-		    	ChartObjClipping = CHART_CLIPPING_ON;
-		    	PositionType = PHYSICAL_COORDINATES;
+		    	ChartObjType = FORM_CONTROL;
+		    	ChartObjClipping = ChartObj.PLOT_AREA_CLIPPING;
+		    	PositionType = ChartObj.PHYS_POS;
 				Frame3DEnable = true;
         }
 
@@ -133,24 +146,24 @@ namespace com.ixnerel.rtgraphnet6 {
         {
         int control;
 
-        control = ChartTypeRT.FORM_CONTROL_SIMPLE;
+        control = FORM_CONTROL_SIMPLE;
 
         if (ChartSupport.IsType(obj, "System.Windows.Forms.TrackBar"))
-            control =  ChartTypeRT.FORM_CONTROL_TRACKBAR;
+            control =  FORM_CONTROL_TRACKBAR;
         else if (ChartSupport.IsType(obj, "System.Windows.Forms.HScrollBar"))
-            control =  ChartTypeRT.FORM_CONTROL_HORZSCROLLBAR;
+            control =  FORM_CONTROL_HORZSCROLLBAR;
         else if (ChartSupport.IsType(obj, "System.Windows.Forms.VScrollBar"))
-            control =  ChartTypeRT.FORM_CONTROL_VERTSCROLLBAR;
+            control =  FORM_CONTROL_VERTSCROLLBAR;
         else if (ChartSupport.IsType(obj, "System.Windows.Forms.Button"))
-            control =  ChartTypeRT.FORM_CONTROL_BUTTON;
+            control =  FORM_CONTROL_BUTTON;
         else if (ChartSupport.IsType(obj, "System.Windows.Forms.RadioButton"))
-            control =  ChartTypeRT.FORM_CONTROL_RADIOBUTTON;
+            control =  FORM_CONTROL_RADIOBUTTON;
         else if (ChartSupport.IsType(obj, "com.ixnerel.rtgraphnet6.RTControlButton"))
-            control =  ChartTypeRT.FORM_CONTROL_RT_BUTTON;
+            control =  FORM_CONTROL_RT_BUTTON;
         else if (ChartSupport.IsType(obj, "com.ixnerel.rtgraphnet6.RTControlTrackBar"))
-            control =  ChartTypeRT.FORM_CONTROL_RT_TRACKBAR;
+            control =  FORM_CONTROL_RT_TRACKBAR;
         else if (ChartSupport.IsType(obj, "System.Windows.Forms.PictureBox"))
-            control =  ChartTypeRT.FORM_CONTROL_PICTUREBOX;
+            control =  FORM_CONTROL_PICTUREBOX;
 
         return (control);
         }
@@ -168,7 +181,7 @@ namespace com.ixnerel.rtgraphnet6 {
 		{		
 			// RTControlButton keeps separate colours for its checked and unchecked states, so the
 			// plain BackColor and ForeColor are not enough for it.
-			if (GetControlType(cntrl) == ChartTypeRT.FORM_CONTROL_RT_BUTTON)
+			if (GetControlType(cntrl) == FORM_CONTROL_RT_BUTTON)
 			{
 				RTControlButton bobj;
 				bobj = (RTControlButton)cntrl;
@@ -198,7 +211,7 @@ namespace com.ixnerel.rtgraphnet6 {
 		{		
 		    // Only RTControlButton gets its font rescaled. Its ButtonFont is the unscaled base, so
 		    // repeated resizes do not compound.
-		    if (GetControlType(cntrl) == ChartTypeRT.FORM_CONTROL_RT_BUTTON)
+		    if (GetControlType(cntrl) == FORM_CONTROL_RT_BUTTON)
 			{				
 				RTControlButton bobj;
 			    bobj = (RTControlButton)cntrl;
@@ -522,9 +535,9 @@ namespace com.ixnerel.rtgraphnet6 {
 
 				// xoffsetSlot is the 12-pixel frame size converted to user units along the
 				// axis-normal direction. It sets how far the tick rows sit from the slot line.
-				xoffsetSlot = xform.ConvertDimension(1,new Dimension(framesize,0),VIEWPORT).Width;
+				xoffsetSlot = xform.ConvertDimension(1,new Dimension(framesize,0),ChartObj.DEV_POS).Width;
 
-				sym1.SetLocation(0,(double)trackbar.Value,USER);
+				sym1.SetLocation(0,(double)trackbar.Value,ChartObj.PHYS_POS);
 			}
 			else
 			{
@@ -554,9 +567,9 @@ namespace com.ixnerel.rtgraphnet6 {
 
 				// The height is negative here because device y grows downward, which keeps the
 				// offset on the same side as in the vertical case.
-				xoffsetSlot = xform.ConvertDimension(1,new Dimension(0,-framesize),VIEWPORT).Height;
+				xoffsetSlot = xform.ConvertDimension(1,new Dimension(0,-framesize),ChartObj.DEV_POS).Height;
 
-				sym1.SetLocation((double)trackbar.Value,0,USER);
+				sym1.SetLocation((double)trackbar.Value,0,ChartObj.PHYS_POS);
 			}
 
 		{
@@ -619,7 +632,7 @@ namespace com.ixnerel.rtgraphnet6 {
 		}
 			// The thumb symbol is drawn last so it covers the slot and ticks. Clipping keeps it
 			// inside the plot region.
-			sym1.SetChartObjClipping(CHART_CLIPPING_ON);
+			sym1.SetChartObjClipping(ChartObj.PLOT_AREA_CLIPPING);
 			sym1.SymbolSize = 5;
 			sym1.Draw(g2);
 		}
@@ -694,9 +707,9 @@ namespace com.ixnerel.rtgraphnet6 {
                 sym1 = new RTSymbol(xform, symboltype, lineattrib2);
 
 
-				xoffsetSlot = xform.ConvertDimension(1,new Dimension(framesize,0),VIEWPORT).Width;
+				xoffsetSlot = xform.ConvertDimension(1,new Dimension(framesize,0),ChartObj.DEV_POS).Width;
 
-				sym1.SetLocation(0,(double)trackbar.RTValue,USER);
+				sym1.SetLocation(0,(double)trackbar.RTValue,ChartObj.PHYS_POS);
 			}
 			else
 			{
@@ -723,9 +736,9 @@ namespace com.ixnerel.rtgraphnet6 {
 
                 sym1 = new RTSymbol(xform, symboltype, lineattrib2);
 
-				xoffsetSlot = xform.ConvertDimension(1,new Dimension(0,-framesize),VIEWPORT).Height;
+				xoffsetSlot = xform.ConvertDimension(1,new Dimension(0,-framesize),ChartObj.DEV_POS).Height;
 
-				sym1.SetLocation(trackbar.RTValue,0,USER);
+				sym1.SetLocation(trackbar.RTValue,0,ChartObj.PHYS_POS);
 			}
 
 		{
@@ -781,7 +794,7 @@ namespace com.ixnerel.rtgraphnet6 {
 			
 			xaxis1.Draw(g2);
 		}
-			sym1.SetChartObjClipping(CHART_CLIPPING_ON);
+			sym1.SetChartObjClipping(ChartObj.PLOT_AREA_CLIPPING);
             sym1.SymbolSize = 5;
 			sym1.Draw(g2);
 
@@ -827,15 +840,15 @@ namespace com.ixnerel.rtgraphnet6 {
 		{
 		    // Types with no dedicated drawer (radio buttons, scroll bars, unknown controls) fall
 		    // through to the plain filled box with text at the top-left.
-		    if (GetControlType(formControl) == ChartTypeRT.FORM_CONTROL_RT_BUTTON)
+		    if (GetControlType(formControl) == FORM_CONTROL_RT_BUTTON)
 				DrawRTControlButton(g2);
-		    else if (GetControlType(formControl) == ChartTypeRT.FORM_CONTROL_BUTTON)
+		    else if (GetControlType(formControl) == FORM_CONTROL_BUTTON)
 				DrawSimpleButton(g2);
-		    else if (GetControlType(formControl) == ChartTypeRT.FORM_CONTROL_TRACKBAR)
+		    else if (GetControlType(formControl) == FORM_CONTROL_TRACKBAR)
 				DrawTrackBar(g2);
-		    else if (GetControlType(formControl) == ChartTypeRT.FORM_CONTROL_RT_TRACKBAR)
+		    else if (GetControlType(formControl) == FORM_CONTROL_RT_TRACKBAR)
 				DrawRTControlTrackBar(g2);
-		    else if (GetControlType(formControl) == ChartTypeRT.FORM_CONTROL_PICTUREBOX)
+		    else if (GetControlType(formControl) == FORM_CONTROL_PICTUREBOX)
 				DrawSimplePictureBox(g2);
 			else
 			    DrawDefaultControl(g2);
@@ -860,10 +873,10 @@ namespace com.ixnerel.rtgraphnet6 {
 		Dimension d1;
 
 			framewidth = frame3D.LineWidth * ResizeMultiplier;
-			p1 = GetLocation(PHYSICAL);
+			p1 = GetLocation(ChartObj.DEV_POS);
 			// controlSize is held in the units of PositionType (physical by default) and converted
 			// here to device units. With a y-up scale the converted height comes back negative.
-			d1 = ChartObjScale.ConvertDimension(PHYSICAL,controlSize,PositionType);
+			d1 = ChartObjScale.ConvertDimension(ChartObj.DEV_POS,controlSize,PositionType);
 
 			// A negative height is made positive and the top corner is moved up by that amount, so
 			// r1 always has a top-left origin and a non-negative size.
@@ -925,8 +938,8 @@ namespace com.ixnerel.rtgraphnet6 {
 
 			// Disabled objects and failed checks return before PrePlot, so neither the control's
 			// position nor the container is touched.
-			if (GetChartObjEnable() != CHART_ENABLE_ON) return;
-			if (ErrorCheck(ERROR_MSG_ON) != NO_ERROR) return;
+			if (GetChartObjEnable() != ChartObj.ENABLE) return;
+			if (ErrorCheck(ChartObj.NO_ERROR) != NO_ERROR) return;
 			// PrePlot must run before the layout so scale and resize values are current.
 			PrePlot(g2);
 			DrawRTFormControl(g2);
@@ -952,7 +965,7 @@ namespace com.ixnerel.rtgraphnet6 {
 			// The frame rectangle is converted to physical units before testing. The point is
 			// truncated to whole pixels.
 			Rectangle2D r1 = frame3D.FrameRect;
-			ChartObjScale.ConvertRect(r1, PHYSICAL, FrameRect, frame3D.PositionType);
+			ChartObjScale.ConvertRect(r1, ChartObj.DEV_POS, FrameRect, frame3D.PositionType);
 			if (r1.Contains((int) testpoint.GetX(), (int) testpoint.GetY()))
 			{
 				ans = true;

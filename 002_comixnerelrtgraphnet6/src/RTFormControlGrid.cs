@@ -13,6 +13,7 @@ namespace com.ixnerel.rtgraphnet6
     /// <para>See the demoRTForm2 as an example of usage.</para>
     public class RTFormControlGrid : RTMultiValueIndicator
     {
+        private const int FORM_CONTROL_GRID = 5410;
         // number of rows in the grid
         int numberRows = 1;
         //  number of columns in the grid
@@ -114,7 +115,7 @@ namespace com.ixnerel.rtgraphnet6
 
         private void InitDefaults()
         {
-            ChartObjType = RTIndicatorConstants.FORM_CONTROL_GRID;
+            ChartObjType = FORM_CONTROL_GRID;
             ChartObjClipping = 1;
             // The template is forced to a fixed position mode because its location is set
             // explicitly per cell in CreateFormControlGrid.
@@ -287,29 +288,29 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         void SetEventHandler(System.Windows.Forms.Control ctrlobj)
         {
-            int objtype = RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED;
+            int objtype = RTFormControl.FORM_CONTROL_SIMPLE;
             objtype = RTFormControl.GetControlType(ctrlobj);
             switch (objtype)
             {
-                case RTIndicatorConstants.TYPE_CONTROL_TRACKBAR:
+                case RTFormControl.FORM_CONTROL_TRACKBAR:
                     ((TrackBar)ctrlobj).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_VSCROLLBAR:
+                case RTFormControl.FORM_CONTROL_VERTSCROLLBAR:
                     ((VScrollBar)ctrlobj).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_HSCROLLBAR:
+                case RTFormControl.FORM_CONTROL_HORZSCROLLBAR:
                     ((HScrollBar)ctrlobj).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_BUTTON:
+                case RTFormControl.FORM_CONTROL_BUTTON:
                     ((Button)ctrlobj).Click += new System.EventHandler(button_Click);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_RADIO_BUTTON:
+                case RTFormControl.FORM_CONTROL_RADIOBUTTON:
                     ((RadioButton)ctrlobj).Click += new System.EventHandler(button_Click);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_RT_BUTTON:
+                case RTFormControl.FORM_CONTROL_RT_BUTTON:
                     ((RTControlButton)ctrlobj).Click += new System.EventHandler(button_Click);
                     break;
-                case RTIndicatorConstants.TYPE_CONTROL_RT_TRACKBAR:
+                case RTFormControl.FORM_CONTROL_RT_TRACKBAR:
                     ((RTControlTrackBar)ctrlobj).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
                     break;
                default: break;
@@ -329,10 +330,10 @@ namespace com.ixnerel.rtgraphnet6
             for (int i = 0; i < cntrllist.Count; i++)
             {
                 RTFormControl temp = (RTFormControl)formControlTemplate.FormControlList[i];
-                if (RTFormControl.GetControlType(temp.FormControl) == RTIndicatorConstants.TYPE_CONTROL_RT_BUTTON)
+                if (RTFormControl.GetControlType(temp.FormControl) == RTFormControl.FORM_CONTROL_RT_BUTTON)
                 {
                     RTControlButton button = (RTControlButton)temp.FormControl;
-                    if (button.ButtonSubtype == RTControlButton.RADIO_BUTTON)
+                    if (button.ButtonSubtype == RTControlButton.BUTTON_SELECTION)
                     {
                         if (button.ButtonChecked)
                         {
@@ -364,11 +365,11 @@ namespace com.ixnerel.rtgraphnet6
             for (int i = 0; i < cntrllist.Count; i++)
             {
                 RTFormControl temp = (RTFormControl)formControlTemplate.FormControlList[i];
-                if (RTFormControl.GetControlType(temp.FormControl) == RTIndicatorConstants.TYPE_CONTROL_RT_BUTTON)
+                if (RTFormControl.GetControlType(temp.FormControl) == RTFormControl.FORM_CONTROL_RT_BUTTON)
                 {
                     RTControlButton tbutton = (RTControlButton)temp.FormControl;
 
-                    if (tbutton.ButtonSubtype == RTControlButton.RADIO_BUTTON)
+                    if (tbutton.ButtonSubtype == RTControlButton.BUTTON_SELECTION)
                     {
                         if (button == tbutton)
                         {
@@ -408,7 +409,7 @@ namespace com.ixnerel.rtgraphnet6
             // The cell size is computed in normalized drawing coordinates and converted to user
             // coordinates for the control itself. The conversion can return negative extents on an
             // inverted axis, hence the absolute values that follow.
-            Dimension fccdim = ChartObjScale.ConvertDimension(RTIndicatorConstants.DRAW_COORD, fcdim, RTIndicatorConstants.USER_COORD);
+            Dimension fccdim = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, fcdim, ChartObj.PHYS_POS);
 
             fccdim.Height = Math.Abs(fccdim.Height);
             fccdim.Width = Math.Abs(fccdim.Width);
@@ -420,7 +421,7 @@ namespace com.ixnerel.rtgraphnet6
 
             // The control size is fixed in pixel mode before any cell is laid out, so every
             // control is sized from fccdim and not from its own saved mode.
-            formControlTemplate.ControlSizeMode = RTFormControl.CONTROL_SZ_PIXELS;
+            formControlTemplate.ControlSizeMode = RTFormControlPanelMeter.CONTROL_SZ_PIXELS;
 			hl.XJust = ChartObj.JUSTIFY_MIN;
 			hl.YJust = ChartObj.JUSTIFY_CENTER;
 
@@ -508,8 +509,8 @@ namespace com.ixnerel.rtgraphnet6
         {
             // Disabled objects, or objects failing the drawable error check, draw nothing and
             // update no process variables.
-            if (GetChartObjEnable() != CODE_ENABLE) return;
-            if (ErrorCheck(ERROR_SRC_DRAWABLE) != CODE_NO_ERROR) return;
+            if (GetChartObjEnable() != ChartObj.ENABLE) return;
+            if (ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR) return;
 
             // PrePlot must run before layout, since the cell geometry reads ChartObjScale.
             PrePlot(g2);
@@ -535,9 +536,9 @@ namespace com.ixnerel.rtgraphnet6
         { 
             System.Drawing.Graphics gr = null;
             Rectangle2D cntrlrect=new Rectangle2D();
-            int objtype = RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED;
+            int objtype = RTFormControl.FORM_CONTROL_SIMPLE;
             objtype = RTFormControl.GetControlType(cntrl);
-            if (objtype != RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED)
+            if (objtype != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 int idx = FindControlIndex(cntrl);
                 // idx may be -1 for a control not in the list. Any null process variable that
@@ -545,38 +546,38 @@ namespace com.ixnerel.rtgraphnet6
                 RTProcessVar RTDataSource = GetRTProcessVar((int)idx);
                 switch (objtype)
                 {
-                    case RTIndicatorConstants.TYPE_CONTROL_TRACKBAR:
+                    case RTFormControl.FORM_CONTROL_TRACKBAR:
                         {
                             TrackBar tbrcntrl = (TrackBar)cntrl;
                             if (tbrcntrl.Orientation == System.Windows.Forms.Orientation.Vertical)
-                                BarOrient = RTBarIndicator.BAR_VERT;
-                            else BarOrient = RTBarIndicator.BAR_HORIZ;
+                                BarOrient = ChartObj.VERT_DIR;
+                            else BarOrient = ChartObj.HORIZ_DIR;
 
                             int loc=tbrcntrl.Value;
                             cntrlrect = new Rectangle2D(tbrcntrl.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(tbrcntrl.Value);
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_HSCROLLBAR:
+                    case RTFormControl.FORM_CONTROL_HORZSCROLLBAR:
                         {
                             HScrollBar hscrollbar = (HScrollBar)cntrl;
-                            BarOrient = RTBarIndicator.BAR_HORIZ;
+                            BarOrient = ChartObj.HORIZ_DIR;
                             int loc = hscrollbar.Value;
                             cntrlrect = new Rectangle2D(hscrollbar.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(hscrollbar.Value);
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_VSCROLLBAR:
+                    case RTFormControl.FORM_CONTROL_VERTSCROLLBAR:
                         {
                             VScrollBar vscrollbar = (VScrollBar)cntrl;
-                            BarOrient = RTBarIndicator.BAR_VERT;
+                            BarOrient = ChartObj.VERT_DIR;
                             int loc = vscrollbar.Value;
                             cntrlrect = new Rectangle2D(vscrollbar.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(vscrollbar.Value);
                             break;
                         }
 
-                    case RTIndicatorConstants.TYPE_CONTROL_RADIO_BUTTON:
+                    case RTFormControl.FORM_CONTROL_RADIOBUTTON:
                         {
                             RadioButton rbutton = (RadioButton)cntrl;
                             Color c = ((RTFormControl)(formControlTemplate.FormControlList[idx])).ChartObjAttributes.FillColor;
@@ -588,7 +589,7 @@ namespace com.ixnerel.rtgraphnet6
                             else rbutton.BackColor = c;
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_RT_BUTTON:
+                    case RTFormControl.FORM_CONTROL_RT_BUTTON:
                         {
                             RTControlButton rbutton = (RTControlButton)cntrl;
                             Color c = ((RTFormControl)(formControlTemplate.FormControlList[idx])).ChartObjAttributes.FillColor;
@@ -600,18 +601,18 @@ namespace com.ixnerel.rtgraphnet6
                         }
 
 
-                    case RTIndicatorConstants.TYPE_CONTROL_RT_TRACKBAR:
+                    case RTFormControl.FORM_CONTROL_RT_TRACKBAR:
                         {
 
                             RTFormControl formtemplate = (RTFormControl)(formControlTemplate.FormControlList[idx]);
                             RTControlTrackBar tbrcntrl = (RTControlTrackBar)cntrl;
                             if (tbrcntrl.Orientation == System.Windows.Forms.Orientation.Vertical)
-                                BarOrient = RTBarIndicator.BAR_VERT;
-                            else BarOrient = RTBarIndicator.BAR_HORIZ;
+                                BarOrient = ChartObj.VERT_DIR;
+                            else BarOrient = ChartObj.HORIZ_DIR;
 
                             // The RT trackbar reports through RTValue and takes its rectangle from
                             // the template's frame, not from the control's Bounds.
-                            int loc = tbrcntrl.RTValue;
+                            int loc = (int)tbrcntrl.RTValue;
                             cntrlrect = new Rectangle2D(formtemplate.FrameRect);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(tbrcntrl.RTValue);
                             break;
@@ -632,7 +633,7 @@ namespace com.ixnerel.rtgraphnet6
                     else gr = g2;
                     // Control bounds are converted from user to drawing coordinates before the
                     // indicator strings are placed.
-                    cntrlrect = ChartObjScale.ConvertRect(RTIndicatorConstants.USER_COORD, cntrlrect, RTIndicatorConstants.DRAW_COORD);
+                    cntrlrect = ChartObjScale.ConvertRect(ChartObj.PHYS_POS, cntrlrect, ChartObj.DEV_POS);
                     DrawRTIndicatorStrings(gr, idx, cntrlrect);
                     if (g2 == null) gr.Dispose();
                 }
@@ -646,55 +647,55 @@ namespace com.ixnerel.rtgraphnet6
         /// <param name="e">EventArgs argument.</param>
         void trackBar_ValueChanged(object sender, System.EventArgs e)
         {
-            int objtype = RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED;
+            int objtype = RTFormControl.FORM_CONTROL_SIMPLE;
             Rectangle2D cntrlrect = new Rectangle2D();
             objtype = RTFormControl.GetControlType(sender);
-            if (objtype != RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED)
+            if (objtype != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 int idx = FindControlIndex((Control)sender);
                 RTProcessVar RTDataSource = GetRTProcessVar((int)idx);
                 switch (objtype)
                 {
-                    case RTIndicatorConstants.TYPE_CONTROL_TRACKBAR:
+                    case RTFormControl.FORM_CONTROL_TRACKBAR:
                         {
                             TrackBar tbrcntrl = (TrackBar)sender;
                             if (tbrcntrl.Orientation == System.Windows.Forms.Orientation.Vertical)
-                                BarOrient = RTBarIndicator.BAR_VERT;
-                            else BarOrient = RTBarIndicator.BAR_HORIZ;
+                                BarOrient = ChartObj.VERT_DIR;
+                            else BarOrient = ChartObj.HORIZ_DIR;
 
                             int loc = tbrcntrl.Value;
                             cntrlrect = new Rectangle2D(tbrcntrl.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(tbrcntrl.Value);
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_HSCROLLBAR:
+                    case RTFormControl.FORM_CONTROL_HORZSCROLLBAR:
                         {
                             HScrollBar hscrollbar = (HScrollBar)sender;
-                            BarOrient = RTBarIndicator.BAR_HORIZ;
+                            BarOrient = ChartObj.HORIZ_DIR;
                             int loc = hscrollbar.Value;
                             cntrlrect = new Rectangle2D(hscrollbar.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(hscrollbar.Value);
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_VSCROLLBAR:
+                    case RTFormControl.FORM_CONTROL_VERTSCROLLBAR:
                         {
                             VScrollBar vscrollbar = (VScrollBar)sender;
-                            BarOrient = RTBarIndicator.BAR_VERT;
+                            BarOrient = ChartObj.VERT_DIR;
                             int loc = vscrollbar.Value;
                             cntrlrect = new Rectangle2D(vscrollbar.Bounds);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(vscrollbar.Value);
                             break;
                         }
-                    case RTIndicatorConstants.TYPE_CONTROL_RT_TRACKBAR:
+                    case RTFormControl.FORM_CONTROL_RT_TRACKBAR:
                         {
 
                             RTFormControl formtemplate = (RTFormControl)(formControlTemplate.FormControlList[idx]);
                             RTControlTrackBar tbrcntrl = (RTControlTrackBar)sender;
                             if (tbrcntrl.Orientation == System.Windows.Forms.Orientation.Vertical)
-                                BarOrient = RTBarIndicator.BAR_VERT;
-                            else BarOrient = RTBarIndicator.BAR_HORIZ;
+                                BarOrient = ChartObj.VERT_DIR;
+                            else BarOrient = ChartObj.HORIZ_DIR;
 
-                            int loc = tbrcntrl.RTValue;
+                            int loc = (int)tbrcntrl.RTValue;
                             cntrlrect = new Rectangle2D(formtemplate.FrameRect);
                             if (RTDataSource != null) RTDataSource.SetCurrentValue(tbrcntrl.RTValue);
                             break;
@@ -710,21 +711,21 @@ namespace com.ixnerel.rtgraphnet6
 
         void button_Click(object sender, System.EventArgs e)
         {
-            int objtype = RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED;
+            int objtype = RTFormControl.FORM_CONTROL_SIMPLE;
             objtype = RTFormControl.GetControlType(sender);
-            if (objtype != RTIndicatorConstants.TYPE_CONTROL_UNSUPPORTED)
+            if (objtype != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 int idx = FindControlIndex((Control)sender);
 
                 switch (objtype)
                 {
-                    case RTIndicatorConstants.TYPE_CONTROL_BUTTON:
+                    case RTFormControl.FORM_CONTROL_BUTTON:
                         {
 
                         }
                         break;
 
-                    case RTIndicatorConstants.TYPE_CONTROL_RADIO_BUTTON:
+                    case RTFormControl.FORM_CONTROL_RADIOBUTTON:
                         {
                             RadioButton rbutton = (RadioButton)sender;
 
@@ -747,13 +748,13 @@ namespace com.ixnerel.rtgraphnet6
                             radioButtonChecked = idx;
                         }
                         break;
-                    case RTIndicatorConstants.TYPE_CONTROL_RT_BUTTON:
+                    case RTFormControl.FORM_CONTROL_RT_BUTTON:
                         {
                             RTControlButton rbutton = (RTControlButton)sender;
                             Color c = ((RTFormControl)(formControlTemplate.FormControlList[idx])).ChartObjAttributes.FillColor;
                             switch (rbutton.ButtonSubtype)
                             {
-                                case RTControlButton.RADIO_BUTTON:
+                                case RTControlButton.BUTTON_SELECTION:
                                     {
                                         // An RT radio click always checks the clicked button and
                                         // unchecks only the previously recorded one. Clicking the
@@ -768,8 +769,8 @@ namespace com.ixnerel.rtgraphnet6
                                         break;
                                     }
                                 // Toggle and momentary buttons change no grid-level state here.
-                                case RTControlButton.TOGGLE_BUTTON: break;
-                                case RTControlButton.MOMENTARY_BUTTON: break;
+                                case RTControlButton.BUTTON_TOGGLE: break;
+                                case RTControlButton.BUTTON_MOMENTARY: break;
                                 default: break;
 
                             }

@@ -20,6 +20,19 @@ namespace com.ixnerel.rtgraphnet6
     public class RTFormControlPanelMeter : RTPanelMeter
     {
         /// <summary>
+        /// ControlSizeMode values: the control takes the panel size, the panel size but no less
+        /// than the recommended minimum, or keeps its own size in pixels.
+        /// </summary>
+        public const int FORM_CONTROL_SIZE_MODE_FORCED_SIZE = 0;
+        public const int FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED = 1;
+        public const int CONTROL_SZ_PIXELS = 2;
+        /// <summary>
+        /// Gap, in device units before resizing, between the control and what it is placed against.
+        /// </summary>
+        private const double PANEL_METER_XSPACING = 3.0;
+        private const int RTFORMCONTROLMETER = 5348;
+
+        /// <summary>
         /// Always reports no error, so Draw is never stopped by this check.
         /// </summary>
         public override int ErrorCheck(int nerror)
@@ -31,10 +44,10 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         private void InitDefaults()
         {
-            ChartObjType = GlobalConstants.RTFORMCONTROLMETER;
-            ChartObjClipping = GlobalConstants.ON;
-            panelMeterPosition = GlobalConstants.PANEL_METER_POSITION_GRAPH_CENTER;
-            PositionType = GlobalConstants.ABSOLUTE_CHART;
+            ChartObjType = RTFORMCONTROLMETER;
+            ChartObjClipping = ChartObj.ON;
+            panelMeterPosition = PositionUserLocation;
+            PositionType = ChartObj.PHYS_POS;
             Frame3DEnable = true;
             CompositeGraphObj = true;
         }
@@ -57,7 +70,7 @@ namespace com.ixnerel.rtgraphnet6
                     };
         internal Dimension formDeviceSize = new Dimension(40.0, 40.0);
         internal Dimension formControlSize = new Dimension(1.0, 1.0);
-        internal int controlSizeMode = GlobalConstants.FORM_CONTROL_SIZE_MODE_FORCED_SIZE;
+        internal int controlSizeMode = FORM_CONTROL_SIZE_MODE_FORCED_SIZE;
 
         //  Default = GlobalConstants.FORM_CONTROL_SIZE_MODE_FORCED_SIZE means that Panel will force size of the Form Control to the size of the panel.
         // Setting to GlobalConstants.FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED also means that Panel will force size of the Form Control to the size of the panel, but won't go below
@@ -106,7 +119,7 @@ namespace com.ixnerel.rtgraphnet6
         {
             // Stays at the "none" type when internalAction is false or the list is empty. In that
             // case no handler is attached and formDeviceSize is left unchanged.
-            int controlType = (int)GlobalConstants.RTFORMCONTROL_NONE;
+            int controlType = (int)RTFormControl.FORM_CONTROL_SIMPLE;
             if (internalAction)
             {
                 int n = formControlList.Count;
@@ -118,10 +131,10 @@ namespace com.ixnerel.rtgraphnet6
 
                     // With several controls, formDeviceSize ends up holding the table entry for
                     // the last control in the list.
-                    if (controlSizeMode == GlobalConstants.FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED)
+                    if (controlSizeMode == FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED)
                         formDeviceSize = recommendedMinimumSizes[RTFormControl.GetControlIndexValue(cntrl)];
 
-                    if (controlType == GlobalConstants.RTFORMCONTROL_TRACKBAR)
+                    if (controlType == RTFormControl.FORM_CONTROL_TRACKBAR)
                     {
                         TrackBar trckbar = (TrackBar)cntrl;
                         ((TrackBar)cntrl).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
@@ -134,15 +147,15 @@ namespace com.ixnerel.rtgraphnet6
                             formDeviceSize.SetSize(recommendedMinimumSizes[RTFormControl.GetControlIndexValue(cntrl)].Height, recommendedMinimumSizes[RTFormControl.GetControlIndexValue(cntrl)].Width);
                         }
                     }
-                    else if (controlType == GlobalConstants.RTFORMCONTROL_VERTSCROLLBAR)
+                    else if (controlType == RTFormControl.FORM_CONTROL_VERTSCROLLBAR)
                         ((VScrollBar)cntrl).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
-                    else if (controlType == GlobalConstants.RTFORMCONTROL_HORZSCROLLBAR)
+                    else if (controlType == RTFormControl.FORM_CONTROL_HORZSCROLLBAR)
                         ((HScrollBar)cntrl).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
-                    else if (controlType == GlobalConstants.RTFORMCONTROL_CHECKBOX)
+                    else if (controlType == RTFormControl.FORM_CONTROL_BUTTON)
                         ((Button)cntrl).Click += new System.EventHandler(button_Click);
-                    else if (controlType == GlobalConstants.RTFORMCONTROL_RADIOBUTTON)
+                    else if (controlType == RTFormControl.FORM_CONTROL_RADIOBUTTON)
                         ((RadioButton)cntrl).Click += new System.EventHandler(button_Click);
-                    else if (controlType == GlobalConstants.RTFORMCONTROL_RT_TRACKBAR)
+                    else if (controlType == RTFormControl.FORM_CONTROL_RT_TRACKBAR)
                     {
                         RTControlTrackBar trckbar = (RTControlTrackBar)cntrl;
                         ((RTControlTrackBar)cntrl).ValueChanged += new System.EventHandler(trackBar_ValueChanged);
@@ -253,7 +266,7 @@ namespace com.ixnerel.rtgraphnet6
             // The bar width is capped at an even share of the graph width per channel. Math.Max
             // keeps a zero channel count from dividing by zero. For example, a width of 300 with 2
             // channels gives 150, and min(100, 150) returns 100.
-            if (BarOrient == GlobalConstants.VERTICAL_BAR)
+            if (BarOrient == ChartObj.VERT_DIR)
                 maxbarwidth = ChartObjScale.GetGraphRect().GetWidth() / Math.Max(1, numChannels);
             return Math.Min(minbarwidth, maxbarwidth);
 
@@ -278,14 +291,14 @@ namespace com.ixnerel.rtgraphnet6
 
             // Spacing scales with ResizeMultiplier, so gaps keep the same proportion when the
             // chart is printed or resized.
-            double xspacing = GlobalConstants.PANEL_METER_XSPACING * ResizeMultiplier;
+            double xspacing = PANEL_METER_XSPACING * ResizeMultiplier;
 
 
             Dimension zerosize = new Dimension(0.0, 0.0);
             Dimension indicatorsize = controlsize;
 
 
-            int barorient = GlobalConstants.VERTICAL_BAR;
+            int barorient = ChartObj.VERT_DIR;
             double fillbase = 0.0;
             if (rtPlotObj != null)
             {
@@ -293,10 +306,10 @@ namespace com.ixnerel.rtgraphnet6
                 fillbase = rtPlotObj.GetFillBaseValue();
             }
 
-            if ((panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_CHART_BOTTOM ||
-                panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_CHART_TOP ||
-                panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_CHART_BOTTOM_OUTSIDE ||
-                panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_CHART_TOP_OUTSIDE))
+            if ((panelMeterPosition == PositionReferenceTop ||
+                panelMeterPosition == PositionReferenceBottom ||
+                panelMeterPosition == PositionReferenceRight ||
+                panelMeterPosition == PositionReferenceLeft))
             {
                 if (panelMeterPositionReference != null)
                 {
@@ -319,7 +332,7 @@ namespace com.ixnerel.rtgraphnet6
 
             }
             //  Convert device dimension of the control to chart dimension
-            Dimension externaldevicedim = ChartObjScale.ConvertDimension(GlobalConstants.ABSOLUTE_CHART, indicatorsize, GlobalConstants.DEVICE);
+            Dimension externaldevicedim = ChartObjScale.ConvertDimension(ChartObj.PHYS_POS, indicatorsize, ChartObj.DEV_POS);
             double controlwidth = externaldevicedim.Width;
             double controlheight = externaldevicedim.Height;
             controlBoundbox.SetFrame(boundingbox);
@@ -327,16 +340,16 @@ namespace com.ixnerel.rtgraphnet6
             {
 
 
-                case GlobalConstants.PANEL_METER_POSITION_GRAPH_CENTER:
+                case PositionUserLocation:
                     {
-                        Point2D pos = GetLocation(GlobalConstants.CHART);
+                        Point2D pos = GetLocation(ChartObj.PHYS_POS);
                         ximageoffset = pos.X;
                         yimageoffset = pos.Y;
 
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_CENTER:
+                case PositionPanelCenter:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = barrect.GetY() + barrect.GetHeight() / 2.0 - controlheight / 2.0;
@@ -344,13 +357,13 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE:
+                case PositionRectOutsideTop:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0; ;
                         yimageoffset = barrect.GetY();
                         break;
                     }
-                case GlobalConstants.PANEL_METER_POSITION_BAR_BOTTOM_OUTSIDE:
+                case PositionRectOutsideBottom:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = barrect.GetY() + barrect.GetHeight();
@@ -359,7 +372,7 @@ namespace com.ixnerel.rtgraphnet6
                     }
 
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_LEFT_OUTSIDE:
+                case PositionAnchorLeft:
                     {
                         ximageoffset = barrect.GetX();
                         yimageoffset = barrect.GetY() + barrect.GetHeight() / 2.0;
@@ -367,7 +380,7 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_RIGHT_OUTSIDE:
+                case PositionAnchorRight:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth();
                         yimageoffset = barrect.GetY() + barrect.GetHeight() / 2.0;
@@ -375,14 +388,14 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_CENTER_OUTSIDE:
+                case PositionAnchorCenter:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = barrect.GetY() + barrect.GetHeight() / 2.0;
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_TOP_INSIDE:
+                case PositionRectInsideTop:
                     {
                         zerosize.SetSize(0, xspacing);
 
@@ -392,7 +405,7 @@ namespace com.ixnerel.rtgraphnet6
                     }
 
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_TOP_INSIDE_W_SCALE:
+                case PositionAnchorTop:
                     {
                         zerosize.SetSize(0, 0);
 
@@ -401,7 +414,7 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_TOP_INSIDE_ALIGN_INSIDE:
+                case PositionRectOnTop:
                     {
                         zerosize.SetSize(0, 0);
 
@@ -413,7 +426,7 @@ namespace com.ixnerel.rtgraphnet6
 
 
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_BOTTOM_INSIDE:
+                case PositionRectInsideBottom:
                     {
                         zerosize.SetSize(0, -xspacing);
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
@@ -422,7 +435,7 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_BOTTOM_INSIDE_ALIGN_INSIDE:
+                case PositionRectOnBottom:
                     {
                         zerosize.SetSize(0, xspacing);
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
@@ -431,32 +444,32 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_BAR_BOTTOM_INSIDE_W_SCALE:
+                case PositionAnchorBottom:
                     {
                         ximageoffset = barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = barrect.GetY() + barrect.GetHeight();
 
                         break;
                     }
-                case GlobalConstants.PANEL_METER_POSITION_CHART_BOTTOM:
+                case PositionReferenceTop:
                     {
                         zerosize.SetSize(0, xspacing);
 
-                        controlBoundbox = ChartObjScale.ConvertRect(GlobalConstants.ABSOLUTE_CHART,
+                        controlBoundbox = ChartObjScale.ConvertRect(ChartObj.PHYS_POS,
                                                                  controlBoundbox,
-                                                                 GlobalConstants.DEVICE);
+                                                                 ChartObj.DEV_POS);
                         ximageoffset = controlBoundbox.GetX() + controlBoundbox.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = controlBoundbox.GetY();
 
                         break;
 
                     }
-                case GlobalConstants.PANEL_METER_POSITION_CHART_TOP:
+                case PositionReferenceBottom:
                     {
                         zerosize.SetSize(0, -xspacing);
-                        controlBoundbox = ChartObjScale.ConvertRect(GlobalConstants.ABSOLUTE_CHART,
+                        controlBoundbox = ChartObjScale.ConvertRect(ChartObj.PHYS_POS,
                                                                  controlBoundbox,
-                                                                 GlobalConstants.DEVICE);
+                                                                 ChartObj.DEV_POS);
 
                         ximageoffset = controlBoundbox.GetX() + controlBoundbox.GetWidth() / 2.0 - controlwidth / 2.0;
                         yimageoffset = controlBoundbox.GetY() + controlBoundbox.GetHeight() - controlheight;
@@ -465,32 +478,32 @@ namespace com.ixnerel.rtgraphnet6
                     }
 
 
-                case GlobalConstants.PANEL_METER_POSITION_CHART_BOTTOM_OUTSIDE:
+                case PositionReferenceRight:
                     {
                         zerosize.SetSize(xspacing, 0);
 
-                        controlBoundbox = ChartObjScale.ConvertRect(GlobalConstants.ABSOLUTE_CHART,
+                        controlBoundbox = ChartObjScale.ConvertRect(ChartObj.PHYS_POS,
                                                                  controlBoundbox,
-                                                                 GlobalConstants.DEVICE);
+                                                                 ChartObj.DEV_POS);
                         ximageoffset = controlBoundbox.GetX() + controlBoundbox.GetWidth();
                         yimageoffset = controlBoundbox.GetY() + controlBoundbox.GetHeight();
 
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_CHART_TOP_OUTSIDE:
+                case PositionReferenceLeft:
                     {
                         zerosize.SetSize(-xspacing, 0);
-                        controlBoundbox = ChartObjScale.ConvertRect(GlobalConstants.ABSOLUTE_CHART,
+                        controlBoundbox = ChartObjScale.ConvertRect(ChartObj.PHYS_POS,
                                                                  controlBoundbox,
-                                                                 GlobalConstants.DEVICE);
+                                                                 ChartObj.DEV_POS);
 
                         ximageoffset = controlBoundbox.GetX() - controlwidth;
                         yimageoffset = controlBoundbox.GetY() + controlBoundbox.GetHeight();
 
                         break;
                     }
-                case GlobalConstants.PANEL_METER_POSITION_WINDOW_CENTER:
+                case PositionScaleTop:
                     {
 
                         zerosize.SetSize(0, xspacing);
@@ -500,7 +513,7 @@ namespace com.ixnerel.rtgraphnet6
                         break;
                     }
 
-                case GlobalConstants.PANEL_METER_POSITION_WINDOW_TOP:
+                case PositionScaleBottom:
                     {
 
                         zerosize.SetSize(0, -xspacing);
@@ -510,7 +523,7 @@ namespace com.ixnerel.rtgraphnet6
                         break;
 
                     }
-                case GlobalConstants.PANEL_METER_POSITION_WINDOW_LEFT:
+                case PositionScaleLeft:
                     {
                         zerosize.SetSize(-xspacing, 0);
                         ximageoffset = (this.ChartObjScale.GetScaleStartX() - controlwidth);
@@ -519,7 +532,7 @@ namespace com.ixnerel.rtgraphnet6
 
                     }
                     break;
-                case GlobalConstants.PANEL_METER_POSITION_WINDOW_RIGHT:
+                case PositionScaleRight:
                     {
                         zerosize.SetSize(xspacing, 0);
                         ximageoffset = (this.ChartObjScale.GetScaleStopX());
@@ -527,7 +540,7 @@ namespace com.ixnerel.rtgraphnet6
                                     (this.ChartObjScale.GetScaleStopY() - ChartObjScale.GetScaleStartY()) / 2.0);
                         break;
                     }
-                case GlobalConstants.PANEL_METER_POSITION_WORLD_CENTER:
+                case PositionScreenTop:
                     {
                         zerosize.SetSize(0, xspacing);
                         ximageoffset = (this.ChartObjScale.GetWorldX1() + (this.ChartObjScale.GetWorldX2() - ChartObjScale.GetWorldX1()) / 2.0 - controlwidth / 2.0);
@@ -535,7 +548,7 @@ namespace com.ixnerel.rtgraphnet6
 
                     }
                     break;
-                case GlobalConstants.PANEL_METER_POSITION_WORLD_TOP:
+                case PositionScreenBottom:
                     {
                         zerosize.SetSize(0, -xspacing);
                         ximageoffset = (this.ChartObjScale.GetWorldX1() + (this.ChartObjScale.GetWorldX2() - ChartObjScale.GetWorldX1()) / 2.0 - controlwidth / 2.0);
@@ -544,7 +557,7 @@ namespace com.ixnerel.rtgraphnet6
                     }
                     break;
 
-                case GlobalConstants.PANEL_METER_POSITION_WORLD_LEFT:
+                case PositionScreenLeft:
                     {
 
                         zerosize.SetSize(xspacing, 0);
@@ -553,7 +566,7 @@ namespace com.ixnerel.rtgraphnet6
 
                     }
                     break;
-                case GlobalConstants.PANEL_METER_POSITION_WORLD_RIGHT:
+                case PositionScreenRight:
                     {
                         zerosize.SetSize(-xspacing, 0);
                         yimageoffset = (this.ChartObjScale.GetWorldY1() + (this.ChartObjScale.GetWorldY2() - ChartObjScale.GetWorldY1()) / 2.0 - controlheight / 2.0);
@@ -567,11 +580,11 @@ namespace com.ixnerel.rtgraphnet6
                 // object. The orientation defaults to vertical when there is no plot object.
                 default:
                     {
-                        if (barorient == GlobalConstants.VERTICAL_BAR)
+                        if (barorient == ChartObj.VERT_DIR)
                         {
                             switch (this.panelMeterPosition)
                             {
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_CENTER:
+                                case PositionBarCenter:
                                     {
                                         zerosize.SetSize(0, 0);
                                         ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
@@ -581,14 +594,14 @@ namespace com.ixnerel.rtgraphnet6
                                     }
                                     break;
 
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_TOP:
+                                case PositionMinOutside:
                                     {
                                         zerosize.SetSize(0, xspacing);
                                         ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
                                         yimageoffset = (this.ChartObjScale.GetScaleStartY());
                                     }
                                     break;
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_BOTTOM:
+                                case PositionMinInside:
                                     {
                                         zerosize.SetSize(0, -xspacing);
                                         ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
@@ -596,14 +609,14 @@ namespace com.ixnerel.rtgraphnet6
                                     }
                                     break;
 
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_BOTTOM_LIMIT:
+                                case PositionMaxOutside:
                                     {
                                         zerosize.SetSize(0, -xspacing);
                                         ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
                                         yimageoffset = (this.ChartObjScale.GetScaleStopY());
                                     }
                                     break;
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_TOP_LIMIT:
+                                case PositionMaxInside:
                                     {
                                         zerosize.SetSize(0, xspacing);
                                         ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
@@ -618,24 +631,24 @@ namespace com.ixnerel.rtgraphnet6
                                         // fill base. For example, with a fill base of 0, a value
                                         // of -5 takes this branch for the DYNAMIC modes, and a
                                         // value of 5 takes it for OUTSIDE and STATIC.
-                                        if (((ypos < fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_DATA_POINT_OUTSIDE_DYNAMIC)) ||
-                                           ((ypos >= fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_DATA_POINT_OUTSIDE)) ||
+                                        if (((ypos < fillbase) && (panelMeterPosition == PositionDefault)) ||
+                                           ((ypos >= fillbase) && (panelMeterPosition == PositionDataValue)) ||
 
-                                           ((ypos < fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC)) ||
-                                           ((ypos >= fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC)))
+                                           ((ypos < fillbase) && (panelMeterPosition == PositionDataEdge)) ||
+                                           ((ypos >= fillbase) && (panelMeterPosition == PositionDataCenter)))
                                         {
                                             // An inverted Y axis reverses which direction is
                                             // "outside", so the sign of the spacing is flipped to
                                             // keep the gap away from the bar.
-                                            if (ChartObjScale.ScaleInverted(GlobalConstants.Y_AXIS) != false)
+                                            if (ChartObjScale.ScaleInverted(ChartObj.Y_AXIS) != false)
                                                 zerosize.SetSize(0, -xspacing);
                                             else
                                                 zerosize.SetSize(0, xspacing);
                                             ximageoffset = (barrect.GetX() + barrect.GetWidth() / 2.0 - controlwidth / 2.0);
 
 
-                                            if ((panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC) ||
-                                                 (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC))
+                                            if ((panelMeterPosition == PositionDataEdge) ||
+                                                 (panelMeterPosition == PositionDataCenter))
                                                 yimageoffset = (barrect.GetY());
                                             else
                                                 yimageoffset = (barrect.GetY() + barrect.GetHeight());
@@ -644,13 +657,13 @@ namespace com.ixnerel.rtgraphnet6
                                         }
                                         else
                                         {
-                                            if (ChartObjScale.ScaleInverted(GlobalConstants.Y_AXIS) != false)
+                                            if (ChartObjScale.ScaleInverted(ChartObj.Y_AXIS) != false)
                                                 zerosize.SetSize(0, xspacing);
                                             else
                                                 zerosize.SetSize(0, -xspacing);
 
-                                            if ((panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC) ||
-                                                    (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC))
+                                            if ((panelMeterPosition == PositionDataEdge) ||
+                                                    (panelMeterPosition == PositionDataCenter))
                                                 yimageoffset = (barrect.GetY());
                                             else
                                                 yimageoffset = (barrect.GetY() + barrect.GetHeight());
@@ -669,7 +682,7 @@ namespace com.ixnerel.rtgraphnet6
                             switch (this.panelMeterPosition)
                             {
 
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_CENTER:
+                                case PositionBarCenter:
                                     {
                                         zerosize.SetSize(0, 0);
                                         ximageoffset = (this.ChartObjScale.GetScaleStartX() +
@@ -678,21 +691,21 @@ namespace com.ixnerel.rtgraphnet6
 
                                     }
                                     break;
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_TOP:
+                                case PositionMinOutside:
                                     {
                                         zerosize.SetSize(-xspacing, 0);
                                         ximageoffset = (this.ChartObjScale.GetScaleStartX() - controlwidth);
                                         yimageoffset = (barrect.GetY() + barrect.GetHeight() / 2.0);
                                     }
                                     break;
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_BOTTOM:
+                                case PositionMinInside:
                                     {
                                         zerosize.SetSize(xspacing, 0);
                                         ximageoffset = (this.ChartObjScale.GetScaleStartX());
                                         yimageoffset = (barrect.GetY() + barrect.GetHeight() / 2.0);
                                     }
                                     break;
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_BOTTOM_LIMIT:
+                                case PositionMaxOutside:
                                     {
                                         zerosize.SetSize(xspacing, 0);
                                         ximageoffset = (this.ChartObjScale.GetScaleStopX());
@@ -700,7 +713,7 @@ namespace com.ixnerel.rtgraphnet6
                                     }
                                     break;
 
-                                case GlobalConstants.PANEL_METER_POSITION_DATA_POINT_TOP_LIMIT:
+                                case PositionMaxInside:
                                     {
                                         zerosize.SetSize(-xspacing, 0);
                                         ximageoffset = (this.ChartObjScale.GetScaleStopX() - controlwidth);
@@ -712,19 +725,19 @@ namespace com.ixnerel.rtgraphnet6
                                     {
                                         // Same rule as the vertical case, but it is tested on X
                                         // because horizontal bars grow along the X axis.
-                                        if (((xpos < fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_DATA_POINT_OUTSIDE_DYNAMIC)) ||
-                                            ((xpos >= fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_DATA_POINT_OUTSIDE)) ||
+                                        if (((xpos < fillbase) && (panelMeterPosition == PositionDefault)) ||
+                                            ((xpos >= fillbase) && (panelMeterPosition == PositionDataValue)) ||
 
-                                            ((xpos < fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC)) ||
-                                            ((xpos >= fillbase) && (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC)))
+                                            ((xpos < fillbase) && (panelMeterPosition == PositionDataEdge)) ||
+                                            ((xpos >= fillbase) && (panelMeterPosition == PositionDataCenter)))
                                         {
-                                            if (ChartObjScale.ScaleInverted(GlobalConstants.X_AXIS) != false)
+                                            if (ChartObjScale.ScaleInverted(ChartObj.X_AXIS) != false)
                                                 zerosize.SetSize(xspacing, 0);
                                             else
                                                 zerosize.SetSize(-xspacing, 0);
 
-                                            if ((panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC) ||
-                                                 (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC))
+                                            if ((panelMeterPosition == PositionDataEdge) ||
+                                                 (panelMeterPosition == PositionDataCenter))
                                                 ximageoffset = (barrect.GetX());
                                             else
                                                 ximageoffset = (barrect.GetX() + barrect.GetWidth());
@@ -732,13 +745,13 @@ namespace com.ixnerel.rtgraphnet6
                                         }
                                         else
                                         {
-                                            if (ChartObjScale.ScaleInverted(GlobalConstants.X_AXIS) != false)
+                                            if (ChartObjScale.ScaleInverted(ChartObj.X_AXIS) != false)
                                                 zerosize.SetSize(-xspacing, 0);
                                             else
                                                 zerosize.SetSize(xspacing, 0);
 
-                                            if ((panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_DYNAMIC) ||
-                                                    (panelMeterPosition == GlobalConstants.PANEL_METER_POSITION_BAR_TOP_OUTSIDE_STATIC))
+                                            if ((panelMeterPosition == PositionDataEdge) ||
+                                                    (panelMeterPosition == PositionDataCenter))
                                                 ximageoffset = (barrect.GetX());
                                             else
                                                 ximageoffset = (barrect.GetX() + barrect.GetWidth());
@@ -757,10 +770,10 @@ namespace com.ixnerel.rtgraphnet6
             }
             //  Convert nudge offset from device to chart coordinates
             Dimension nudgesize = new Dimension(ResizeMultiplier * panelMeterNudge.X + zerosize.Width, ResizeMultiplier * (panelMeterNudge.Y) + zerosize.Height);
-            Dimension cujnudgesize = ChartObjScale.ConvertDimension(GlobalConstants.ABSOLUTE_CHART, nudgesize, GlobalConstants.DEVICE);
+            Dimension cujnudgesize = ChartObjScale.ConvertDimension(ChartObj.PHYS_POS, nudgesize, ChartObj.DEV_POS);
 
             Dimension originalsize = new Dimension(barrect.Width, barrect.Height);
-            Dimension cujbarsize = ChartObjScale.ConvertDimension(GlobalConstants.DEVICE, originalsize, GlobalConstants.CHART);
+            Dimension cujbarsize = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, originalsize, ChartObj.PHYS_POS);
             double border = LineWidth;
 
             // The Y axis in physical chart coordinates points opposite to device Y, so the
@@ -772,10 +785,10 @@ namespace com.ixnerel.rtgraphnet6
             yimageoffset += cujnudgesize.Height;
 
             Point2D newpos = new Point2D(ximageoffset, yimageoffset);
-            Point2D cujpos = ChartObjScale.ConvertCoord(GlobalConstants.DEVICE, newpos, GlobalConstants.CHART);
+            Point2D cujpos = ChartObjScale.ConvertCoord(ChartObj.DEV_POS, newpos, ChartObj.PHYS_POS);
 
 
-            SetLocation(newpos, GlobalConstants.CHART);
+            SetLocation(newpos, ChartObj.PHYS_POS);
 
             // Set the location of the panel meter, just because you can.
 
@@ -816,9 +829,9 @@ namespace com.ixnerel.rtgraphnet6
             double border = this.LineWidth;
 
             Point2D datapointpos = new Point2D();
-            Dimension pvmdims = ChartObjScale.ConvertDimension(GlobalConstants.ABSOLUTE_CHART, formControl.Frame3D.FrameSize,
+            Dimension pvmdims = ChartObjScale.ConvertDimension(ChartObj.PHYS_POS, formControl.Frame3D.FrameSize,
                                                               PositionType);
-            Point2D chartobjpos = GetLocation(GlobalConstants.CHART);
+            Point2D chartobjpos = GetLocation(ChartObj.PHYS_POS);
 
             //  Calc stuff that doesn't need the graph object - bar center etc.
             if (formControl != null)
@@ -844,7 +857,7 @@ namespace com.ixnerel.rtgraphnet6
 
 
 
-            Point2D cpos = this.GetLocation(GlobalConstants.DEVICE);
+            Point2D cpos = this.GetLocation(ChartObj.DEV_POS);
 
             // The object location is used as the control's lower-left corner, and Windows Forms
             // positions controls by their upper-left corner. Subtracting the height moves the
@@ -857,18 +870,18 @@ namespace com.ixnerel.rtgraphnet6
             // MIN_RECOMMENDED applies the table size for the control type. FORCED_SIZE makes the
             // control match the panel rectangle. Any other mode keeps the control's own size and
             // shrinks or grows the panel rectangle to fit it.
-            if (controlSizeMode == GlobalConstants.FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED)
+            if (controlSizeMode == FORM_CONTROL_SIZE_MODE_MIN_RECOMMENDED)
             {
                 formControl.ControlSize = recommendedMinimumSizes[RTFormControl.GetControlIndexValue(formControl.FormControl)];
             }
-            else if (controlSizeMode == GlobalConstants.FORM_CONTROL_SIZE_MODE_FORCED_SIZE)
+            else if (controlSizeMode == FORM_CONTROL_SIZE_MODE_FORCED_SIZE)
             {
                 // Need to set autoresize false or else setting height and width doesn't work
-                if (controlType == GlobalConstants.RTFORMCONTROL_TRACKBAR)
+                if (controlType == RTFormControl.FORM_CONTROL_TRACKBAR)
                 {
                     ((TrackBar)formControl.FormControl).AutoSize = false;
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_RT_TRACKBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_RT_TRACKBAR)
                 {
                     ((RTControlTrackBar)formControl.FormControl).AutoSize = false;
                 }
@@ -879,7 +892,7 @@ namespace com.ixnerel.rtgraphnet6
                 panelMeterRectangle.Width = formControl.ControlSize.Width;
                 panelMeterRectangle.Height = formControl.ControlSize.Height;
             }
-            formControl.SetLocation(cpos, GlobalConstants.DEVICE);
+            formControl.SetLocation(cpos, ChartObj.DEV_POS);
 
             // frame3DEnable is applied on every draw, so changes to it take effect at the next
             // repaint.
@@ -904,7 +917,7 @@ namespace com.ixnerel.rtgraphnet6
         public override void Draw(Graphics g2)
         {
 
-            if (GetChartObjEnable() != GlobalConstants.ON)
+            if (GetChartObjEnable() != ChartObj.ON)
                 return;
 
             if (ErrorCheck(0) != 0)
@@ -945,23 +958,23 @@ namespace com.ixnerel.rtgraphnet6
             Rectangle2D controlBoundbox = new Rectangle2D();
 
 
-            if (controlType != GlobalConstants.RTFORMCONTROL_NONE)
+            if (controlType != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 // Returns -1 when the control is not in the list. The process variable lookup and
                 // list access that follow rely on the control being registered.
                 int index = this.FindControlIndex(cntrl);
                 RTProcessVar variable = this.GetRTProcessVar(index);
-                if (controlType == GlobalConstants.RTFORMCONTROL_TRACKBAR)
+                if (controlType == RTFormControl.FORM_CONTROL_TRACKBAR)
                 {
                     TrackBar trckbar = (TrackBar)cntrl;
                     // Process the normalized value
                     if (trckbar.Orientation == Orientation.Vertical)
                     {
-                        BarOrient = GlobalConstants.VERTICAL_BAR;
+                        BarOrient = ChartObj.VERT_DIR;
                     }
                     else
                     {
-                        BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                        BarOrient = ChartObj.HORIZ_DIR;
                     }
                     int n = trckbar.Value;
                     controlRect = trckbar.Bounds;
@@ -972,10 +985,10 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)trckbar.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_HORZSCROLLBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_HORZSCROLLBAR)
                 {
                     HScrollBar sbr = (HScrollBar)cntrl;
-                    BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                    BarOrient = ChartObj.HORIZ_DIR;
                     int n = sbr.Value;
                     controlRect = sbr.Bounds;
                     controlBoundbox = new Rectangle2D(controlRect);
@@ -985,10 +998,10 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)sbr.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_VERTSCROLLBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_VERTSCROLLBAR)
                 {
                     VScrollBar sbr = (VScrollBar)cntrl;
-                    BarOrient = GlobalConstants.VERTICAL_BAR;
+                    BarOrient = ChartObj.VERT_DIR;
                     int n = sbr.Value;
                     controlRect = sbr.Bounds;
                     controlBoundbox = new Rectangle2D(controlRect);
@@ -998,7 +1011,7 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)sbr.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_RADIOBUTTON)
+                else if (controlType == RTFormControl.FORM_CONTROL_RADIOBUTTON)
                 {
                     RadioButton btn = (RadioButton)cntrl;
                     System.Drawing.Color controlColor = ((RTFormControl)formControlList[index]).ChartObjAttributes.FillColor;
@@ -1009,7 +1022,7 @@ namespace com.ixnerel.rtgraphnet6
                     else
                         btn.BackColor = controlColor;
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_RT_TRACKBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_RT_TRACKBAR)
                 {
                     RTControlTrackBar trckbar = (RTControlTrackBar)cntrl;
                     RTFormControl cntrl1 = (RTFormControl)this.FormControlList[index];
@@ -1017,11 +1030,11 @@ namespace com.ixnerel.rtgraphnet6
                     // Process the normalized value
                     if (trckbar.Orientation == Orientation.Vertical)
                     {
-                        BarOrient = GlobalConstants.VERTICAL_BAR;
+                        BarOrient = ChartObj.VERT_DIR;
                     }
                     else
                     {
-                        BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                        BarOrient = ChartObj.HORIZ_DIR;
                     }
                     double n = trckbar.RTValue;
                     // The RT trackbar uses the frame rectangle of its wrapper rather than the
@@ -1049,9 +1062,9 @@ namespace com.ixnerel.rtgraphnet6
                         localg2 = g2;
                     // The indicator strings are drawn against the control box converted from
                     // device pixels to absolute chart units.
-                    controlBoundbox = ChartObjScale.ConvertRect(GlobalConstants.ABSOLUTE_CHART,
+                    controlBoundbox = ChartObjScale.ConvertRect(ChartObj.PHYS_POS,
                                                                  controlBoundbox,
-                                                                 GlobalConstants.DEVICE);
+                                                                 ChartObj.DEV_POS);
 
                     DrawRTIndicatorStrings(localg2, index, controlBoundbox);
                     if (g2 == null)
@@ -1073,21 +1086,21 @@ namespace com.ixnerel.rtgraphnet6
 
             Rectangle2D controlBoundbox = new Rectangle2D();
 
-            if (controlType != GlobalConstants.RTFORMCONTROL_NONE)
+            if (controlType != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 int index = this.FindControlIndex((Control)sender);
                 RTProcessVar variable = this.GetRTProcessVar(index);
-                if (controlType == GlobalConstants.RTFORMCONTROL_TRACKBAR)
+                if (controlType == RTFormControl.FORM_CONTROL_TRACKBAR)
                 {
                     TrackBar trckbar = (TrackBar)sender;
                     // Process the normalized value
                     if (trckbar.Orientation == Orientation.Vertical)
                     {
-                        BarOrient = GlobalConstants.VERTICAL_BAR;
+                        BarOrient = ChartObj.VERT_DIR;
                     }
                     else
                     {
-                        BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                        BarOrient = ChartObj.HORIZ_DIR;
                     }
                     int n = trckbar.Value;
                     System.Drawing.Rectangle controlRect = trckbar.Bounds;
@@ -1098,10 +1111,10 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)trckbar.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_HORZSCROLLBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_HORZSCROLLBAR)
                 {
                     HScrollBar sbr = (HScrollBar)sender;
-                    BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                    BarOrient = ChartObj.HORIZ_DIR;
                     int n = sbr.Value;
                     System.Drawing.Rectangle controlRect = sbr.Bounds;
                     controlBoundbox = new Rectangle2D(controlRect);
@@ -1111,10 +1124,10 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)sbr.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_VERTSCROLLBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_VERTSCROLLBAR)
                 {
                     VScrollBar sbr = (VScrollBar)sender;
-                    BarOrient = GlobalConstants.VERTICAL_BAR;
+                    BarOrient = ChartObj.VERT_DIR;
                     int n = sbr.Value;
                     System.Drawing.Rectangle controlRect = sbr.Bounds;
                     controlBoundbox = new Rectangle2D(controlRect);
@@ -1124,18 +1137,18 @@ namespace com.ixnerel.rtgraphnet6
                         variable.SetCurrentValue((double)sbr.Value);
                     }
                 }
-                else if (controlType == GlobalConstants.RTFORMCONTROL_RT_TRACKBAR)
+                else if (controlType == RTFormControl.FORM_CONTROL_RT_TRACKBAR)
                 {
                     RTControlTrackBar trckbar = (RTControlTrackBar)sender;
                     RTFormControl cntrl1 = (RTFormControl)this.FormControlList[index];
                     // Process the normalized value
                     if (trckbar.Orientation == Orientation.Vertical)
                     {
-                        BarOrient = GlobalConstants.VERTICAL_BAR;
+                        BarOrient = ChartObj.VERT_DIR;
                     }
                     else
                     {
-                        BarOrient = GlobalConstants.HORIZONTAL_BAR;
+                        BarOrient = ChartObj.HORIZ_DIR;
                     }
                     double n = trckbar.RTValue;
                     controlBoundbox = new Rectangle2D(cntrl1.FrameRect);

@@ -40,11 +40,20 @@ namespace com.ixnerel.rtgraphnet6
 			return base.ErrorCheck(nerror);
 		}
 
+		/// <summary>
+		/// GenShape values, and the AspectRatioCorrection values that square a shape by its
+		/// height or by its width.
+		/// </summary>
+		public const int RECTSHAPEOBJ = 1;
+		public const int ROUNDEDRECTSHAPEOBJ = 2;
+		public const int ELLIPSESHAPEOBJ = 3;
+		public const int RECTSHAPEOBJ_HEIGHTFIXED = 1;
+		public const int RECTSHAPEOBJ_WIDTHFIXED = 2;
 
 		private Rectangle2D shapeRect = new Rectangle2D(0.0,0.0, 1.0,1.0);
 		private double cornerRadius = 1.0;
-		private int genShape = QC.RECTSHAPEOBJ;
-		private int aspectRatioCorrection = QC.RECTSHAPEOBJ_WIDTHFIXED;
+		private int genShape = RECTSHAPEOBJ;
+		private int aspectRatioCorrection = RECTSHAPEOBJ_WIDTHFIXED;
 
 		public RTGenShape()
 		{
@@ -247,13 +256,13 @@ namespace com.ixnerel.rtgraphnet6
 				hh = -hh;
 			}
 
-			if (aspectRatioCorrection == QC.RECTSHAPEOBJ_HEIGHTFIXED)
+			if (aspectRatioCorrection == RECTSHAPEOBJ_HEIGHTFIXED)
 			{
 				float delh = hh-ww;
 				hh = ww;
 				yy += delh/2.0f;
 			}
-			else if (aspectRatioCorrection == QC.RECTSHAPEOBJ_WIDTHFIXED)
+			else if (aspectRatioCorrection == RECTSHAPEOBJ_WIDTHFIXED)
 			{
 				float delw = ww-hh;
 				ww = hh;
@@ -364,19 +373,19 @@ namespace com.ixnerel.rtgraphnet6
 		{
 			int tshape = genShape;
 			GraphicsPath pathobj = null;
-			if (tshape == QC.ROUNDEDRECTSHAPEOBJ && CornerRadius <= 0.001)
-				tshape = QC.RECTSHAPEOBJ;
+			if (tshape == ROUNDEDRECTSHAPEOBJ && CornerRadius <= 0.001)
+				tshape = RECTSHAPEOBJ;
 
 			switch (tshape)
 			{
 				default:
-				case QC.RECTSHAPEOBJ:
+				case RECTSHAPEOBJ:
 					pathobj = GetRectPath();
 					break;
-				case QC.ROUNDEDRECTSHAPEOBJ:
+				case ROUNDEDRECTSHAPEOBJ:
 					pathobj = GetRoundedRectPath();
 					break;
-				case QC.ELLIPSESHAPEOBJ:
+				case ELLIPSESHAPEOBJ:
 					pathobj = GetEllipsePath();
 					break;				
 			}
@@ -390,15 +399,15 @@ namespace com.ixnerel.rtgraphnet6
 
 		public override void  Draw(Graphics g2)
 		{
-			if (ErrorCheck(0) != QC.ERR_NONE)
+			if (ErrorCheck(0) != ChartObj.NO_ERROR)
 				return;
-			if (GetChartObjEnable() != QC.ENABLED)
+			if (GetChartObjEnable() != ChartObj.ENABLE)
 				return;
 			PrePlot(g2);
 			GraphicsPath pathobj = GetPath();
 			((GraphObj)this).ThePath.AddPath(pathobj, false);
 			ChartObjScale.SetCurrentAttributes(ChartObjAttributes);
-			if(GetChartObjEnable() == QC.ENABLED)
+			if(GetChartObjEnable() == ChartObj.ENABLE)
 				ChartObjScale.DrawFillPath(g2, ((GraphObj)this).ThePath);
 			((GraphObj)this).ThePath.Reset();
 		}

@@ -38,8 +38,8 @@ namespace com.ixnerel.rtgraphnet6
 
 		public int ErrorCheck(int nerror)
 		{
-			int retval = QC.ERR_NONE;
-			if(nerror != QC.ERR_NONE)
+			int retval = ChartObj.NO_ERROR;
+			if(nerror != ChartObj.NO_ERROR)
 				return retval;
 			if(processVarGroupDataset == null)
 			{	

@@ -49,7 +49,7 @@ namespace com.ixnerel.rtgraphnet6
 
 		internal GroupPlot plotTemplate;
 		private GroupDataset groupdataset = new GroupDataset(); // Stores group dataset, dynamically updated with each call to Draw();
-		internal int endOfPlotLineMarker = QC.NOMARKER;
+		internal int endOfPlotLineMarker = 0;
 		internal int markerGroupNumber = 0;	
 		internal bool sweepMode=false; // If TRUE use sweep mode, x-axis stays fixed as time increases
 
@@ -67,7 +67,7 @@ namespace com.ixnerel.rtgraphnet6
 
 		public override int ErrorCheck(int nerror)
 		{
-			if (nerror == QC.ERR_NONE && plotTemplate == null)
+			if (nerror == ChartObj.NO_ERROR && plotTemplate == null)
 				nerror = 2050;
 			return base.ErrorCheck(nerror);
 		}
@@ -159,9 +159,9 @@ namespace com.ixnerel.rtgraphnet6
 
 		public override void Draw(Graphics g2)
 		{
-			if (GetChartObjEnable() != QC.ENABLED)
+			if (GetChartObjEnable() != ChartObj.ENABLE)
 				return;
-			if (ErrorCheck(QC.ERR_NONE) != QC.ERR_NONE)
+			if (ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR)
 				return;
 
 			PrePlot(g2);
@@ -213,7 +213,7 @@ namespace com.ixnerel.rtgraphnet6
 				ChartObjScale.ScaleStopX = savedscale.ScaleStopX;
 			}
 
-			if(endOfPlotLineMarker != QC.NOMARKER)
+			if(endOfPlotLineMarker != 0)
 				DrawEndOfPlotLine(g2, ThePath, GetMarkerXValue(), GetMarkerYValue(), endOfPlotLineMarker);
 
 			Rectangle2D tr = new Rectangle2D(); // Scaled annotation strings will be drawn within this rectangle
@@ -222,7 +222,7 @@ namespace com.ixnerel.rtgraphnet6
 			double scw = ChartObjScale.ScaleStopX - ChartObjScale.ScaleStartX;
 			double sch = ChartObjScale.ScaleStopY - ChartObjScale.ScaleStartY;
 
-			if(BarOrient == QC.VERTICAL)
+			if(BarOrient == ChartObj.VERT_DIR)
 			{
 				ww = scw/numChannels;
 				hh = sch;
@@ -237,7 +237,7 @@ namespace com.ixnerel.rtgraphnet6
 			{
 				GetCurrentProcessValue(i);
 
-				if(BarOrient == QC.VERTICAL)
+				if(BarOrient == ChartObj.VERT_DIR)
 				{
 					areax = ChartObjScale.ScaleStartX + i*ww;
 					areay = ChartObjScale.ScaleStopY;

@@ -13,6 +13,20 @@ namespace com.ixnerel.rtgraphnet6
 
     public class RTMeterArcIndicator : RTMeterIndicator
     {
+        /// <summary>
+        /// IndicatorSubtype values: a plain meter arc, a segmented arc, or segmented wedges.
+        /// </summary>
+        public const int RTMETERARCINDICATOR = 1;
+        public const int RTARCINDICATOR = 2;
+        public const int RTWEDGEARCINDICATOR = 3;
+        /// <summary>
+        /// Cap styles of the segment ends: an arc along the radius, a straight line, or a rounded
+        /// bulge.
+        /// </summary>
+        public const int roundnormal = 0;
+        public const int butt = 1;
+        public const int projectingsquare = 2;
+
         internal double innerValueArcNormalized = 0.5;			// inner edge of segmented arc indicator
         internal double outerValueArcNormalized = 0.75;			// outer edge of segmented arc indicator
         internal double segmentWidth = 8.0;						// segment width
@@ -31,7 +45,7 @@ namespace com.ixnerel.rtgraphnet6
         private void InitDefaults()
         {
             this.ChartObjType = 5333;
-            indicatorSubtype = ReferenceConstants.RTMETERARCINDICATOR;
+            indicatorSubtype = RTMETERARCINDICATOR;
             ZOrder = 150;
         }
 
@@ -141,7 +155,7 @@ namespace com.ixnerel.rtgraphnet6
                 if (outerArcCapStyle == 0)
             {
                 Rectangle2D bounds = new Rectangle2D(centerpos.GetX() - radiusmajordev, centerpos.GetY() - radiusmajordev, 2 * radiusmajordev, 2 * radiusmajordev);
-                Arc2D theArc = new Arc2D(bounds, degrees, -wedgewidthdegrees, ReferenceConstants.OPEN);
+                Arc2D theArc = new Arc2D(bounds, degrees, -wedgewidthdegrees, 0);
                 // Arc2D angles are counterclockwise, but GraphicsPath.AddArc sweeps clockwise.
                 // Negating start and extent keeps the same arc on screen.
                 path.AddArc(
@@ -165,7 +179,7 @@ namespace com.ixnerel.rtgraphnet6
 
                 // Starting at degrees + 90 - wedgewidthdegrees/2 and sweeping -180 puts the bulge
                 // on the side facing away from the gauge centre.
-                Arc2D captheArc = new Arc2D(capbounds, degrees + 90.0 - wedgewidthdegrees / 2.0, -180.0, ReferenceConstants.OPEN);
+                Arc2D captheArc = new Arc2D(capbounds, degrees + 90.0 - wedgewidthdegrees / 2.0, -180.0, 0);
                 path.AddArc(
                     (float)captheArc.GetX(),
                     (float)captheArc.GetY(),
@@ -196,7 +210,7 @@ namespace com.ixnerel.rtgraphnet6
                 Rectangle2D bounds = new Rectangle2D(centerpos.GetX() - radiusminordev, centerpos.GetY() - radiusminordev, 2 * radiusminordev, 2 * radiusminordev);
                 // Starts at the trailing edge and sweeps +wedgewidthdegrees back to the leading
                 // edge, the reverse of the outer arc's direction.
-                Arc2D theArc = new Arc2D(bounds, degrees - wedgewidthdegrees, wedgewidthdegrees, ReferenceConstants.OPEN);
+                Arc2D theArc = new Arc2D(bounds, degrees - wedgewidthdegrees, wedgewidthdegrees, 0);
                 path.AddArc(
                     (float)theArc.GetX(),
                     (float)theArc.GetY(),
@@ -217,7 +231,7 @@ namespace com.ixnerel.rtgraphnet6
 
                 // Starting 180 degrees away from the outer cap puts this bulge on the side facing
                 // the gauge centre.
-                Arc2D captheArc = new Arc2D(capbounds, degrees - 90.0 - wedgewidthdegrees / 2.0, -180.0, ReferenceConstants.OPEN);
+                Arc2D captheArc = new Arc2D(capbounds, degrees - 90.0 - wedgewidthdegrees / 2.0, -180.0, 0);
                 path.AddArc(
                     (float)captheArc.GetX(),
                     (float)captheArc.GetY(),
@@ -260,7 +274,7 @@ namespace com.ixnerel.rtgraphnet6
 
             // A clone, so the alarm colour never changes the indicator's own attributes.
             ChartAttribute innerstring = (ChartAttribute)(ChartObjAttributes.Clone());
-            if (AlarmIndicatorColorMode == ReferenceConstants.RTFILL_COLOR)
+            if (AlarmIndicatorColorMode == COLOR_INDICATOR_FILL)
             {
                 Color seriescolor = GetAlarmFillColor(primaryChannel, currentvalue);
                 innerstring.FillColor = seriescolor;
@@ -270,7 +284,7 @@ namespace com.ixnerel.rtgraphnet6
 
             Point2D xworld = new Point2D();
             // The gauge centre is the plot coordinate origin converted to world coordinates.
-            ChartObjScale.ConvertCoord(xworld, ReferenceConstants.PC_WC, new Point2D(), ReferenceConstants.UC_WC);
+            ChartObjScale.ConvertCoord(xworld, ChartObj.DEV_POS, new Point2D(), ChartObj.PHYS_POS);
             Point2D center = xworld;
             // numsegments is the count of filled segments from the start angle up to the value. It
             // must be computed before degrees is reset to the start angle below.
@@ -293,25 +307,25 @@ namespace com.ixnerel.rtgraphnet6
                 GetOuterCapRadius(center, radiusmajordev, degrees, wedgewidth);
                 switch (outerArcCapStyle)
                 {
-                    case ReferenceConstants.roundnormal:
+                    case roundnormal:
                         AddOuterCapRadius(path, center, radiusmajordev, degrees, wedgewidth);
                         break;
-                    case ReferenceConstants.butt:
+                    case butt:
                         AddOuterCapRadius(path, center, radiusmajordev, degrees, wedgewidth);
                         break;
-                    case ReferenceConstants.projectingsquare:
+                    case projectingsquare:
                         AddOuterCapRadius(path, center, radiusmajordev, degrees, wedgewidth);
                         break;
                 }
                 switch (innerArcCapStyle)
                 {
-                    case ReferenceConstants.roundnormal:
+                    case roundnormal:
                         AddInnerCapRadius(path, center, radiusminordev, degrees, wedgewidth);
                         break;
-                    case ReferenceConstants.butt:
+                    case butt:
                         AddInnerCapRadius(path, center, radiusminordev, degrees, wedgewidth);
                         break;
-                    case ReferenceConstants.projectingsquare:
+                    case projectingsquare:
                         AddInnerCapRadius(path, center, radiusminordev, degrees, wedgewidth);
                         break;
                 }
@@ -325,7 +339,7 @@ namespace com.ixnerel.rtgraphnet6
                 // In this subtype every filled segment keeps the value attributes set before the
                 // loop. Once the background attributes are set they stay current for all remaining
                 // slots.
-                if (indicatorSubtype == ReferenceConstants.RTARCINDICATOR)
+                if (indicatorSubtype == RTARCINDICATOR)
                 { // draw whole wedge area uniformly
                     drawstringareflag = true;
                     if (i >= numsegments && indicatorBackgroundEnable == true)
@@ -362,7 +376,7 @@ namespace com.ixnerel.rtgraphnet6
             double degrees = frame.ValueToDegrees(frame.EndArcScale);
             ChartAttribute innerstring;
             innerstring = (ChartAttribute)(ChartObjAttributes.Clone());
-            if (AlarmIndicatorColorMode == ReferenceConstants.RTFILL_COLOR)
+            if (AlarmIndicatorColorMode == COLOR_INDICATOR_FILL)
             {
                 Color seriescolor = GetAlarmFillColor(primaryChannel, currentvalue);
                 innerstring.FillColor = seriescolor;
@@ -398,13 +412,13 @@ namespace com.ixnerel.rtgraphnet6
             // only in how DrawArcWedges colours the segments.
             switch (indicatorSubtype)
             {
-                case ReferenceConstants.RTMETERARCINDICATOR:
+                case RTMETERARCINDICATOR:
                     DrawMeterArc(g2, path, currentvalue);
                     break;
-                case ReferenceConstants.RTARCINDICATOR:
+                case RTARCINDICATOR:
                     DrawArcWedges(g2, path, currentvalue);
                     break;
-                case ReferenceConstants.RTWEDGEARCINDICATOR:
+                case RTWEDGEARCINDICATOR:
                     DrawArcWedges(g2, path, currentvalue);
                     break;
             }

@@ -6,6 +6,7 @@ namespace com.ixnerel.rtgraphnet6
 {
 	public class RTMeterStringAxisLabels : StringAxisLabels
 	{
+		private const int RTMETER_STRINGAXIS = 5223;
 		// 0 = labels are not rotated
 		// 1 = labels are rotated by the tick angle
 		// 2 = labels are rotated by the tick angle + 180 degrees
@@ -17,7 +18,7 @@ namespace com.ixnerel.rtgraphnet6
 
 		private void InitDefaults()
 		{
-			base.ChartObjType = ChartStatic.RTMETER_STRINGAXIS;
+			base.ChartObjType = RTMETER_STRINGAXIS;
 			SetTextFont(GraphObj.DefaultChartFont);
 		}
 
@@ -71,72 +72,72 @@ namespace com.ixnerel.rtgraphnet6
 			{
 				if ((rangle >= 0) && (rangle < 37.5))
 				{
-					text.SetXJust(ChartStatic.TJLEFT);
-					text.SetYJust(ChartStatic.TJCENTERLINE);
+					text.SetXJust(ChartObj.JUSTIFY_MIN);
+					text.SetYJust(ChartObj.JUSTIFY_CENTER);
 					text.SetTextNudge(4, 0);
 				}
 				else
 				{
 					if ((rangle >= 37.5) && (rangle < 67.5))
 					{
-						text.SetXJust(ChartStatic.TJLEFT);
-						text.SetYJust(ChartStatic.TJBOTTOMLINE);
+						text.SetXJust(ChartObj.JUSTIFY_MIN);
+						text.SetYJust(ChartObj.JUSTIFY_MIN);
 						text.SetTextNudge(2, -2);
 					}
 					else
 					{
 						if ((rangle >= 67.5) && (rangle < 112.5))
 						{
-							text.SetXJust(ChartStatic.TJCENTERLINE);
-							text.SetYJust(ChartStatic.TJBOTTOMLINE);
+							text.SetXJust(ChartObj.JUSTIFY_CENTER);
+							text.SetYJust(ChartObj.JUSTIFY_MIN);
 							text.SetTextNudge(0, -2);
 						}
 						else
 						{
 							if ((rangle >= 112.5) && (rangle < 142.5))
 							{
-								text.SetXJust(ChartStatic.TJRIGHT);
-								text.SetYJust(ChartStatic.TJBOTTOMLINE);
+								text.SetXJust(ChartObj.JUSTIFY_MAX);
+								text.SetYJust(ChartObj.JUSTIFY_MIN);
 								text.SetTextNudge(-2, -2);
 							}
 							else
 							{
 								if ((rangle >= 142.5) && (rangle < 217.5))
 								{
-									text.SetXJust(ChartStatic.TJRIGHT);
-									text.SetYJust(ChartStatic.TJCENTERLINE);
+									text.SetXJust(ChartObj.JUSTIFY_MAX);
+									text.SetYJust(ChartObj.JUSTIFY_CENTER);
 									text.SetTextNudge(-2, 0);
 								}
 								else
 								{
 									if ((rangle >= 217.5) && (rangle < 247.5))
 									{
-										text.SetXJust(ChartStatic.TJRIGHT);
-										text.SetYJust(ChartStatic.TJTOPLINE);
+										text.SetXJust(ChartObj.JUSTIFY_MAX);
+										text.SetYJust(ChartObj.JUSTIFY_MAX);
 										text.SetTextNudge(-2, 2);
 									}
 									else
 									{
 										if ((rangle >= 247.5) && (rangle < 292.5))
 										{
-											text.SetXJust(ChartStatic.TJCENTERLINE);
-											text.SetYJust(ChartStatic.TJTOPLINE);
+											text.SetXJust(ChartObj.JUSTIFY_CENTER);
+											text.SetYJust(ChartObj.JUSTIFY_MAX);
 											text.SetTextNudge(0, 2);
 										}
 										else
 										{
 											if ((rangle >= 292) && (rangle < 322.5))
 											{
-												text.SetXJust(ChartStatic.TJLEFT);
-												text.SetYJust(ChartStatic.TJTOPLINE);
+												text.SetXJust(ChartObj.JUSTIFY_MIN);
+												text.SetYJust(ChartObj.JUSTIFY_MAX);
 												text.SetTextNudge(2, 2);
 											}
 											else
 											{
 												if (rangle >= 322.5)
 												{
-													text.SetXJust(ChartStatic.TJLEFT);
-													text.SetYJust(ChartStatic.TJCENTERLINE);
+													text.SetXJust(ChartObj.JUSTIFY_MIN);
+													text.SetYJust(ChartObj.JUSTIFY_CENTER);
 													text.SetTextNudge(4, 0);
 												}
 											}
@@ -150,18 +151,18 @@ namespace com.ixnerel.rtgraphnet6
 			}
 			else if (meterLabelTextOrient == 1)
 			{
-				text.SetYJust(ChartStatic.TJCENTERLINE);
-				text.SetXJust(ChartStatic.TJRIGHT);
+				text.SetYJust(ChartObj.JUSTIFY_CENTER);
+				text.SetXJust(ChartObj.JUSTIFY_MAX);
 			}
 			else if (meterLabelTextOrient == 2)
 			{
-				text.SetYJust(ChartStatic.TJCENTERLINE);
-				text.SetXJust(ChartStatic.TJLEFT);
+				text.SetYJust(ChartObj.JUSTIFY_CENTER);
+				text.SetXJust(ChartObj.JUSTIFY_MIN);
 			}
 			else if (meterLabelTextOrient == 3)
 			{
-				text.SetYJust(ChartStatic.TJBOTTOMLINE);
-				text.SetXJust(ChartStatic.TJCENTERLINE);
+				text.SetYJust(ChartObj.JUSTIFY_MIN);
+				text.SetXJust(ChartObj.JUSTIFY_CENTER);
 			}
  
 		}
@@ -178,102 +179,102 @@ namespace com.ixnerel.rtgraphnet6
 			{
 				if ((rangle >= 0) && (rangle < 20))
 				{
-					text.SetXJust(ChartStatic.TJRIGHT);
-					text.SetYJust(ChartStatic.TJCENTERLINE);
+					text.SetXJust(ChartObj.JUSTIFY_MAX);
+					text.SetYJust(ChartObj.JUSTIFY_CENTER);
 					text.SetTextNudge(-2.0, 0.0);
 				}
 				if ((rangle >= 20) && (rangle < 37.5))
 				{
-					text.SetXJust(ChartStatic.TJRIGHT);
-					text.SetYJust(ChartStatic.TJTOPLINE);
+					text.SetXJust(ChartObj.JUSTIFY_MAX);
+					text.SetYJust(ChartObj.JUSTIFY_MAX);
 					text.SetTextNudge(-2.0, 0.0);
 				}
 				else
 				{
 					if ((rangle >= 37.5) && (rangle < 67.5))
 					{
-						text.SetXJust(ChartStatic.TJRIGHT);
-						text.SetYJust(ChartStatic.TJTOPLINE);
+						text.SetXJust(ChartObj.JUSTIFY_MAX);
+						text.SetYJust(ChartObj.JUSTIFY_MAX);
 						text.SetTextNudge(-2, 2);
 					}
 					else
 					{
 						if ((rangle >= 67.5) && (rangle < 112.5))
 						{
-							text.SetXJust(ChartStatic.TJCENTERLINE);
-							text.SetYJust(ChartStatic.TJTOPLINE);
+							text.SetXJust(ChartObj.JUSTIFY_CENTER);
+							text.SetYJust(ChartObj.JUSTIFY_MAX);
 							text.SetTextNudge(0, 2);
 						}
 						else
 						{
 							if ((rangle >= 112.5) && (rangle < 142.5))
 							{
-								text.SetXJust(ChartStatic.TJLEFT);
-								text.SetYJust(ChartStatic.TJTOPLINE);
+								text.SetXJust(ChartObj.JUSTIFY_MIN);
+								text.SetYJust(ChartObj.JUSTIFY_MAX);
 								text.SetTextNudge(2, 2);
 							}
 							else
 							{
 								if ((rangle >= 142.5) && (rangle < 160))
 								{
-									text.SetXJust(ChartStatic.TJLEFT);
-									text.SetYJust(ChartStatic.TJTOPLINE);
+									text.SetXJust(ChartObj.JUSTIFY_MIN);
+									text.SetYJust(ChartObj.JUSTIFY_MAX);
 									text.SetTextNudge(2, 0);
 								}
 								else
 								{
 									if ((rangle >= 160) && (rangle < 200))
 									{
-										text.SetXJust(ChartStatic.TJLEFT);
-										text.SetYJust(ChartStatic.TJCENTERLINE);
+										text.SetXJust(ChartObj.JUSTIFY_MIN);
+										text.SetYJust(ChartObj.JUSTIFY_CENTER);
 										text.SetTextNudge(2, 0);
 									}
 									else
 									{
 										if ((rangle >= 200) && (rangle < 217.5))
 										{
-											text.SetXJust(ChartStatic.TJLEFT);
-											text.SetYJust(ChartStatic.TJBOTTOMLINE);
+											text.SetXJust(ChartObj.JUSTIFY_MIN);
+											text.SetYJust(ChartObj.JUSTIFY_MIN);
 											text.SetTextNudge(2, 0);
 										}
 										else
 										{
 											if ((rangle >= 217.5) && (rangle < 247.5))
 											{
-												text.SetXJust(ChartStatic.TJLEFT);
-												text.SetYJust(ChartStatic.TJBOTTOMLINE);
+												text.SetXJust(ChartObj.JUSTIFY_MIN);
+												text.SetYJust(ChartObj.JUSTIFY_MIN);
 												text.SetTextNudge(2, -2);
 											}
 											else
 											{
 												if ((rangle >= 247.5) && (rangle < 292.5))
 												{
-													text.SetXJust(ChartStatic.TJCENTERLINE);
-													text.SetYJust(ChartStatic.TJBOTTOMLINE);
+													text.SetXJust(ChartObj.JUSTIFY_CENTER);
+													text.SetYJust(ChartObj.JUSTIFY_MIN);
 													text.SetTextNudge(0, -2);
 												}
 												else
 												{
 													if ((rangle >= 292) && (rangle < 322.5))
 													{
-														text.SetXJust(ChartStatic.TJRIGHT);
-														text.SetYJust(ChartStatic.TJBOTTOMLINE);
+														text.SetXJust(ChartObj.JUSTIFY_MAX);
+														text.SetYJust(ChartObj.JUSTIFY_MIN);
 														text.SetTextNudge(-2, -2);
 													}
 													else
 													{
 														if ((rangle >= 322.5) && (rangle < 340))
 														{
-															text.SetXJust(ChartStatic.TJRIGHT);
-															text.SetYJust(ChartStatic.TJBOTTOMLINE);
+															text.SetXJust(ChartObj.JUSTIFY_MAX);
+															text.SetYJust(ChartObj.JUSTIFY_MIN);
 															text.SetTextNudge(-2, 0);
 														}
 														else
 														{
 															if (rangle >= 340)
 															{
-																text.SetXJust(ChartStatic.TJRIGHT);
-																text.SetYJust(ChartStatic.TJCENTERLINE);
+																text.SetXJust(ChartObj.JUSTIFY_MAX);
+																text.SetYJust(ChartObj.JUSTIFY_CENTER);
 																text.SetTextNudge(-2, 0);
 															}
 														}
@@ -290,18 +291,18 @@ namespace com.ixnerel.rtgraphnet6
 			}
 			else if (meterLabelTextOrient == 1)
 			{
-				text.SetYJust(ChartStatic.TJCENTERLINE);
-				text.SetXJust(ChartStatic.TJRIGHT);
+				text.SetYJust(ChartObj.JUSTIFY_CENTER);
+				text.SetXJust(ChartObj.JUSTIFY_MAX);
 			}
 			else if (meterLabelTextOrient == 2)
 			{
-				text.SetYJust(ChartStatic.TJCENTERLINE);
-				text.SetXJust(ChartStatic.TJLEFT);
+				text.SetYJust(ChartObj.JUSTIFY_CENTER);
+				text.SetXJust(ChartObj.JUSTIFY_MIN);
 			}
 			else if (meterLabelTextOrient == 3)
 			{
-				text.SetYJust(ChartStatic.TJTOPLINE);
-				text.SetXJust(ChartStatic.TJCENTERLINE);
+				text.SetYJust(ChartObj.JUSTIFY_MAX);
+				text.SetXJust(ChartObj.JUSTIFY_CENTER);
 			}
 		}
 
@@ -311,7 +312,7 @@ namespace com.ixnerel.rtgraphnet6
 		/// </summary>
 		void SetMeterLabelsTextJust(ChartText text, double rangle)
 		{
-			if (AxisLabelsDir == ChartStatic.TICK_DIR_NEGATIVE)
+			if (AxisLabelsDir == 0)
 				SetOuterLabelsTextJust(text, rangle);
 			else
 				SetInnerLabelsTextJust(text, rangle);
@@ -402,10 +403,10 @@ namespace com.ixnerel.rtgraphnet6
 
 		public override void Draw(Graphics g2)
 		{
-			if (GetChartObjEnable() != ChartStatic.ENABLE)
+			if (GetChartObjEnable() != ChartObj.ENABLE)
 				return;
 
-			if (ErrorCheck(ChartStatic.ERROR_CHECK_DISPLAY_ERROR_MSG) != ChartStatic.NO_ERROR)
+			if (ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR)
 				return;
 
 			// The transform and current font must be set before labels are measured and drawn,

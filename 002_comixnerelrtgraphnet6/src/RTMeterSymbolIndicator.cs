@@ -11,6 +11,14 @@ namespace com.ixnerel.rtgraphnet6
 	/// </summary>
 	public class RTMeterSymbolIndicator : RTMeterIndicator
 	{
+		/// <summary>
+		/// IndicatorSubtype values: the symbols up to the value are lit, or only the symbol at
+		/// the value is.
+		/// </summary>
+		public const int RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED = 1;
+		public const int RTSYMBOL_GAUGE_FULLBACKGROUND_SEGMENTED = 2;
+		private const int RTMETER_SYMBOLINDIC = 5332;
+
 		public override int ErrorCheck(int nerror)
 		{
 			return base.ErrorCheck(nerror); 
@@ -18,8 +26,8 @@ namespace com.ixnerel.rtgraphnet6
 		
 		private void InitDefaults()
 		{
-			base.ChartObjType = ChartStatic.RTMETER_SYMBOLINDIC;
-			indicatorSubtype = ChartStatic.RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED;
+			base.ChartObjType = RTMETER_SYMBOLINDIC;
+			indicatorSubtype = RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED;
 			// Draw order relative to other chart objects on the same meter.
 			base.ZOrder=150;
 		}
@@ -29,9 +37,9 @@ namespace com.ixnerel.rtgraphnet6
 		/// </summary>
 		internal double symbolPosPercent   =  0.70;  // symbol centroid position, 1.0 at edge of meter, 0.0 at center
 		internal double symbolSize = 20;
-		internal int symbolNum = ChartStatic.SYMBOL_FILLEDCIRCLE;
+		internal int symbolNum = 11; // filled circle
 		internal double symbolSpacing = 10.0;
-		internal int segmentValueRoundMode = ChartStatic.ROUND_MODE_FLOOR;
+		internal int segmentValueRoundMode = 1;
 
 		public RTMeterSymbolIndicator()
 		{InitDefaults();}
@@ -69,7 +77,7 @@ namespace com.ixnerel.rtgraphnet6
 		{
 			InitDefaults();  
 			SetChartObjScale(frame);
-			InitMeterSymbol(datasource, ChartStatic.SYMBOL_FILLEDCIRCLE, symbolSize, new ChartAttribute());
+			InitMeterSymbol(datasource, 11, symbolSize, new ChartAttribute());
 		}
 
 		public RTMeterSymbolIndicator(RTMeterCoordinates frame, RTProcessVar datasource, int symbolnum, double symbolsize, ChartAttribute attrib)
@@ -117,7 +125,7 @@ namespace com.ixnerel.rtgraphnet6
 
 			// Attributes are cloned so the alarm colour never changes the shared
 			// ChartObjAttributes.
-			if(AlarmIndicatorColorMode == ChartStatic.RTGAUGE_COLOR_BY_ALARM_COLOR)
+			if(AlarmIndicatorColorMode == COLOR_INDICATOR_FILL)
 			{
 				System.Object clone = ChartObjAttributes.Clone();
 				attribClone =(ChartAttribute)clone;
@@ -138,7 +146,7 @@ namespace com.ixnerel.rtgraphnet6
 				// The polar point is at the same radius fraction for every symbol; only the angle
 				// changes.
 				p.SetLocation(x * symbolPosPercent, angle);
-				ChartObjScale.ConvertCoord(p, ChartStatic.PHYSICAL, p, ChartStatic.POLAR);
+				ChartObjScale.ConvertCoord(p, ChartObj.PHYS_POS, p, ChartObj.POLAR_POS);
 				symbol.SetLocation(p.GetX(), p.GetY());
 				// Rotates each symbol to follow the arc.
 				symbol.SymbolRotation = stopangle;
@@ -146,7 +154,7 @@ namespace com.ixnerel.rtgraphnet6
 
 				// In the segmented subtype, symbols 0..nseg show the value. Later ones show the
 				// background, or drawing stops if the background is disabled.
-				if(indicatorSubtype == ChartStatic.RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED)
+				if(indicatorSubtype == RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED)
 				{
 					if (i > nseg)
 					{
@@ -190,12 +198,12 @@ namespace com.ixnerel.rtgraphnet6
 			path.Reset();
 			switch(indicatorSubtype)
 			{
-			case ChartStatic.RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED:
+			case RTSYMBOL_GAUGE_BACKGROUND_SEGMENTED:
 			{
 				DrawSymbolArc(g2, path, currentvalue);
 				break;
 			}
-			case ChartStatic.RTSYMBOL_GAUGE_FULLBACKGROUND_SEGMENTED:
+			case RTSYMBOL_GAUGE_FULLBACKGROUND_SEGMENTED:
 			{
 				DrawSymbolArc(g2, path, currentvalue);
 				break;
@@ -229,9 +237,9 @@ namespace com.ixnerel.rtgraphnet6
 
 		public override void Draw(Graphics g2)
 		{
-			if(GetChartObjEnable() != ChartStatic.ENABLE)
+			if(GetChartObjEnable() != ChartObj.ENABLE)
 				return;
-			if(ErrorCheck(ChartStatic.ERROR_CHECK_DISPLAY_ERROR_MSG) != ChartStatic.NO_ERROR)
+			if(ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR)
 				return;
 
 			PrePlot(g2);

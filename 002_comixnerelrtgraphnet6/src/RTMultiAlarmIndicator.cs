@@ -46,8 +46,17 @@ namespace com.ixnerel.rtgraphnet6
         /// </summary>
         ArrayList alarmLimitSymbols = new ArrayList(4);
         int alarmColorBackgroundAlpha = 127;
-        int alarmDisplayMode = RTAlarmIndicators.RTALARM_DRAW_ALL_CHANNELS;
-        int alarmIndicatorMode = RTAlarmIndicators.RTALARM_USE_SYMBOLS;
+        int alarmDisplayMode = RTALARM_DRAW_ALL_CHANNELS;
+        int alarmIndicatorMode = RTALARM_USE_SYMBOLS;
+        /// <summary>
+        /// AlarmDisplayMode values, and AlarmIndicatorMode values.
+        /// </summary>
+        public const int RTALARM_SINGLE_CHANNEL = 0;
+        public const int RTALARM_DRAW_ALL_CHANNELS = 1;
+        public const int RTALARM_USE_NO_INDICATOR = 0;
+        public const int RTALARM_USE_SYMBOLS = 1;
+        public const int RTALARM_USE_LINES = 2;
+        public const int RTALARM_USE_FILLED_BOX = 3;
 
         /// <summary>
         /// Initializes a new instance of the RTMultiAlarmIndicator class.
@@ -324,7 +333,7 @@ namespace com.ixnerel.rtgraphnet6
             double alarmstart = 0, alarmstop = 0; ;
             double graphMin = primaryAxis.GetAxisMin(), graphMax = primaryAxis.GetAxisMax(); 
 
-            if (alarmIndicatorMode == RTAlarmIndicators.RTALARM_USE_NO_INDICATOR)
+            if (alarmIndicatorMode == RTALARM_USE_NO_INDICATOR)
                 return;
 
             RTProcessVar process = multiBarPlot.GetRTProcessVar(multiBarPlot.PrimaryChannel);  // get current process and color
@@ -424,7 +433,7 @@ namespace com.ixnerel.rtgraphnet6
             double graphMin = primaryAxis.GetAxisMin(), graphMax = primaryAxis.GetAxisMax();
             double xPos = 0;
             double yPos = 0;
-            if (alarmIndicatorMode == RTAlarmIndicators.RTALARM_USE_NO_INDICATOR)
+            if (alarmIndicatorMode == RTALARM_USE_NO_INDICATOR)
                 return;
 
             ArrayList alarmlist = null;
@@ -516,7 +525,7 @@ namespace com.ixnerel.rtgraphnet6
             RTAlarm alarmObj;
             Color color = Color.Green;
 
-            if (alarmIndicatorMode == RTAlarmIndicators.RTALARM_USE_NO_INDICATOR)
+            if (alarmIndicatorMode == RTALARM_USE_NO_INDICATOR)
                 return;
 
             RTProcessVar process = multiBarPlot.GetRTProcessVar(multiBarPlot.PrimaryChannel);  // get current process and color
@@ -616,15 +625,15 @@ namespace com.ixnerel.rtgraphnet6
         {
              switch (alarmIndicatorMode)
             {
-                case RTAlarmIndicators.RTALARM_USE_NO_INDICATOR:
+                case RTALARM_USE_NO_INDICATOR:
                     return;
-                case RTAlarmIndicators.RTALARM_USE_SYMBOLS:
+                case RTALARM_USE_SYMBOLS:
                     // The symbol list is refilled only for the two display modes named here. Any
                     // other value draws whatever the list already holds.
-                    if (alarmDisplayMode == RTAlarmIndicators.RTALARM_DRAW_ALL_CHANNELS)
+                    if (alarmDisplayMode == RTALARM_DRAW_ALL_CHANNELS)
                         AutoInitAllRTAlarmSymbols();                // function to update alarm level symbol values for all channels
                     else
-                    if (alarmDisplayMode == RTAlarmIndicators.RTALARM_SINGLE_CHANNEL)
+                    if (alarmDisplayMode == RTALARM_SINGLE_CHANNEL)
                         AutoInitRTAlarmSymbols();               // function to update alarm level symbols
 
                     for (int i = 0; i < alarmLimitSymbols.Count; i++)
@@ -637,14 +646,14 @@ namespace com.ixnerel.rtgraphnet6
 
                     }
                     return;
-                case RTAlarmIndicators.RTALARM_USE_LINES:
-                    if (alarmDisplayMode == RTAlarmIndicators.RTALARM_DRAW_ALL_CHANNELS)
+                case RTALARM_USE_LINES:
+                    if (alarmDisplayMode == RTALARM_DRAW_ALL_CHANNELS)
                         AutoInitAllRTAlarmLines(g2);           // function to draw alarm levels lines for all channel
                     else
                         AutoInitRTBarAlarmLines(g2);               // function to draw alarm level lines
                     return;
-                case RTAlarmIndicators.RTALARM_USE_FILLED_BOX:
-                    if (alarmDisplayMode == RTAlarmIndicators.RTALARM_DRAW_ALL_CHANNELS)
+                case RTALARM_USE_FILLED_BOX:
+                    if (alarmDisplayMode == RTALARM_DRAW_ALL_CHANNELS)
                         AutoInitAllRTAlarmAreas(g2); // function to draw multiple rectangles for all channels representing alarms
                     else
                     { AutoInitRTBarAlarmAreas(g2);       // function to draw multiple rectangles representing alarms

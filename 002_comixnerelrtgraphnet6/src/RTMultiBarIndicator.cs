@@ -9,6 +9,15 @@ namespace com.ixnerel.rtgraphnet6
     public class RTMultiBarIndicator : RTMultiValueIndicator
     {
         /// <summary>
+        /// IndicatorSubType values, and the PointerSymbolNum that picks the orientation's default
+        /// pointer.
+        /// </summary>
+        public const int INDICATOR_LINE = 1;
+        public const int INDICATOR_SEGMENTED = 2;
+        public const int INDICATOR_BLOCK = 3;
+        public const int INDICATOR_NUMERIC = 4;
+        public const int NO_SYMBOL_USED = 0;
+        /// <summary>
         /// Bar offset in user coordinates in X when bar orientation is vertical, and Y when orientation is horizontal.
         /// </summary>
         private double barOffset;
@@ -16,7 +25,7 @@ namespace com.ixnerel.rtgraphnet6
         /// <summary>
         /// New indicators draw as a plain line bar until the subtype is changed.
         /// </summary>
-        private int indicatorSubType = RTIndicatorTypes.INDICATOR_LINE;
+        private int indicatorSubType = INDICATOR_LINE;
 
         /// <summary>
         /// The segment width is normally smaller than segmentSpacing, which leaves a visible gap
@@ -109,7 +118,7 @@ namespace com.ixnerel.rtgraphnet6
 
                 segmentCornerRadius = source.segmentCornerRadius;
 
-                // Used when indicatorSubType == RTIndicatorTypes.INDICATOR_NUMERIC
+                // Used when indicatorSubType == INDICATOR_NUMERIC
                 pointerSymbolNum = source.pointerSymbolNum;
 
                 //for RTMultiBarIndicator
@@ -228,11 +237,11 @@ namespace com.ixnerel.rtgraphnet6
             double xloc, yloc, barloc;
             // barloc shifts the bulb across the bar to follow the justification: 0 for BARLEFT,
             // minus half the width for BARJUSTIFIED, plus half for the others.
-            if (BarJust == BARLEFT)
+            if (BarJust == ChartObj.JUSTIFY_MIN)
             {
                 barloc = 0;
             }
-            else if (BarJust == BARJUSTIFIED)
+            else if (BarJust == BAR_JUST_CENTER)
             {
                 barloc = -BarWidth / 2;
             }
@@ -309,7 +318,7 @@ namespace com.ixnerel.rtgraphnet6
 
                 // In segment alarm mode the fill and line colours both take the alarm colour that
                 // matches this channel's current value.
-                if (alarmIndicatorColorMode == RTPlotInterface.ALARMINDICATORSHOWSEGMENT)
+                if (alarmIndicatorColorMode == COLOR_INDICATOR_FILL)
                 {
                     tempatttrib.FillColor = GetAlarmFillColor(n, processValue);
                     tempatttrib.PrimaryColor = tempatttrib.FillColor;
@@ -326,7 +335,7 @@ namespace com.ixnerel.rtgraphnet6
 
                     CalcBarRect(temperature, hMinBarOffset, barRect);
 
-                    if (indicatorSubType == RTIndicatorTypes.INDICATOR_NUMERIC)
+                    if (indicatorSubType == INDICATOR_NUMERIC)
                     {
                         if (indicatorBackgroundEnable == true)
                         {
@@ -343,7 +352,7 @@ namespace com.ixnerel.rtgraphnet6
                         // NO_SYMBOL_USED. The vertical case uses a different fallback.
                         int theLocalSymbolNum = 8;
 
-                        if (pointerSymbolNum != RTIndicatorTypes.NO_SYMBOL_USED)
+                        if (pointerSymbolNum != NO_SYMBOL_USED)
                             theLocalSymbolNum = pointerSymbolNum;
 
                         RTSymbol indicatorPointerSymbol = new RTSymbol(ChartObjScale, theLocalSymbolNum, tempatttrib);
@@ -356,7 +365,7 @@ namespace com.ixnerel.rtgraphnet6
                         indicatorPointerSymbol.Draw(g2);
 
                     }
-                    else if (indicatorSubType == RTIndicatorTypes.INDICATOR_LINE)
+                    else if (indicatorSubType == INDICATOR_LINE)
                     {
                         if (barEndBulb == true)
                         {
@@ -384,7 +393,7 @@ namespace com.ixnerel.rtgraphnet6
                             ((UserCoordinates)ChartObjScale).DrawFillPath(g2, path);
 
                     }
-                    else if ((indicatorSubType == RTIndicatorTypes.INDICATOR_BLOCK) || (indicatorSubType == RTIndicatorTypes.INDICATOR_SEGMENTED))
+                    else if ((indicatorSubType == INDICATOR_BLOCK) || (indicatorSubType == INDICATOR_SEGMENTED))
                     {
                         int nums = GetNumSegments(FillBaseValue, temperature, segmentSpacing, segmentValueRoundMode);
                         // This is the number of segments that fit across the full X scale. With a
@@ -457,7 +466,7 @@ namespace com.ixnerel.rtgraphnet6
                             if (j >= nums)
                                 break;
 
-                            if (indicatorSubType == RTIndicatorTypes.INDICATOR_SEGMENTED)
+                            if (indicatorSubType == INDICATOR_SEGMENTED)
                                 doPlotSeg = true;
                             else
                             {
@@ -491,7 +500,7 @@ namespace com.ixnerel.rtgraphnet6
 
                     CalcBarRect(hMinBarOffset, temperature, barRect);
 
-                    if (indicatorSubType == RTIndicatorTypes.INDICATOR_NUMERIC)
+                    if (indicatorSubType == INDICATOR_NUMERIC)
                     {
                         if (indicatorBackgroundEnable == true)
                         {
@@ -504,7 +513,7 @@ namespace com.ixnerel.rtgraphnet6
 
                         int theLocalSymbolNum = 5;
 
-                        if (pointerSymbolNum != RTIndicatorTypes.NO_SYMBOL_USED)
+                        if (pointerSymbolNum != NO_SYMBOL_USED)
                             theLocalSymbolNum = pointerSymbolNum;
 
                         RTSymbol indicatorPointerSymbol = new RTSymbol(ChartObjScale, theLocalSymbolNum, tempatttrib);
@@ -514,7 +523,7 @@ namespace com.ixnerel.rtgraphnet6
                         indicatorPointerSymbol.SetChartObjEnable(GetChartObjEnable());
                         indicatorPointerSymbol.Draw(g2);
                     }
-                    else if (indicatorSubType == RTIndicatorTypes.INDICATOR_LINE)
+                    else if (indicatorSubType == INDICATOR_LINE)
                     {
 
                         if (barEndBulb == true)
@@ -535,7 +544,7 @@ namespace com.ixnerel.rtgraphnet6
                         if (GetChartObjEnable() == ChartObj.ENABLE)
                             ((UserCoordinates)ChartObjScale).DrawFillPath(g2, path);
                     }
-                    else if ((indicatorSubType == RTIndicatorTypes.INDICATOR_BLOCK) || (indicatorSubType == RTIndicatorTypes.INDICATOR_SEGMENTED))
+                    else if ((indicatorSubType == INDICATOR_BLOCK) || (indicatorSubType == INDICATOR_SEGMENTED))
                     {
                         // The segment count depends on how far the value is from the base. A value
                         // equal to the base can give zero segments, and then nothing is filled.
@@ -603,7 +612,7 @@ namespace com.ixnerel.rtgraphnet6
                             if (j >= numsDisp)
                                 break;
 
-                            if (indicatorSubType == RTIndicatorTypes.INDICATOR_SEGMENTED)
+                            if (indicatorSubType == INDICATOR_SEGMENTED)
                                 doPlotSeg = true;
                             else
                             {

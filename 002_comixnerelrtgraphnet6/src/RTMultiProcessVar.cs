@@ -18,6 +18,7 @@ namespace com.ixnerel.rtgraphnet6
   /// </summary>
   public class RTMultiProcessVar : ChartObj
   {
+    private const int CHART_RT_MULTIPROCESSVAR = 5012;
     /// <summary>
     /// Entries are kept in insertion order; index i here lines up with element i of the value array
     /// passed to SetCurrentValue, and entry 0 drives auto-truncation and supplies the shared x
@@ -97,7 +98,7 @@ namespace com.ixnerel.rtgraphnet6
 
     private void InitDefaults()
     {
-      ChartObjType = ChartObj.CHART_RT_MULTIPROCESSVAR;
+      ChartObjType = CHART_RT_MULTIPROCESSVAR;
     }
 
     /// <summary>

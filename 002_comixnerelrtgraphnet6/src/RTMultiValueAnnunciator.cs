@@ -9,6 +9,7 @@ namespace com.ixnerel.rtgraphnet6
   // This class is used to create multiple alarm indicators grouped into one or more columns
   public class RTMultiValueAnnunciator : RTMultiValueIndicator
   {
+    private const int CHART_RT_MULTIVALUEANNUNCIATOR = 5381;
     private int numberRows = 1;
     private int numberColumns = 1;
 
@@ -123,7 +124,7 @@ namespace com.ixnerel.rtgraphnet6
     /// </summary>
     private void InitDefaults()
     {
-      ChartObjType = ChartObj.CHART_RT_MULTIVALUEANNUNCIATOR;
+      ChartObjType = CHART_RT_MULTIVALUEANNUNCIATOR;
 
       // This is required to get a frame, if any, drawn outside the graphing area.
       ChartObjClipping = ChartObj.CLIP_NONE;
@@ -255,7 +256,7 @@ namespace com.ixnerel.rtgraphnet6
       if (GetChartObjEnable() != ChartObj.TURN_ON)
         return;
 
-      if (ErrorCheck(GRAPH_ERRORCHECKLEVEL) != ChartObj.NO_ERROR)
+      if (ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR)
         return;
 
       PrePlot(g2);

@@ -7,6 +7,7 @@ namespace com.ixnerel.rtgraphnet6
   // The base class for indicators that display the values of several process variables.
   public abstract class RTMultiValueIndicator : RTPlot
   {
+    private const int CHART_RT_MULTIVALUEINDICATOR = 5300;
     /// <summary>
     /// Compared with the COLOR_INDICATOR_* constants by subclasses to decide whether an alarm
     /// recolours the text or the fill.
@@ -23,7 +24,7 @@ namespace com.ixnerel.rtgraphnet6
 
     private void InitDefaults()
     {
-      ChartObjType = ChartObj.CHART_RT_MULTIVALUEINDICATOR;
+      ChartObjType = CHART_RT_MULTIVALUEINDICATOR;
     }
 
     /// <summary>

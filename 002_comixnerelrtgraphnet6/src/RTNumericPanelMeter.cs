@@ -7,6 +7,7 @@ namespace com.ixnerel.rtgraphnet6
 {
   public class RTNumericPanelMeter : RTPanelMeter
   {
+    private const int CHART_RT_NUMERICPANELMETER = 5341;
     private RTTextFrame textframe;
 
     private NumericLabel numericTemplate = new NumericLabel();
@@ -39,12 +40,12 @@ namespace com.ixnerel.rtgraphnet6
 
     private void InitDefaults()
     {
-      ChartObjType = ChartObj.CHART_RT_NUMERICPANELMETER;
+      ChartObjType = CHART_RT_NUMERICPANELMETER;
 
       // This is required to get a frame, if any, drawn outside the graphing area.
       ChartObjClipping = ChartObj.CLIP_NONE;
 
-      PositionType = POSITION_INDIVIDUAL;
+      PositionType = ChartObj.PHYS_POS;
     }
 
     public RTNumericPanelMeter(PhysicalCoordinates transform)
@@ -198,7 +199,7 @@ namespace com.ixnerel.rtgraphnet6
       if (GetChartObjEnable() != ChartObj.TURN_ON)
         return;
 
-      if (ErrorCheck(GRAPH_ERRORCHECKLEVEL) != ChartObj.NO_ERROR)
+      if (ErrorCheck(ChartObj.NO_ERROR) != ChartObj.NO_ERROR)
         return;
 
       PrePlot(g2);

@@ -12,6 +12,12 @@ namespace com.ixnerel.rtgraphnet6
     {
         internal int primaryChannel = 0;
         internal int numChannels = 0;
+        /// <summary>
+        /// AlarmIndicatorColorMode values: alarms recolour nothing, the text, or the fill.
+        /// </summary>
+        public const int COLOR_INDICATOR_NONE = 0;
+        public const int COLOR_INDICATOR_TEXT = 1;
+        public const int COLOR_INDICATOR_FILL = 2;
 /// <summary>
 /// Gets the current process measurement for the 'primary' process variable (real-time data channel).
 /// </summary>

@@ -12,12 +12,26 @@ namespace com.ixnerel.rtgraphnet6 {
 	/// recalculates and redraws the axes bound to the same scale.
 	/// </summary>
 	public class RTScrollFrame:RTMultiValueIndicator{
+		/// <summary>
+		/// Scroll modes of ScrollScaleModeX and ScrollScaleModeY; a Y mode of 0 leaves the Y scale
+		/// alone. TimeStampMode CHART_FRAME_TIMESTAMP_CURRENTTIME takes the newest time from each
+		/// variable's TimeStamp.
+		/// </summary>
+		public const int CHART_SCROLL_AXIS_AUTO_FULL = 1;
+		public const int CHART_SCROLL_AXIS_AUTO_FORWARD = 2;
+		public const int CHART_SCROLL_AXIS_AUTO_BACK = 3;
+		public const int CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP = 12;
+		public const int CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME = 13;
+		public const int CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_ENDTIME = 14;
+		public const int CHART_SCROLL_AXIS_KEEP_FIXED = 16;
+		public const int CHART_FRAME_TIMESTAMP_CURRENTTIME = 0;
+		private const int CHART_SCROLLFRAME = 5350;
 		internal int scrollScaleModeY = 0;
 		internal int autoScaleRoundXMode = 1;
-		internal int timeStampMode  = ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME;
+		internal int timeStampMode  = CHART_FRAME_TIMESTAMP_CURRENTTIME;
 		internal int maxDisplayHistory = 300; 
 		internal int scrollFrameUpdateCount = 0; // number of samples added
-		internal int scrollScaleModeX = ScrollFrameConstants.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP;
+		internal int scrollScaleModeX = CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP;
 		internal double timeMin = 0; // minimum sortindex value in the processvar array list
 		internal double autoScaleMinimumYRange;
 		internal int autoScaleRoundYMode = 1;
@@ -34,7 +48,7 @@ namespace com.ixnerel.rtgraphnet6 {
 
 		private void InitDefaults()
 		{
-			ChartObjType=RTChartTypes.CHART_SCROLLFRAME;
+			ChartObjType=CHART_SCROLLFRAME;
 			ZOrder=ChartConstants.CHART_ZORDER_SCROLLFRAME;
 			ChartObjScale=new CartesianCoordinates();
 		}
@@ -240,11 +254,11 @@ namespace com.ixnerel.rtgraphnet6 {
 			for (i = 0; i < listcount; i++) {
 				graphobj =(GraphObj) ChartObjComponent.GetChartObjectsArrayList()[i];
 				if(graphobj!=null){
-					if((graphobj.GetChartObjType()==RTChartTypes.CHART_AXISRECT)||
-						(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISRECTTEXT)||
-						(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISTMDY)||
-						(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISTC)||
-						(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISWEEKDAY)){
+					if((graphobj.GetChartObjType()==ChartObj.CHART_AXISRECT)||
+						(graphobj.GetChartObjType()==ChartObj.CHART_AXISRECTTEXT)||
+						(graphobj.GetChartObjType()==ChartObj.CHART_AXISTMDY)||
+						(graphobj.GetChartObjType()==ChartObj.CHART_AXISTC)||
+						(graphobj.GetChartObjType()==ChartObj.CHART_AXISWEEKDAY)){
 						// Only axes bound to this exact scale object are affected; the comparison
 						// is by reference.
 						if(graphobj.GetChartObjScale()==transform){
@@ -277,7 +291,7 @@ namespace com.ixnerel.rtgraphnet6 {
 			for (i = 0; i < listcount; i++) {
 				graphobj =(GraphObj) ChartObjComponent.GetChartObjectsArrayList()[i];
 				if(graphobj!=null){
-					if((graphobj.GetChartObjType()==RTChartTypes.CHART_AXISRECT)||(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISRECTTEXT)||(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISTMDY)||(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISTC)||(graphobj.GetChartObjType()==RTChartTypes.CHART_AXISWEEKDAY)){
+					if((graphobj.GetChartObjType()==ChartObj.CHART_AXISRECT)||(graphobj.GetChartObjType()==ChartObj.CHART_AXISRECTTEXT)||(graphobj.GetChartObjType()==ChartObj.CHART_AXISTMDY)||(graphobj.GetChartObjType()==ChartObj.CHART_AXISTC)||(graphobj.GetChartObjType()==ChartObj.CHART_AXISWEEKDAY)){
 						if(graphobj.GetChartObjScale()==transform){
 						    ((Axis) graphobj).CalcAxisNormIntercept();
 						}
@@ -531,10 +545,10 @@ namespace com.ixnerel.rtgraphnet6 {
 					switch (scrollScaleModeX) {
 					// Fixed mode still reapplies the current X range, so the axes are recalculated
 					// on every pass.
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_KEEP_FIXED:
+					case CHART_SCROLL_AXIS_KEEP_FIXED:
 						rescaleFrameX = true;
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_FORWARD:
+					case CHART_SCROLL_AXIS_AUTO_FORWARD:
 						// The auto modes do nothing until the longest series has at least
 						// minSamplesForAutoScale points.
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
@@ -543,23 +557,23 @@ namespace com.ixnerel.rtgraphnet6 {
 							rescaleFrameX = true;
 						}
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_BACK:
+					case CHART_SCROLL_AXIS_AUTO_BACK:
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
 							xmaxi = GetMaxProcessVarTimeValue(availablesamplecount);
 							rescaleFrameX = true;
 						}
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_FULL:
+					case CHART_SCROLL_AXIS_AUTO_FULL:
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
 							xmini = GetMinProcessVarTimeValue(availablesamplecount);
 							xmaxi = GetMaxProcessVarTimeValue(availablesamplecount);
 							rescaleFrameX = true;
 						}
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP:
+					case CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP:
 						// Current-time mode uses each variable's latest TimeStamp. Any other mode
 						// uses the newest stamp within the available history.
-						if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME)
+						if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME)
 							xmax = GetMaxProcessVarTimeValue();
 						else
 							xmax = GetMaxProcessVarTimeValue(availablesamplecount);
@@ -575,17 +589,17 @@ namespace com.ixnerel.rtgraphnet6 {
 						// happens this pass.
 						xmini = xmaxi - frameExtent;
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME:
+					case CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME:
 						// Only the end time follows the data; the start time stays at the current
 						// scale minimum.
-						if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME)
+						if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME)
 							xmaxi = GetMaxProcessVarTimeValue();
 						else
 							xmaxi = GetMaxProcessVarTimeValue(availablesamplecount);
 						rescaleFrameX = true;
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_ENDTIME:
-						if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME) {
+					case CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_ENDTIME:
+						if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME) {
 							xmaxi = GetMaxProcessVarTimeValue();
 							// The right edge is never placed below frameExtent. Example: newest
 							// stamp 20 with extent 100 gives an edge of 100.
@@ -603,15 +617,15 @@ namespace com.ixnerel.rtgraphnet6 {
 					timeMax = xmaxi;
 					timeMin = xmini;
 					switch (scrollScaleModeY) {
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_KEEP_FIXED:
+					case CHART_SCROLL_AXIS_KEEP_FIXED:
 						rescaleFrameY = true;
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_FORWARD:
+					case CHART_SCROLL_AXIS_AUTO_FORWARD:
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
 							// In current-time mode, Y extremes are taken from data at or after the
 							// new left edge. Otherwise they come from the last
 							// availablesamplecount samples.
-							if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME)
+							if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME)
 								yminfinal = GetMinProcessVarValue(timeMin);
 							else
 								yminfinal = GetMinProcessVarValue(availablesamplecount);
@@ -622,9 +636,9 @@ namespace com.ixnerel.rtgraphnet6 {
 							rescaleFrameY = true;
 						}
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_BACK:
+					case CHART_SCROLL_AXIS_AUTO_BACK:
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
-							if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME)
+							if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME)
 								ymaxfinal = GetMaxProcessVarValue(timeMin);
 							else
 								ymaxfinal = GetMaxProcessVarValue(availablesamplecount);
@@ -635,9 +649,9 @@ namespace com.ixnerel.rtgraphnet6 {
 							rescaleFrameY = true;
 						}
 						break;
-					case ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_FULL:
+					case CHART_SCROLL_AXIS_AUTO_FULL:
 						if (scrollFrameUpdateCount >= minSamplesForAutoScale) {
-							if (timeStampMode == ScrollFrameConstants.CHART_FRAME_TIMESTAMP_CURRENTTIME) {
+							if (timeStampMode == CHART_FRAME_TIMESTAMP_CURRENTTIME) {
 								yminfinal = GetMinProcessVarValue(timeMin);
 								ymaxfinal = GetMaxProcessVarValue(timeMin);
 							} else {
@@ -680,12 +694,12 @@ namespace com.ixnerel.rtgraphnet6 {
 						// After AutoScale rounding, the end that this mode holds fixed is pinned
 						// back to its computed value. Which property is set depends on whether Y
 						// is inverted.
-						if (scrollScaleModeY == ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_BACK) {
+						if (scrollScaleModeY == CHART_SCROLL_AXIS_AUTO_BACK) {
 							if (ChartObjScale.ScaleInverted(1) == false)
 								ChartObjScale.ScaleStartY = yminfinal;
 							else
 								ChartObjScale.ScaleStartY = ymaxfinal;
-						} else if (scrollScaleModeY == ScrollFrameConstants.CHART_SCROLL_AXIS_AUTO_FORWARD) {
+						} else if (scrollScaleModeY == CHART_SCROLL_AXIS_AUTO_FORWARD) {
 							if (ChartObjScale.ScaleInverted(1) == false)
 								ChartObjScale.ScaleStopY = ymaxfinal;
 							else

@@ -12,6 +12,7 @@ namespace com.ixnerel.rtgraphnet6
     /// </summary>
     public class RTSimpleSingleValuePlot : RTSingleValueIndicator
     {
+        private const int SimpleSingleValuePlotTag = 5120;
         /// <summary>
         /// Owned by this object and disposed in the finalizer only when it has been assigned;
         /// nothing shown assigns it, so it stays null unless set elsewhere.
@@ -27,7 +28,7 @@ namespace com.ixnerel.rtgraphnet6
 
         private void InitDefaults()
         {
-            ChartObjType = RTIndicatorConstants.SimpleSingleValuePlotTag;
+            ChartObjType = SimpleSingleValuePlotTag;
             // Clipping mode 2 is set for every instance by InitDefaults, so each constructor gets
             // the same clipping before any scale is attached.
             ChartObjClipping = 2;
@@ -213,7 +214,7 @@ namespace com.ixnerel.rtgraphnet6
                 return;
 
             // check the base data structure for validity
-            if (ErrorCheck(NERROR) != 0)
+            if (ErrorCheck(ChartObj.NO_ERROR) != 0)
                 return;
             PrePlot(g2);
             // Swap is refreshed on every draw because the template's swap setting can change after

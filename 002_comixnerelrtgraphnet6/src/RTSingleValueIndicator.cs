@@ -18,15 +18,20 @@ namespace com.ixnerel.rtgraphnet6
     public abstract class RTSingleValueIndicator : RTPlot
     {
         /// <summary>
+        /// ErrorCheck code for an indicator without a data source.
+        /// </summary>
+        private const int EMPTY_NODATASET = 530;
+        private const int SingleValueIndicatorTag = 5100;
+        /// <summary>
         /// Null until SetRTDataSource is called; ErrorCheck rejects that state, and GetDataset
         /// dereferences it without a check.
         /// </summary>
         internal RTProcessVar rtDataSource;
-        int alarmIndicatorColorMode = RTIndicatorConstants.NONE;
+        int alarmIndicatorColorMode = COLOR_INDICATOR_NONE;
 
         private void InitDefaults()
         {
-            ChartObjType = RTIndicatorConstants.SingleValueIndicatorTag;
+            ChartObjType = SingleValueIndicatorTag;
         }
 
         #region ErrorChecking
@@ -41,7 +46,7 @@ namespace com.ixnerel.rtgraphnet6
             if (nerror == ChartConstants.NOERROR)
             {
                 if (rtDataSource == null)
-                    nerror = RTIndicatorConstants.EMPTY_NODATASET;
+                    nerror = EMPTY_NODATASET;
                 if (nerror == ChartConstants.NOERROR)
                     nerror = rtDataSource.ErrorCheck(nerror);
             }
@@ -129,11 +134,11 @@ namespace com.ixnerel.rtgraphnet6
             // Offset shifts the bar across its thickness: half the width for centre, the full
             // width for right, none for left. With BarWidth 4 and centre justification a vertical
             // bar at x 10 starts at x 8.
-            if (this.BarJust == RTIndicatorConstants.JUSTIFY_CENTER)
+            if (this.BarJust == BAR_JUST_CENTER)
             {
                 offset = (this.BarWidth / 2.0);
             }
-            else if (this.BarJust == RTIndicatorConstants.JUSTIFY_RIGHT)
+            else if (this.BarJust == BAR_JUST_RIGHT)
             {
                 offset = this.BarWidth;
             }
@@ -144,7 +149,7 @@ namespace com.ixnerel.rtgraphnet6
 
             // corner x and corner y are determined by location of barbase
             // given in FillBaseValue and the BarJust property.
-            if (this.BarOrient == RTIndicatorConstants.HORIZONTAL)
+            if (this.BarOrient == ChartObj.HORIZ_DIR)
             {
                 // The bar runs from FillBaseValue to the reading, so a reading below the base
                 // gives a negative width (horizontal) or height (vertical).

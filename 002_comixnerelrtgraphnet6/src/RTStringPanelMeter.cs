@@ -22,12 +22,22 @@ namespace com.ixnerel.rtgraphnet6
             return base.ErrorCheck(nerror);
         }
         #endregion
+        /// <summary>
+        /// StringType values, see <see cref="StringType"/>.
+        /// </summary>
+        public const int STRING_USER = 1;
+        public const int STRING_TAG_NAME = 2;
+        public const int STRING_UNITS = 3;
+        public const int STRING_UNIQUE_IDENTIFIER = 4;
+        public const int STRING_SHORT_DESCRITPTION = 5;
+        public const int STRING_LONG_DESCRITPTION = 6;
+        private const int StringPanelMeterTag = 5347;
 
         /// <summary>
         /// Defaults to showing the tag name; an unknown value falls back to the template's own
         /// text.
         /// </summary>
-        int stringType = RTIndicatorConstants.STRING_TAG_NAME;
+        int stringType = STRING_TAG_NAME;
         StringLabel stringTemplate = new StringLabel();
         RTTextFrame textframe = null;
         /// <summary>
@@ -38,9 +48,9 @@ namespace com.ixnerel.rtgraphnet6
 
         private void InitDefaults()
         {
-            ChartObjType = RTIndicatorConstants.StringPanelMeterTag;
+            ChartObjType = StringPanelMeterTag;
             ChartObjClipping = 2;
-            PositionType = PositionConstants.POSITION_IS_ABSOLUTEUL;
+            PositionType = ChartObj.PHYS_POS;
         }
 
         /// <summary>
@@ -154,22 +164,22 @@ namespace com.ixnerel.rtgraphnet6
             {
                 switch (stringType)
                 {
-                    case RTIndicatorConstants.STRING_TAG_NAME:
+                    case STRING_TAG_NAME:
                         tempstr = pv.TagName;
                         break;
-                    case RTIndicatorConstants.STRING_UNITS:
+                    case STRING_UNITS:
                         tempstr = pv.UnitsString;
                         break;
-                    case RTIndicatorConstants.STRING_UNIQUE_IDENTIFIER:
+                    case STRING_UNIQUE_IDENTIFIER:
                         tempstr = pv.UniqueIdentifier;
                         break;
-                    case RTIndicatorConstants.STRING_SHORT_DESCRITPTION:
+                    case STRING_SHORT_DESCRITPTION:
                         tempstr = pv.ShortDescription;
                         break;
-                    case RTIndicatorConstants.STRING_LONG_DESCRITPTION:
+                    case STRING_LONG_DESCRITPTION:
                         tempstr = pv.DetailedDescription;
                         break;
-                    case RTIndicatorConstants.STRING_USER:
+                    case STRING_USER:
                         tempstr = stringTemplate.TextString;
                         break;
                     default:
@@ -206,12 +216,12 @@ namespace com.ixnerel.rtgraphnet6
 
             // alarm calculations here, change the text color and/or fill color 
             Color saveTextColor = stringTemplate.LineColor;
-            if (AlarmIndicatorColorMode == RTIndicatorConstants.TEXT_COLOR)
+            if (AlarmIndicatorColorMode == COLOR_INDICATOR_TEXT)
             {
                 stringTemplate.LineColor = this.GetAlarmTextColor(primaryChannel, value, stringTemplate.LineColor);
             }
             else
-                if (AlarmIndicatorColorMode == RTIndicatorConstants.OBJECT_COLOR)
+                if (AlarmIndicatorColorMode == COLOR_INDICATOR_FILL)
             {
                 attrib.FillColor = this.GetAlarmFillColor(primaryChannel, value);
                 // When the alarm fill differs from the normal fill, the text switches to the
@@ -268,7 +278,7 @@ namespace com.ixnerel.rtgraphnet6
             if (enabled != ENABLED)
                 return;
             // check the base data structure for validity
-            if (ErrorCheck(NERROR) != 0)
+            if (ErrorCheck(ChartObj.NO_ERROR) != 0)
                 return;
             PrePlot(g2);
             DrawRTPanelMeter(g2, ThePath);

@@ -25,6 +25,12 @@ namespace com.ixnerel.rtgraphnet6
 
 	public class RTAlarm : ChartObj
 	{
+       /// <summary> Alarm type of a low alarm, which trips at or below its limit.</summary>
+       public const int LOW_VALUE_ALARM = 1;
+       /// <summary> Alarm type of a high alarm, which trips at or above its limit.</summary>
+       public const int HIGH_VALUE_ALARM = 2;
+       /// <summary> ChartObjType of an RTAlarm.</summary>
+       private const int RTALARM = 5020;
        /// <summary> The type of alarm. Property <see cref="AlarmType"/>.</summary>
        internal int alarmType;
         /// <summary> The threshold value of the alarm. Property <see cref="AlarmLimitValue"/>.</summary>
