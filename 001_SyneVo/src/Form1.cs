@@ -12,6 +12,84 @@ using com.ixnerel.rtgraphnet6;
 
 namespace SyneVo
 {
+    /// <summary>
+    /// Main window: one tab per screen. Every screen reads its fonts from the static fields here.
+    /// The Numeric faces are sized in pixels, so the readouts fit the boxes the screens lay out.
+    /// </summary>
+    public partial class Form1 : Form
+    {
+        public static Font font8 = new Font(FontFamily.GenericSansSerif, 8);
+        public static Font font8Bold = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Bold);
+        public static Font font9Bold = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Bold);
+        public static Font font10 = new Font(FontFamily.GenericSansSerif, 10);
+        public static Font font10Bold = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold);
+        public static Font font12 = new Font(FontFamily.GenericSansSerif, 12);
+        public static Font font12Bold = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold);
+        public static Font font14 = new Font(FontFamily.GenericSansSerif, 14);
+        public static Font font14Bold = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
+        public static Font font16Bold = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Bold);
+        public static Font font18Bold = new Font(FontFamily.GenericSansSerif, 18, FontStyle.Bold);
+        public static Font font24Bold = new Font(FontFamily.GenericSansSerif, 24, FontStyle.Bold);
+        public static Font font10Numeric = new Font(FontFamily.GenericMonospace, 10, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font12Numeric = new Font(FontFamily.GenericMonospace, 12, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font14Numeric = new Font(FontFamily.GenericMonospace, 14, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font18Numeric = new Font(FontFamily.GenericMonospace, 18, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font24Numeric = new Font(FontFamily.GenericMonospace, 24, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font28Numeric = new Font(FontFamily.GenericMonospace, 28, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font36Numeric = new Font(FontFamily.GenericMonospace, 36, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static Font font64Numeric = new Font(FontFamily.GenericMonospace, 64, FontStyle.Bold, GraphicsUnit.Pixel);
+
+        /// <summary>
+        /// Builds the tabs, then starts each screen once. The home automation screen starts its
+        /// own gauges in its constructor.
+        /// </summary>
+        public Form1()
+        {
+            InitializeComponent();
+            miniscopeControl1.InitializeGraph(500);
+            pidControlTunerControl1.InitializeGraph(500);
+            polygraphUserControl1.InitializeGraph(500);
+            processMonitoringUserControl1.InitializeGraph(500);
+            scrollApplicationUserControl1.InitializeGraph();
+            treadmillControl1.InitializeGraph(500);
+            weatherStationControl1.InitializeGraph(500);
+            tabControl1_SelectedIndexChanged(null, EventArgs.Empty);
+        }
+
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new Form1());
+        }
+
+        /// <summary>
+        /// Only the screens that have a SaveAsFile can be saved.
+        /// </summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Control screen = tabControl1.SelectedTab.Controls[0];
+            saveAsToolStripMenuItem.Enabled = !(screen is ScrollApplicationUserControl1 || screen is HomeAutomationUserControl1);
+        }
+
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            switch (tabControl1.SelectedTab.Controls[0])
+            {
+                case MiniScopeUserControl1 screen: screen.SaveAsFile(); break;
+                case PIDControlTunerUserControl1 screen: screen.SaveAsFile(); break;
+                case PolygraphUserControl1 screen: screen.SaveAsFile(); break;
+                case ProcessMonitoringUserControl1 screen: screen.SaveAsFile(); break;
+                case TreadmillUserControl1 screen: screen.SaveAsFile(); break;
+                case WeatherStationUserControl1 screen: screen.SaveAsFile(); break;
+            }
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+
 
     public class MiniscopeControl1 : MiniScopeUserControl1
     {

@@ -1,7 +1,5 @@
-using QCChart2D;
-using QCRTGraph;
-using nGraphicsUtil;
-using nGraphicsObject;
+using com.ixnerel.chart2dnet6;
+using com.ixnerel.rtgraphnet6;
 
 namespace SyneVo
 {

@@ -1,11 +1,9 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 //MAIN_WEB_FILE_IGNORE_BEGIN
-using QCChart2D;
+using com.ixnerel.chart2dnet6;
 //MAIN_WEB_FILE_IGNORE_END
-using QCRTGraph;
-using nGraphicsUtil;
-using nGraphicsObject;
+using com.ixnerel.rtgraphnet6;
 
 namespace SyneVo
 {

@@ -43,17 +43,17 @@ namespace SyneVo
 		/// Start and Stop are drawn as 3D buttons, Reset as a push button, and Pause as a toggle,
 		/// so Pause shows its state.
 		/// </summary>
-		RTControlButton StartButton = new RTControlButton(RTControlButton.THREE_D);
-		RTControlButton StopButton = new RTControlButton(RTControlButton.THREE_D);
-		RTControlButton ResetButton = new RTControlButton(RTControlButton.PUSHBUTTON);
-		RTControlButton PauseButton = new RTControlButton(RTControlButton.TOGGLE);
+		RTControlButton StartButton = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+		RTControlButton StopButton = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+		RTControlButton ResetButton = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+		RTControlButton PauseButton = new RTControlButton(RTControlButton.BUTTON_TOGGLE);
 
 		/// <summary>
 		/// Starts true, so the stopwatch runs as soon as timer1 ticks.
 		/// </summary>
 		bool stopWatchOn = true;
-		RTControlButton StopWatchStartStop = new RTControlButton(RTControlButton.PUSHBUTTON);
-		RTControlButton StopWatchReset = new RTControlButton(RTControlButton.PUSHBUTTON);
+		RTControlButton StopWatchStartStop = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+		RTControlButton StopWatchReset = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
 
 		// Process Variable objects that track values that will be displayed.
 		private RTProcessVar beatingHeart;
@@ -208,10 +208,10 @@ namespace SyneVo
 
 			// The transform passed in here is the one every plot and axis of this band shares, so
 			// scrolling moves them together.
-			beatingHeartScrollFrame = new RTScrollFrame(this, beatingHeart, transform1, ChartObj.RT_FIXEDEXTENT_MOVINGSTART_AUTOSCROLL);
+			beatingHeartScrollFrame = new RTScrollFrame(this, beatingHeart, transform1, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
 			// With EXTREMA scaling, the y range follows the data extremes using the
 			// ScrollRescaleMargin of scrollReset.
-			beatingHeartScrollFrame.ScrollScaleModeY = RTScrollFrame.EXTREMA;
+			beatingHeartScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
 			beatingHeartScrollFrame.ScrollRescaleMargin = scrollReset;
 			AddChartObject(beatingHeartScrollFrame);
 
@@ -221,7 +221,7 @@ namespace SyneVo
 			// timer2_Tick appear without further code.
 			beatingHeartPlot = new RTSimpleSingleValuePlot(transform1, plot1, beatingHeart);
 
-			beatingHeartPlot.EndOfPlotLineMarker = RTSimpleSingleValuePlot.ADDALARMINDPLTLSTVALMARKER;
+			beatingHeartPlot.EndOfPlotLineMarker = 2;
 			beatingHeartPlot.ChartObjAttributes = new ChartAttribute(Color.Green, 1.0, 0);
 			AddChartObject(beatingHeartPlot);
 
@@ -255,7 +255,7 @@ namespace SyneVo
 			// Links the slider to the beatingHeartGain process variable.
 			trkcntrlpm1.RTDataSource = beatingHeartGain;
 			trkcntrlpm1.InternalAction = true;
-			trkcntrlpm1.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm1.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm1.SetLocation(0.0, 0.0);
 			trkcntrlpm1.FormControlSize = new Dimension(1.0, 1.0);
 			AddChartObject(trkcntrlpm1);
@@ -304,15 +304,15 @@ namespace SyneVo
 			AxisTitle yaquestionAxisTitle2 = new AxisTitle(yaxis21, Form1.font10, "Blood Pressure");
 			AddChartObject(yaquestionAxisTitle2);
 
-			bloodPressureScrollFrame = new RTScrollFrame(this, bloodPressure, transform2, ChartObj.RT_FIXEDEXTENT_MOVINGSTART_AUTOSCROLL);
-			bloodPressureScrollFrame.ScrollScaleModeY = RTScrollFrame.EXTREMA;
+			bloodPressureScrollFrame = new RTScrollFrame(this, bloodPressure, transform2, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+			bloodPressureScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
 			bloodPressureScrollFrame.ScrollRescaleMargin = scrollReset;
 			AddChartObject(bloodPressureScrollFrame);
 
 			SimpleLinePlot plot2 = new SimpleLinePlot(transform2, null, lineattr2);
 			plot2.SetFastClipMode(ChartObj.FASTCLIP_NONE);
 			bloodPressurePlot = new RTSimpleSingleValuePlot(transform2, plot2, bloodPressure);
-			bloodPressurePlot.EndOfPlotLineMarker = RTSimpleSingleValuePlot.ADDALARMINDPLTLSTVALMARKER;
+			bloodPressurePlot.EndOfPlotLineMarker = 2;
 			bloodPressurePlot.ChartObjAttributes = new ChartAttribute(Color.Green, 1.0, 0);
 			AddChartObject(bloodPressurePlot);
 
@@ -330,7 +330,7 @@ namespace SyneVo
 				bloodPressureGainTrackbar, trkattr2);
 			trkcntrlpm2.RTDataSource = bloodPressureGain;
 			trkcntrlpm2.InternalAction = true;
-			trkcntrlpm2.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm2.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm2.SetLocation(0.0, 0.0);
 			trkcntrlpm2.FormControlSize = new Dimension(1.0, 1.0);
 			AddChartObject(trkcntrlpm2);
@@ -379,15 +379,15 @@ namespace SyneVo
 			AxisTitle yaquestionAxisTitle3 = new AxisTitle(yaxis31, Form1.font10, "Respiration");
 			AddChartObject(yaquestionAxisTitle3);
 
-			respirationScrollFrame = new RTScrollFrame(this, respiration, transform3, ChartObj.RT_FIXEDEXTENT_MOVINGSTART_AUTOSCROLL);
-			respirationScrollFrame.ScrollScaleModeY = RTScrollFrame.EXTREMA;
+			respirationScrollFrame = new RTScrollFrame(this, respiration, transform3, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+			respirationScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
 			respirationScrollFrame.ScrollRescaleMargin = scrollReset;
 			AddChartObject(respirationScrollFrame);
 
 			SimpleLinePlot plot3 = new SimpleLinePlot(transform3, null, lineattr3);
 			plot3.SetFastClipMode(ChartObj.FASTCLIP_NONE);
 			respirationPlot = new RTSimpleSingleValuePlot(transform3, plot3, respiration);
-			respirationPlot.EndOfPlotLineMarker = RTSimpleSingleValuePlot.ADDALARMINDPLTLSTVALMARKER;
+			respirationPlot.EndOfPlotLineMarker = 2;
 			respirationPlot.ChartObjAttributes = new ChartAttribute(Color.Green, 1.0, 0);
 			AddChartObject(respirationPlot);
 
@@ -405,7 +405,7 @@ namespace SyneVo
 				respirationGainTrackbar, trkattr3);
 			trkcntrlpm3.RTDataSource = respirationGain;
 			trkcntrlpm3.InternalAction = true;
-			trkcntrlpm3.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm3.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm3.SetLocation(0.0, 0.0);
 			trkcntrlpm3.FormControlSize = new Dimension(1.0, 1.0);
 			AddChartObject(trkcntrlpm3);
@@ -454,15 +454,15 @@ namespace SyneVo
 			AxisTitle yaquestionAxisTitle4 = new AxisTitle(yaxis41, Form1.font10, "Perspiration");
 			AddChartObject(yaquestionAxisTitle4);
 
-			perspirationScrollFrame = new RTScrollFrame(this, perspiration, transform4, ChartObj.RT_FIXEDEXTENT_MOVINGSTART_AUTOSCROLL);
-			perspirationScrollFrame.ScrollScaleModeY = RTScrollFrame.EXTREMA;
+			perspirationScrollFrame = new RTScrollFrame(this, perspiration, transform4, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+			perspirationScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
 			perspirationScrollFrame.ScrollRescaleMargin = scrollReset;
 			AddChartObject(perspirationScrollFrame);
 
 			SimpleLinePlot plot4 = new SimpleLinePlot(transform4, null, lineattr4);
 			plot4.SetFastClipMode(ChartObj.FASTCLIP_NONE);
 			perspirationPlot = new RTSimpleSingleValuePlot(transform4, plot4, perspiration);
-			perspirationPlot.EndOfPlotLineMarker = RTSimpleSingleValuePlot.ADDALARMINDPLTLSTVALMARKER;
+			perspirationPlot.EndOfPlotLineMarker = 2;
 			perspirationPlot.ChartObjAttributes = new ChartAttribute(Color.Green, 1.0, 0);
 			AddChartObject(perspirationPlot);
 
@@ -481,7 +481,7 @@ namespace SyneVo
 				perspirationGainTrackbar, trkattr4);
 			trkcntrlpm4.RTDataSource = perspirationGain;
 			trkcntrlpm4.InternalAction = true;
-			trkcntrlpm4.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm4.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm4.SetLocation(0.0, 0.0);
 			trkcntrlpm4.FormControlSize = new Dimension(1.0, 1.0);
 			AddChartObject(trkcntrlpm4);
@@ -532,15 +532,15 @@ namespace SyneVo
 			AxisTitle yaquestionAxisTitle5 = new AxisTitle(yaxis51, Form1.font10, "Voice Stress");
 			AddChartObject(yaquestionAxisTitle5);
 
-			voiceStressScrollFrame = new RTScrollFrame(this, voiceStress, transform5, ChartObj.RT_FIXEDEXTENT_MOVINGSTART_AUTOSCROLL);
-			voiceStressScrollFrame.ScrollScaleModeY = RTScrollFrame.EXTREMA;
+			voiceStressScrollFrame = new RTScrollFrame(this, voiceStress, transform5, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+			voiceStressScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
 			voiceStressScrollFrame.ScrollRescaleMargin = scrollReset;
 			AddChartObject(voiceStressScrollFrame);
 
 			SimpleLinePlot plot5 = new SimpleLinePlot(transform5, null, lineattr5);
 			plot5.SetFastClipMode(ChartObj.FASTCLIP_NONE);
 			voiceStressPlot = new RTSimpleSingleValuePlot(transform5, plot5, voiceStress);
-			voiceStressPlot.EndOfPlotLineMarker = RTSimpleSingleValuePlot.ADDALARMINDPLTLSTVALMARKER;
+			voiceStressPlot.EndOfPlotLineMarker = 2;
 			voiceStressPlot.ChartObjAttributes = new ChartAttribute(Color.Green, 1.0, 0);
 			AddChartObject(voiceStressPlot);
 
@@ -559,7 +559,7 @@ namespace SyneVo
 				voiceStressGainTrackbar, trkattr5);
 			trkcntrlpm5.RTDataSource = voiceStressGain;
 			trkcntrlpm5.InternalAction = true;
-			trkcntrlpm5.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm5.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm5.SetLocation(0.0, 0.0);
 			trkcntrlpm5.FormControlSize = new Dimension(1.0, 1.0);
 			AddChartObject(trkcntrlpm5);
@@ -633,10 +633,10 @@ namespace SyneVo
 			   transformstopwatch,
 			   this.stopWatch,
 			   greeheartrate);
-			pmobj.PanelMeterPosition = RTTimePanelMeter.POSITIONLOWERLEFT;
+			pmobj.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
 			pmobj.TimeTemplate.TextFont = Form1.font24Numeric;
-			pmobj.TimeTemplate.TimeFormat = TimeBase.HOURSMINUTESECONDS;
-			pmobj.AlarmIndicatorColorMode = RTTimePanelMeter.NOCOLORCHANGE;
+			pmobj.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS;
+			pmobj.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 			c1.AddChartObject(pmobj);
 
 
@@ -644,9 +644,9 @@ namespace SyneVo
 				0, 0, Color.White);
 			RTStringPanelMeter strobj5 = new RTStringPanelMeter(transformstopwatch,
 				this.stopWatch,
-				titlexbox5, ChartObj.RT_TAG_STRING);
+				titlexbox5, RTStringPanelMeter.STRING_TAG_NAME);
 			strobj5.StringTemplate.TextFont = Form1.font10;
-			strobj5.PanelMeterPosition = RTStringPanelMeter.POSITIONABOVE;
+			strobj5.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
 			// Places the tag string above the stopwatch time panel.
 			strobj5.SetPositionReference(pmobj);
 			strobj5.TextColor = Color.Black;
@@ -668,19 +668,19 @@ namespace SyneVo
 			   transformtimeofday,
 			   this.timeOfDay,
 			   greeheartrate);
-			pmobj.PanelMeterPosition = RTTimePanelMeter.POSITIONLOWERLEFT;
+			pmobj.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
 			pmobj.TimeTemplate.TextFont = Form1.font24Numeric;
-			pmobj.TimeTemplate.TimeFormat = TimeBase.HOURSMINUTESECONDS;
-			pmobj.AlarmIndicatorColorMode = RTTimePanelMeter.NOCOLORCHANGE;
+			pmobj.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS;
+			pmobj.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 			c1.AddChartObject(pmobj);
 
 			ChartAttribute titlexbox5 = new ChartAttribute(Color.White,
 				0, 0, Color.White);
 			RTStringPanelMeter strobj5 = new RTStringPanelMeter(transformtimeofday,
 				this.timeOfDay,
-				titlexbox5, ChartObj.RT_TAG_STRING);
+				titlexbox5, RTStringPanelMeter.STRING_TAG_NAME);
 			strobj5.StringTemplate.TextFont = Form1.font10;
-			strobj5.PanelMeterPosition = RTStringPanelMeter.POSITIONABOVE;
+			strobj5.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
 			// Places the tag string above the time-of-day panel.
 			strobj5.SetPositionReference(pmobj);
 			strobj5.TextColor = Color.Black;
@@ -774,7 +774,7 @@ namespace SyneVo
 			timeAxisControlTrackbar.RTValue = 100.0;
 			RTFormControlPanelMeter trkcntrlpm1 = new RTFormControlPanelMeter(transformtrackbar1,
 				timeAxisControlTrackbar, trkattr1);
-			trkcntrlpm1.PanelMeterPosition = ChartObj.POSITIONUPPERRIGHT;
+			trkcntrlpm1.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 			trkcntrlpm1.SetLocation(0.0, 0.0);
 			trkcntrlpm1.FormControlSize = new Dimension(1.0, 1.0);
 			c1.AddChartObject(trkcntrlpm1);

@@ -141,11 +141,11 @@ namespace SyneVo
 
         public void InitializeGraph(int timebase)
         {
-            templowalarm = new RTAlarm(RTAlarm.LOWALARM, 80.0);
+            templowalarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 80.0);
             templowalarm.AlarmMessage = "Low Alarm";
             templowalarm.AlarmSymbolColor = Color.Blue;
             templowalarm.AlarmTextColor = Color.Blue;
-            temphighalarm = new RTAlarm(RTAlarm.HIGHALARM, 120.0);
+            temphighalarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 120.0);
             temphighalarm.AlarmMessage = "High Alarm";
             temphighalarm.AlarmSymbolColor = Color.Red;
             temphighalarm.AlarmTextColor = Color.Red;

@@ -136,8 +136,8 @@ namespace SyneVo {
 
             // heartECG must already be created here. Otherwise the frame is built with a null
             // source.
-            heartECGScrollFrame = new RTScrollFrame(this, heartECG, ecgCoordinateSystem, ChartTimeBase.THIRTYSECONDS);
-            heartECGScrollFrame.ScrollScaleModeY = RTScrollFrame.AUTOSCALECLIPPEDDATAONEWAY;
+            heartECGScrollFrame = new RTScrollFrame(this, heartECG, ecgCoordinateSystem, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+            heartECGScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_BACK;
             heartECGScrollFrame.ScrollRescaleMargin = 0.01;
             AddChartObject(heartECGScrollFrame);
 
@@ -209,8 +209,8 @@ namespace SyneVo {
 
 
             // METS must already be created here, as for the ECG frame.
-            METSProfileScrollFrame = new RTScrollFrame(this, METS, METSProfileCoordinateSystem, ChartTimeBase.THIRTYSECONDS);
-            METSProfileScrollFrame.ScrollScaleModeY = RTScrollFrame.AUTOSCALECLIPPEDDATAONEWAY;
+            METSProfileScrollFrame = new RTScrollFrame(this, METS, METSProfileCoordinateSystem, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
+            METSProfileScrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_BACK;
             METSProfileScrollFrame.ScrollRescaleMargin = 0.01;
             AddChartObject(METSProfileScrollFrame);
 
@@ -323,7 +323,7 @@ namespace SyneVo {
             // Linking to runnersPace lets the trackbar drive the pace that timer1 reads.
             speedPanelMeter1.RTDataSource = runnersPace;
 
-            speedPanelMeter1.PanelMeterPosition = ChartObj.CUSTOM_POSITION;
+            speedPanelMeter1.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
             // Absolute location 0,0 puts the trackbar at the start of its own coordinate area.
             speedPanelMeter1.SetLocation(0, 0, ChartObj.ABSOLUTE);
             speedPanelMeter1.FormControlSize = new Dimension(1.0, 1.0);
@@ -334,18 +334,18 @@ namespace SyneVo {
 
             speedMeter1.NumericTemplate.TextFont = numberControlFont;
             speedMeter1.NumericTemplate.DecimalPos = 1;
-            speedMeter1.PanelMeterPosition = RTPanelMeter.BELOWTOP;
+            speedMeter1.PanelMeterPosition = RTPanelMeter.PositionReferenceRight;
             speedMeter1.SetPositionReference(speedPanelMeter1);
             speedPanelMeter1.AddPanelMeter(speedMeter1);
             // Create a string to display the label
 
             ChartAttribute transLabelAttribute = new ChartAttribute(Color.Beige, 0.0, DashStyle.Solid, Color.Beige);
 
-            RTStringPanelMeter speedString1 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem1, runnersPace, transLabelAttribute, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter speedString1 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem1, runnersPace, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
 
             speedString1.SetPositionReference(speedMeter1);
             speedString1.StringTemplate.TextFont = meterControlFont;
-            speedString1.PanelMeterPosition = RTPanelMeter.LASTROW;
+            speedString1.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             speedString1.TextColor = Color.Black;
 
             speedPanelMeter1.AddPanelMeter(speedString1);
@@ -382,15 +382,15 @@ namespace SyneVo {
 
             speedMeter2.NumericTemplate.TextFont = numberControlFont;
             speedMeter2.NumericTemplate.DecimalPos = 1;
-            speedMeter2.PanelMeterPosition = RTPanelMeter.BELOWTOP;
+            speedMeter2.PanelMeterPosition = RTPanelMeter.PositionReferenceRight;
             speedMeter2.SetPositionReference(speedPanelMeter2);
             speedPanelMeter2.AddPanelMeter(speedMeter2);
 
-            RTStringPanelMeter speedString2 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem2, runnersPace, transLabelAttribute, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter speedString2 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem2, runnersPace, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
 
             speedString2.SetPositionReference(speedMeter2);
             speedString2.StringTemplate.TextFont = meterControlFont;
-            speedString2.PanelMeterPosition = RTPanelMeter.LASTROW;
+            speedString2.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             speedString2.TextColor = Color.Black;
 
             speedPanelMeter2.AddPanelMeter(speedString2);
@@ -445,17 +445,17 @@ namespace SyneVo {
 
             // Create a numeric readout panel meter
             RTTimePanelMeter stopWatchtimeMeter = new RTTimePanelMeter(stopWatchpanelMeterCoordinateSystem, stopWatch, moattribute1);
-            stopWatchtimeMeter.PanelMeterPosition = RTPanelMeter.TITLE;
+            stopWatchtimeMeter.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
             stopWatchtimeMeter.TimeTemplate.TextFont = Form1.font36Numeric;
             stopWatchtimeMeter.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS;
-            stopWatchtimeMeter.AlarmIndicatorColorMode = RTSingleValueIndicator.USERSELECTColor;
+            stopWatchtimeMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             myChartView.AddChartObject(stopWatchtimeMeter);
 
             // Create a text string
             ChartAttribute stopWatchLabel1 = new ChartAttribute(Color.Beige, 0, DashStyle.Solid, Color.Beige);
-            RTStringPanelMeter stopWatchString = new RTStringPanelMeter(stopWatchpanelMeterCoordinateSystem, stopWatch, stopWatchLabel1, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter stopWatchString = new RTStringPanelMeter(stopWatchpanelMeterCoordinateSystem, stopWatch, stopWatchLabel1, RTStringPanelMeter.STRING_TAG_NAME);
             stopWatchString.StringTemplate.TextFont = Form1.font10;
-            stopWatchString.PanelMeterPosition = RTPanelMeter.ROW1;
+            stopWatchString.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
             stopWatchString.SetPositionReference(stopWatchtimeMeter);
             stopWatchString.TextColor = Color.Black;
 
@@ -473,17 +473,17 @@ namespace SyneVo {
 
             // Create a numeric readout panel meter
             RTTimePanelMeter stopWatchtimeMeter = new RTTimePanelMeter(stopWatchpanelMeterCoordinateSystem, timeOfDay, moattribute1);
-            stopWatchtimeMeter.PanelMeterPosition = RTPanelMeter.TITLE;
+            stopWatchtimeMeter.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
             stopWatchtimeMeter.TimeTemplate.TextFont = Form1.font36Numeric;
             stopWatchtimeMeter.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS;
-            stopWatchtimeMeter.AlarmIndicatorColorMode = RTSingleValueIndicator.USERSELECTColor;
+            stopWatchtimeMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             myChartView.AddChartObject(stopWatchtimeMeter);
 
             // Create a text string
             ChartAttribute stopWatchLabel1 = new ChartAttribute(Color.Beige, 0, DashStyle.Solid, Color.Beige);
-            RTStringPanelMeter stopWatchString = new RTStringPanelMeter(stopWatchpanelMeterCoordinateSystem, timeOfDay, stopWatchLabel1, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter stopWatchString = new RTStringPanelMeter(stopWatchpanelMeterCoordinateSystem, timeOfDay, stopWatchLabel1, RTStringPanelMeter.STRING_TAG_NAME);
             stopWatchString.StringTemplate.TextFont = Form1.font10;
-            stopWatchString.PanelMeterPosition = RTPanelMeter.ROW1;
+            stopWatchString.PanelMeterPosition = RTPanelMeter.PositionReferenceBottom;
             stopWatchString.SetPositionReference(stopWatchtimeMeter);
             stopWatchString.TextColor = Color.Black;
             myChartView.AddChartObject(stopWatchString);
@@ -514,7 +514,7 @@ namespace SyneVo {
             // The running total and heart rate are shown as whole numbers.
             metsMeter1.NumericTemplate.DecimalPos = 0;
 
-            metsMeter1.PanelMeterPosition = ChartObj.CUSTOM_POSITION;
+            metsMeter1.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 
             // Relative coordinates place this readout at 81% across and 30% down the view. The
             // heart-rate readout sits below it at 60%.
@@ -524,10 +524,10 @@ namespace SyneVo {
 
             // Create a text string
             ChartAttribute metsLabel1 = new ChartAttribute(Color.Beige, 0, DashStyle.Solid, Color.Beige);
-            RTStringPanelMeter metsString = new RTStringPanelMeter(metspanelMeterCoordinateSystem1, METSCumlative, metsLabel1, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter metsString = new RTStringPanelMeter(metspanelMeterCoordinateSystem1, METSCumlative, metsLabel1, RTStringPanelMeter.STRING_TAG_NAME);
             metsString.SetPositionReference(metsMeter1);
             metsString.StringTemplate.TextFont = meterControlFont;
-            metsString.PanelMeterPosition = RTPanelMeter.LASTROW;
+            metsString.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             metsString.TextColor = Color.Black;
 
             myChartView.AddChartObject(metsString);
@@ -542,17 +542,17 @@ namespace SyneVo {
             hrMeter1.NumericTemplate.TextFont = numberControlFont;
             hrMeter1.NumericTemplate.DecimalPos = 0;
 
-            hrMeter1.PanelMeterPosition = ChartObj.CUSTOM_POSITION;
+            hrMeter1.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
 
             hrMeter1.SetLocation(0.81, 0.60, ChartObj.RELATIVE);
 
             myChartView.AddChartObject(hrMeter1);
 
             // Create a string to display the label
-            RTStringPanelMeter hrString = new RTStringPanelMeter(hrpanelMeterCoordinateSystem1, heartRate, metsLabel1, RTPanelMeter.CENTERTITLE);
+            RTStringPanelMeter hrString = new RTStringPanelMeter(hrpanelMeterCoordinateSystem1, heartRate, metsLabel1, RTStringPanelMeter.STRING_TAG_NAME);
             hrString.SetPositionReference(hrMeter1);
             hrString.StringTemplate.TextFont = meterControlFont;
-            hrString.PanelMeterPosition = RTPanelMeter.LASTROW;
+            hrString.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
             hrString.TextColor = Color.Black;
 
             myChartView.AddChartObject(hrString);
@@ -579,7 +579,7 @@ namespace SyneVo {
             RTFormControlPanelMeter limitButton = new RTFormControlPanelMeter(limitButtoncoordinates,
             emergencyStopButton, limitButtonAttribute);
 
-            limitButton.PanelMeterPosition = ChartObj.CUSTOM_POSITION;
+            limitButton.PanelMeterPosition = RTPanelMeter.PositionUserLocation;
             limitButton.SetLocation(0, 0);
             AddChartObject(limitButton);
             /* END EMERGENCY STOP BUTTON */
@@ -592,32 +592,32 @@ namespace SyneVo {
         public void InitializeGraph(int timebase) {
             ChartAttribute ECGAttribute = new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green);
 
-            RTAlarm lowECGAlarm = new RTAlarm(RTAlarm.BAD_LOW, -1.0);
+            RTAlarm lowECGAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, -1.0);
 
             lowECGAlarm.AlarmMessage = "Low Heart ECG";
             lowECGAlarm.AlarmSymbolColor = Color.Blue;
             lowECGAlarm.AlarmTextColor = Color.Blue;
-            RTAlarm highECGAlarm = new RTAlarm(RTAlarm.BAD_HIGH, 4.0);
+            RTAlarm highECGAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 4.0);
             highECGAlarm.AlarmMessage = "High Heart ECG";
             highECGAlarm.AlarmSymbolColor = Color.Red;
             highECGAlarm.AlarmTextColor = Color.Red;
-            RTAlarm lowheartRateAlarm = new RTAlarm(RTAlarm.BAD_LOW, 30.0);
+            RTAlarm lowheartRateAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 30.0);
             lowheartRateAlarm.AlarmMessage = "Low Heart Rate";
             lowheartRateAlarm.AlarmSymbolColor = Color.Blue;
             lowheartRateAlarm.AlarmTextColor = Color.Blue;
             // Above 160 bpm the high alarm fires, and with it the shutdown dialog in
             // heartRate_HighAlarm.
-            RTAlarm highheartRateAlarm = new RTAlarm(RTAlarm.BAD_HIGH, 160.0);
+            RTAlarm highheartRateAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 160.0);
             highheartRateAlarm.AlarmMessage = "High Heart Rate";
             highheartRateAlarm.AlarmSymbolColor = Color.Red;
             highheartRateAlarm.AlarmTextColor = Color.Red;
 
-            RTAlarm lowPaceAlarm = new RTAlarm(RTAlarm.BAD_LOW, 2.0);
+            RTAlarm lowPaceAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 2.0);
 
             lowPaceAlarm.AlarmMessage = "Low Pace";
             lowPaceAlarm.AlarmSymbolColor = Color.Blue;
             lowPaceAlarm.AlarmTextColor = Color.Blue;
-            RTAlarm highPaceAlarm = new RTAlarm(RTAlarm.BAD_HIGH, 10.0);
+            RTAlarm highPaceAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 10.0);
             highPaceAlarm.AlarmMessage = "High Pace";
             highPaceAlarm.AlarmSymbolColor = Color.Red;
             highPaceAlarm.AlarmTextColor = Color.Red;

@@ -112,27 +112,27 @@ namespace SyneVo
 
             // add numeric panel meter
             RTNumericPanelMeter pm1=new RTNumericPanelMeter(plot_coordinate, outlineAttrib);
-            pm1.PanelMeterPosition=ChartConstants.NO_ANCHOR;
+            pm1.PanelMeterPosition=RTPanelMeter.PositionDefault;
             pm1.NumericTemplate.TextFont=Form1.font18Numeric;
             pm1.TextColor=System.Drawing.Color.SpringGreen;
-            pm1.AlarmIndicatorColorMode=ChartConstants.BACKGROUND_MODE;
+            pm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_FILL;
             waterlevelbarplot.AddPanelMeter(pm1);
 
             // add alarm indicator panel meter
             RTAlarmPanelMeter apm1=new RTAlarmPanelMeter(plot_coordinate, outlineAttrib);
-            apm1.PanelMeterPosition=ChartConstants.SOUTH;
+            apm1.PanelMeterPosition=RTPanelMeter.PositionReferenceTop;
             apm1.AlarmTemplate.TextFont=Form1.font12Bold;
             // The alarm meter is placed SOUTH of the numeric meter. It sits under the value
             // readout, not at a fixed spot.
             apm1.SetPositionReference(pm1);
-            apm1.AlarmIndicatorColorMode=ChartConstants.BACKGROUND_MODE;
+            apm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_FILL;
             waterlevelbarplot.AddPanelMeter(apm1);
 
             // add string panel meter - setpoint
             RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, 2);
-            spm1.PanelMeterPosition=ChartConstants.MID_RIGHT;
+            spm1.PanelMeterPosition=RTPanelMeter.PositionScaleRight;
             spm1.StringTemplate.TextFont=Form1.font10;
-            spm1.AlarmIndicatorColorMode=ChartConstants.NONE_MODE;
+            spm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_NONE;
             waterlevelbarplot.AddPanelMeter(spm1);
 
             // add the indicator plot
@@ -184,8 +184,8 @@ namespace SyneVo
                 tempbarplot.IndicatorBackground=new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
                 tempbarplot.SegmentSpacing= 1.0;
                 tempbarplot.SegmentWidth=1.0;
-                tempbarplot.IndicatorSubType=ChartConstants.SEGMENTED_PICKET;
-                tempbarplot.SegmentValueRoundMode=ChartConstants.ROUNDED_SEGMENTS;
+                tempbarplot.IndicatorSubType=RTBarIndicator.SubtypeSegmentedBar;
+                tempbarplot.SegmentValueRoundMode=0;
 
             // add alarm indicator
             RTAlarmIndicator alarmindicator=new RTAlarmIndicator(laxis1, tempbarplot);
@@ -197,26 +197,26 @@ namespace SyneVo
 
             // add numeric panel meter
             RTNumericPanelMeter pm1=new RTNumericPanelMeter(plot_coordinate, outlineAttrib);
-            pm1.PanelMeterPosition=ChartConstants.NO_ANCHOR;
+            pm1.PanelMeterPosition=RTPanelMeter.PositionDefault;
             pm1.NumericTemplate.TextFont=Form1.font18Numeric;
             pm1.TextColor=System.Drawing.Color.SpringGreen;
-            pm1.AlarmIndicatorColorMode=ChartConstants.BACKGROUND_MODE;
+            pm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_FILL;
             pm1.NumericTemplate.PostfixString="°F";
             tempbarplot.AddPanelMeter(pm1);
 
             // add alarm indicator panel meter
             RTAlarmPanelMeter apm1=new RTAlarmPanelMeter(plot_coordinate, outlineAttrib);
-            apm1.PanelMeterPosition=ChartConstants.SOUTH;
+            apm1.PanelMeterPosition=RTPanelMeter.PositionReferenceTop;
             apm1.AlarmTemplate.TextFont=Form1.font12Bold;
             apm1.SetPositionReference(pm1);
-            apm1.AlarmIndicatorColorMode=ChartConstants.BACKGROUND_MODE;
+            apm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_FILL;
             tempbarplot.AddPanelMeter(apm1);
 
             // add string panel meter
             RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, 2);
-            spm1.PanelMeterPosition=ChartConstants.MID_RIGHT;
+            spm1.PanelMeterPosition=RTPanelMeter.PositionScaleRight;
             spm1.StringTemplate.TextFont=Form1.font10;
-            spm1.AlarmIndicatorColorMode=ChartConstants.NONE_MODE;
+            spm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_NONE;
             tempbarplot.AddPanelMeter(spm1);
 
             this.AddChartObject(tempbarplot);
@@ -265,7 +265,7 @@ namespace SyneVo
             pm1.NumericTemplate.TextFont=numericfont;
             pm1.NumericTemplate.DecimalPos=0; 
             pm1.NumericTemplate.PostfixString="°F";
-            pm1.PanelMeterPosition=ChartConstants.SOUTH;
+            pm1.PanelMeterPosition=RTPanelMeter.PositionReferenceTop;
             pm1.SetPositionReference(cpm);
             cpm.AddPanelMeter(pm1);
 
@@ -273,7 +273,7 @@ namespace SyneVo
             RTStringPanelMeter spm1=new RTStringPanelMeter(trackbarcoords, temperatureSetpoint, textAttribute, 2);
             spm1.SetPositionReference(cpm);
             spm1.StringTemplate.TextFont=labelfont;
-            spm1.PanelMeterPosition=ChartConstants.NORTH;
+            spm1.PanelMeterPosition=RTPanelMeter.PositionReferenceBottom;
             spm1.TextColor=Color.Black;
             cpm.AddPanelMeter(spm1);
  
@@ -288,14 +288,14 @@ namespace SyneVo
 		public void InitializeGraph(int timebase)
 		{
 			// define temperature setpoint alarm
-			templowalarm=new RTAlarm(RTAlarm.LOW_ALARM,temperatureSetpointValue-tempHysteresisValue);               //create the alarm
+			templowalarm=new RTAlarm(RTAlarm.LOW_VALUE_ALARM,temperatureSetpointValue-tempHysteresisValue);               //create the alarm
 			templowalarm.AlarmMessage="Heat On";
 			templowalarm.AlarmSymbolColor=Color.Red;
 			templowalarm.AlarmTextColor=Color.Red;
 			templowalarm.HysteresisValue=tempHysteresisValue;
             
             // define tank level low alarm
-			tanklevellowalarm=new RTAlarm(RTAlarm.LOW_ALARM,tankLevelSetpointValue-tankLevelHysteresisValue);               //create the alarm
+			tanklevellowalarm=new RTAlarm(RTAlarm.LOW_VALUE_ALARM,tankLevelSetpointValue-tankLevelHysteresisValue);               //create the alarm
 			tanklevellowalarm.AlarmMessage="Water On";
 			tanklevellowalarm.AlarmSymbolColor=Color.LightBlue; 
 			tanklevellowalarm.AlarmTextColor=Color.LightBlue;
