@@ -160,12 +160,12 @@ namespace com.ixnerel.rtgraphnet6
                         newAttrib.SetFillFlag(true);
                         newAttrib.SetFillColor(ra.AlarmSymbolColor);
                         if (ra.AlarmType == RTAlarm.LOW_VALUE_ALARM) {
-                            symboltype = 7; // up arrow
+                            symboltype = RTSymbol.RT_ARROW_UP;
                         }
                         else if (ra.AlarmType == RTAlarm.HIGH_VALUE_ALARM) {
-                            symboltype = 9; // down arrow
+                            symboltype = RTSymbol.RT_ARROW_DOWN;
                         } else if (ra.AlarmType == 3) {
-                            symboltype = 8; // up-down arrow
+                            symboltype = RTSymbol.RT_ARROW_UPDOWN;
                         } else {
                             // bad type, skip over it.
                             continue;
@@ -185,12 +185,12 @@ namespace com.ixnerel.rtgraphnet6
                         newAttrib.SetFillFlag(true);
                         newAttrib.SetFillColor(ra.AlarmSymbolColor);
                         if (ra.AlarmType == RTAlarm.LOW_VALUE_ALARM) {
-                            symboltype = 4; // right arrow
+                            symboltype = RTSymbol.RT_ARROW_RIGHT;
                         }
                         else if (ra.AlarmType == RTAlarm.HIGH_VALUE_ALARM) { 
-                            symboltype = 6; // left arrow
+                            symboltype = RTSymbol.RT_ARROW_LEFT;
                         } else if (ra.AlarmType == 3) {
-                            symboltype = 5; // left-right arrow
+                            symboltype = RTSymbol.RT_ARROW_LEFTRIGHT;
                         } else {
                             // bad type, skip over it.
                             continue;

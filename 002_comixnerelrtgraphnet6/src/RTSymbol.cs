@@ -22,17 +22,17 @@ namespace com.ixnerel.rtgraphnet6
     public class RTSymbol : ChartSymbol
     {
         /// <summary> Arrow pointing right, also the low alarm marker of a bar whose value runs along y. </summary>
-        private const int ArrowRight = 4;
+        public const int RT_ARROW_RIGHT = 4;
         /// <summary> Double arrow pointing left and right, also the default pointer of a vertical bar. </summary>
-        private const int ArrowLeftRight = 5;
+        public const int RT_ARROW_LEFTRIGHT = 5;
         /// <summary> Arrow pointing left, also the high alarm marker of a bar whose value runs along y. </summary>
-        private const int ArrowLeft = 6;
+        public const int RT_ARROW_LEFT = 6;
         /// <summary> Arrow pointing up, also the low alarm marker of a bar whose value runs along x. </summary>
-        private const int ArrowUp = 7;
+        public const int RT_ARROW_UP = 7;
         /// <summary> Double arrow pointing up and down, also the default pointer of a horizontal bar. </summary>
-        private const int ArrowUpDown = 8;
+        public const int RT_ARROW_UPDOWN = 8;
         /// <summary> Arrow pointing down, also the high alarm marker of a bar whose value runs along x. </summary>
-        private const int ArrowDown = 9;
+        public const int RT_ARROW_DOWN = 9;
 
         /// <summary> Thumb of a vertical track bar with its ticks on the right: a tab pointing right. </summary>
         private const int TrackBarThumbRight = 20;
@@ -156,7 +156,7 @@ namespace com.ixnerel.rtgraphnet6
                 return;
             if (ErrorCheck(0) != 0)
                 return;
-            bool rtsymbol = (symbolNumber >= ArrowRight && symbolNumber <= ArrowDown) ||
+            bool rtsymbol = (symbolNumber >= RT_ARROW_RIGHT && symbolNumber <= RT_ARROW_DOWN) ||
                 (symbolNumber >= TrackBarThumbRight && symbolNumber <= TrackBarThumbUpright);
             if (!rtsymbol)
             {
@@ -172,22 +172,22 @@ namespace com.ixnerel.rtgraphnet6
             ThePath.Reset();
             switch (symbolNumber)
             {
-                case ArrowRight:
+                case RT_ARROW_RIGHT:
                     AddArrow(x, y, h, 1, 0);
                     break;
-                case ArrowLeftRight:
+                case RT_ARROW_LEFTRIGHT:
                     AddDoubleArrow(x, y, h, 1, 0);
                     break;
-                case ArrowLeft:
+                case RT_ARROW_LEFT:
                     AddArrow(x, y, h, -1, 0);
                     break;
-                case ArrowUp:
+                case RT_ARROW_UP:
                     AddArrow(x, y, h, 0, -1);
                     break;
-                case ArrowUpDown:
+                case RT_ARROW_UPDOWN:
                     AddDoubleArrow(x, y, h, 0, -1);
                     break;
-                case ArrowDown:
+                case RT_ARROW_DOWN:
                     AddArrow(x, y, h, 0, 1);
                     break;
                 case TrackBarThumbRight:
