@@ -2,13 +2,12 @@
 // the calls that this repository makes, not from the library itself.
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Linq;
 using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
 
 namespace com.ixnerel.chart2dnet6
 {
