@@ -116,7 +116,8 @@ namespace com.ixnerel.rtgraphnet6
     		// A position type of 0 is passed to ConvertRect in Draw. The four-argument constructor
     		// is the only constructor that changes it.
     		PositionType = 0;
-         ChartObjClipping = 1;
+         // A frame is placed around a plot area, not inside it, so it is not clipped to it.
+         ChartObjClipping = ChartObj.CLIP_NONE;
          ZOrder = 10;
        }
       /// <summary> Basic constructor. </summary>

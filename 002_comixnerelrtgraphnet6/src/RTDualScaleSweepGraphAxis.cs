@@ -29,6 +29,7 @@ namespace com.ixnerel.rtgraphnet6
 		{
 		leftXAxis = xaxis;
 		leftYAxis = yaxis;
+		ChartObjScale = xaxis.ChartObjScale;
 		// The right transform is a clone so that shifting it never moves the primary scale.
 		rightAxisTransform = (PhysicalCoordinates) ((ChartObj) leftXAxis.ChartObjScale).Clone();
 		rightXAxis = (Axis) ((ChartObj) leftXAxis).Clone();

@@ -34,12 +34,6 @@ namespace com.ixnerel.rtgraphnet6
         /// <summary> Tick types of the tick list. </summary>
         private const int MajorTick = 0;
         private const int MinorTick = 1;
-        /// <summary> Coordinate system ids: device (pixels) and physical. </summary>
-        private const int DeviceCoords = 0;
-        private const int PhysicalCoords = 1;
-        /// <summary> Alarm types whose ranges are marked: below a low limit and above a high limit. </summary>
-        private const int LowValueAlarm = 1;
-        private const int HighValueAlarm = 2;
 
         /// <summary> Meter indicator whose process variable's alarms are shown. Property <see cref="MeterIndicator"/>. </summary>
         internal RTMeterIndicator meterIndicator;
@@ -155,9 +149,9 @@ namespace com.ixnerel.rtgraphnet6
         {
             RTMeterCoordinates frame = (RTMeterCoordinates)ChartObjScale;
             double len = (major ? AxisMajorTickLength : AxisMinorTickLength) * ResizeMultiplier;
-            double rd = frame.ConvertRadius(DeviceCoords, frame.ArcRadius, PhysicalCoords);
+            double rd = frame.ConvertRadius(ChartObj.DEV_POS, frame.ArcRadius, ChartObj.PHYS_POS);
             Point2D center = new Point2D();
-            frame.ConvertCoord(center, DeviceCoords, new Point2D(), PhysicalCoords);
+            frame.ConvertCoord(center, ChartObj.DEV_POS, new Point2D(), ChartObj.PHYS_POS);
             double rad = ChartSupport.ToRadians(frame.ValueToDegrees(value));
             // Device y grows downward, so a positive angle points up the screen.
             double dx = Math.Cos(rad);
@@ -208,12 +202,12 @@ namespace com.ixnerel.rtgraphnet6
                     continue;
                 double start;
                 double end;
-                if (alarm.AlarmType == LowValueAlarm)
+                if (alarm.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                 {
                     start = lo;
                     end = Math.Min(hi, alarm.AlarmLimitValue);
                 }
-                else if (alarm.AlarmType == HighValueAlarm)
+                else if (alarm.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                 {
                     start = Math.Max(lo, alarm.AlarmLimitValue);
                     end = hi;
@@ -244,7 +238,7 @@ namespace com.ixnerel.rtgraphnet6
             RTMeterCoordinates frame = (RTMeterCoordinates)ChartObjScale;
             double lo = Math.Min(frame.StartArcScale, frame.EndArcScale);
             double hi = Math.Max(frame.StartArcScale, frame.EndArcScale);
-            double rd = frame.ConvertRadius(DeviceCoords, frame.ArcRadius, PhysicalCoords);
+            double rd = frame.ConvertRadius(ChartObj.DEV_POS, frame.ArcRadius, ChartObj.PHYS_POS);
 
             // The alarm bands go first, so the arc and the ticks are drawn over them.
             if (showAlarms)
@@ -253,7 +247,7 @@ namespace com.ixnerel.rtgraphnet6
             if (AxisLineEnable && rd > 0)
             {
                 Point2D center = new Point2D();
-                frame.ConvertCoord(center, DeviceCoords, new Point2D(), PhysicalCoords);
+                frame.ConvertCoord(center, ChartObj.DEV_POS, new Point2D(), ChartObj.PHYS_POS);
                 double startdegrees = frame.ValueToDegrees(frame.StartArcScale);
                 double enddegrees = frame.ValueToDegrees(frame.EndArcScale);
                 // GDI+ measures angles clockwise with y down, so both angles are negated, as in DrawArcDegrees.

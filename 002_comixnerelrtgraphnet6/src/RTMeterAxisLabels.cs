@@ -20,23 +20,18 @@ namespace com.ixnerel.rtgraphnet6
         private const int LabelMaxEnd = 2;
         /// <summary> Tick direction of ticks pointing out from the arc, where the labels go outside. </summary>
         private const int TickDirOutward = 2;
-        /// <summary> Coordinate system id of device (pixel) coordinates. </summary>
-        private const int DeviceCoords = 0;
-        private const int JustifyMin = 0;
-        private const int JustifyCenter = 1;
-        private const int JustifyMax = 2;
 
         // Sectors of the dial, counter-clockwise from 0 degrees at the right, with the justification and nudge of a
         // label in each. Outside the arc the text grows away from the centre, inside it toward the centre; labels level
         // with the centre are nudged further along the radius.
         private static readonly double[] outerSectorEnds = { 37.5, 67.5, 112.5, 142.5, 217.5, 247.5, 292.5, 322.5, 360.0 };
-        private static readonly int[] outerXJust = { JustifyMin, JustifyMin, JustifyCenter, JustifyMax, JustifyMax, JustifyMax, JustifyCenter, JustifyMin, JustifyMin };
-        private static readonly int[] outerYJust = { JustifyCenter, JustifyMin, JustifyMin, JustifyMin, JustifyCenter, JustifyMax, JustifyMax, JustifyMax, JustifyCenter };
+        private static readonly int[] outerXJust = { ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN };
+        private static readonly int[] outerYJust = { ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_CENTER };
         private static readonly double[] outerNudgeX = { 4, 2, 0, -2, -2, -2, 0, 2, 4 };
         private static readonly double[] outerNudgeY = { 0, -2, -2, -2, 0, 2, 2, 2, 0 };
         private static readonly double[] innerSectorEnds = { 20.0, 37.5, 67.5, 112.5, 142.5, 160.0, 200.0, 217.5, 247.5, 292.5, 322.5, 340.0, 360.0 };
-        private static readonly int[] innerXJust = { JustifyMax, JustifyMax, JustifyMax, JustifyCenter, JustifyMin, JustifyMin, JustifyMin, JustifyMin, JustifyMin, JustifyCenter, JustifyMax, JustifyMax, JustifyMax };
-        private static readonly int[] innerYJust = { JustifyCenter, JustifyMax, JustifyMax, JustifyMax, JustifyMax, JustifyMax, JustifyCenter, JustifyMin, JustifyMin, JustifyMin, JustifyMin, JustifyMin, JustifyCenter };
+        private static readonly int[] innerXJust = { ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX };
+        private static readonly int[] innerYJust = { ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_MAX, ChartObj.JUSTIFY_CENTER, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_MIN, ChartObj.JUSTIFY_CENTER };
         private static readonly double[] innerNudgeX = { -2, -2, -2, 0, 2, 2, 2, 2, 2, 0, -2, -2, -2 };
         private static readonly double[] innerNudgeY = { 0, 0, 2, 2, 2, 0, 0, 0, -2, -2, -2, 0, 0 };
 
@@ -178,7 +173,7 @@ namespace com.ixnerel.rtgraphnet6
 
                 axis.CalcTickPoints(x, true, start, stop);
                 org.SetNumericValue(x);
-                org.SetLocation(stop.X, stop.Y, DeviceCoords);
+                org.SetLocation(stop.X, stop.Y, ChartObj.DEV_POS);
                 SetMeterLabelsTextJust(org, ptr.ValueToDegrees(x), outer);
                 org.Draw(g2);
                 // Accumulates each label's rectangle into the labels' bounding box, which Draw resets before this pass.

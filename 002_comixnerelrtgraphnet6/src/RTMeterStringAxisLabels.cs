@@ -369,7 +369,7 @@ namespace com.ixnerel.rtgraphnet6
 						// drawn position rather than by tick index.
 						FormatAxisLabel(org, nlabel);
 
-						org.SetLocation(stop.GetX(), stop.GetY());
+						org.SetLocation(stop.GetX(), stop.GetY(), ChartObj.DEV_POS);
 
 						// Justification is chosen before rotation; both use the same dial angle x.
 						SetMeterLabelsTextJust(org, x);

@@ -300,24 +300,23 @@ public class RTProcessVar : ChartObj
     /// <param name="pv">Value of the process variable.</param>
     public virtual void SetCurrentValue( double timestamp,double pv)
     {
-        // A bad timestamp or value does not reject the update. The previous one is used instead
-        // and GoodValue is set to false, so the stored history keeps its continuity.
+        // A bad timestamp or value does not reject the update. The last accepted one is used
+        // instead and GoodValue is set to false, so the stored history keeps its continuity.
         bool goodtimestamp = ChartSupport.BGoodValue(timestamp);
         bool goodvalue = ChartSupport.BGoodValue(pv);
         goodValue = true;
         if (!goodtimestamp)
         {
-            timestamp = prevTimeStamp;
+            timestamp = timeStamp;
             goodValue = false;
         }
         if (!goodvalue)
         {
             goodValue = false;
-            pv = prevCurrentValue;
+            pv = currentValue;
         } 
-        // The previous values are moved back before the new current value is written.
-        // prevTimeStamp and prevCurrentValue therefore hold the last accepted sample, which is
-        // what a later bad reading falls back to.
+        // The previous values are moved back before the new current value is written, so
+        // prevTimeStamp and prevCurrentValue hold the sample before this one.
         prevCurrentValue = currentValue;
         prevTimeStamp = timeStamp;
 

@@ -43,9 +43,6 @@ namespace com.ixnerel.rtgraphnet6
         /// <summary> Thumb of a horizontal track bar with ticks on both sides: a bar across the slot. </summary>
         private const int TrackBarThumbUpright = 23;
 
-        /// <summary> Coordinate system id of device (pixel) coordinates. </summary>
-        private const int DeviceCoords = 0;
-
         /// <summary> Symbol number, one of the arrow or track bar thumb numbers, or a ChartSymbol number. </summary>
         internal int symbolNumber;
 
@@ -165,7 +162,7 @@ namespace com.ixnerel.rtgraphnet6
                 return;
             }
             PrePlot(g2);
-            Point2D p = GetLocation(DeviceCoords);
+            Point2D p = GetLocation(ChartObj.DEV_POS);
             double x = p.GetX();
             double y = p.GetY();
             double h = SymbolSize * ResizeMultiplier;

@@ -24,11 +24,6 @@ namespace com.ixnerel.rtgraphnet6
     /// </summary>
     public class RTTextFrame : GraphObj
     {
-        /// <summary> Coordinate system id of device (pixel) coordinates. </summary>
-        private const int DeviceCoords = 0;
-        private const int JustifyMin = 0;
-        private const int JustifyCenter = 1;
-        private const int JustifyMax = 2;
 
         /// <summary> The text drawn in the box. It belongs to the panel meter and is only borrowed while drawing. </summary>
         internal ChartText textTemplate;
@@ -151,7 +146,7 @@ namespace com.ixnerel.rtgraphnet6
             double height = textheight + 2.0 * (ymargin + bevel);
 
             // The anchor is the template's location plus its nudge, both in device units.
-            Point2D anchor = textTemplate.GetLocation(DeviceCoords);
+            Point2D anchor = textTemplate.GetLocation(ChartObj.DEV_POS);
             double nudgex = 0;
             double nudgey = 0;
             if (textTemplate.TextNudge != null)
@@ -166,14 +161,14 @@ namespace com.ixnerel.rtgraphnet6
             // the anchor on the left edge, a minimum y justification on the bottom edge, since device y
             // grows downward.
             double x = ax;
-            if (textTemplate.XJust == JustifyCenter)
+            if (textTemplate.XJust == ChartObj.JUSTIFY_CENTER)
                 x = ax - width / 2.0;
-            else if (textTemplate.XJust == JustifyMax)
+            else if (textTemplate.XJust == ChartObj.JUSTIFY_MAX)
                 x = ax - width;
             double y = ay - height;
-            if (textTemplate.YJust == JustifyCenter)
+            if (textTemplate.YJust == ChartObj.JUSTIFY_CENTER)
                 y = ay - height / 2.0;
-            else if (textTemplate.YJust == JustifyMax)
+            else if (textTemplate.YJust == ChartObj.JUSTIFY_MAX)
                 y = ay;
 
             textFrame.SetRect(x, y, width, height);
@@ -192,11 +187,11 @@ namespace com.ixnerel.rtgraphnet6
             int savexjust = textTemplate.XJust;
             int saveyjust = textTemplate.YJust;
             int saveclipping = textTemplate.ChartObjClipping;
-            textTemplate.SetXJust(JustifyCenter);
-            textTemplate.SetYJust(JustifyCenter);
+            textTemplate.SetXJust(ChartObj.JUSTIFY_CENTER);
+            textTemplate.SetYJust(ChartObj.JUSTIFY_CENTER);
             textTemplate.SetTextNudge(0, 0);
             textTemplate.ChartObjClipping = ChartObjClipping;
-            textTemplate.SetLocation(x + width / 2.0, y + height / 2.0, DeviceCoords);
+            textTemplate.SetLocation(x + width / 2.0, y + height / 2.0, ChartObj.DEV_POS);
             textTemplate.Draw(g2);
             textTemplate.SetLocation(saveloc.X, saveloc.Y, savepostype);
             textTemplate.SetXJust(savexjust);

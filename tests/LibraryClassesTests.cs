@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using com.ixnerel.chart2dnet6;
+using com.ixnerel.rtgraphnet6;
+using Xunit;
+
+namespace Tests
+{
+    public class LibraryClassesTests
+    {
+        static readonly ChartAttribute Attrib = new ChartAttribute(Color.SteelBlue, 3, DashStyle.Solid, Color.Black);
+
+        // A 300 x 100 view with its plot area x 30..270, y 10..90: a panel-centred box sits at (150, 50).
+        [Theory]
+        [InlineData(ChartTimeLabel.HHMMSS, "14:05:09")]
+        [InlineData(ChartTimeLabel.HHMMSS_AMPM, "2:05:09 PM")]
+        [InlineData(ChartTimeLabel.MMDDYYYY, "03/07/2024")]
+        public void TimePanelMeterShowsTimeStampInFormat(int format, string text)
+        {
+            CartesianCoordinates scale = new CartesianCoordinates(0, 0, 1, 1);
+            scale.SetGraphBorderDiagonal(0.1, 0.1, 0.9, 0.9);
+            RTProcessVar pv = new RTProcessVar("T", Attrib);
+            pv.SetCurrentValue(new DateTime(2024, 3, 7, 14, 5, 9), 1);
+            RTTimePanelMeter meter = new RTTimePanelMeter(scale, pv, Attrib);
+            meter.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
+            meter.TimeTemplate.TimeFormat = format;
+            using (ChartView view = new ChartView { Size = new Size(300, 100) })
+            using (Graphics g = Graphics.FromImage(new Bitmap(300, 100)))
+            {
+                view.AddChartObject(meter);
+                view.Draw(g);
+            }
+            Assert.Equal(text, meter.TimeTemplate.GetTextString());
+            // The text frame is centred on the panel and encloses the text drawn in it.
+            RectangleF box = meter.PanelMeterRectangle.GetRectangleF(), drawn = meter.TimeTemplate.BoundingBoxRect.GetRectangleF();
+            Assert.Equal(150, box.X + box.Width / 2, 1);
+            Assert.Equal(50, box.Y + box.Height / 2, 1);
+            Assert.True(box.Contains(drawn));
+        }
+
+        // Dial 180..0 degrees for 0..100, radius 0.8; the alarm band lies under the 8 px ticks.
+        [Theory]
+        [InlineData(RTAlarm.HIGH_VALUE_ALARM, 80, 85, 75)]
+        [InlineData(RTAlarm.LOW_VALUE_ALARM, 30, 25, 35)]
+        public void MeterAxisMarksAlarmRangeInAlarmColour(int type, double limit, double inside, double outside)
+        {
+            RTMeterCoordinates frame = new RTMeterCoordinates(180, 180, 0, 100, false, 0.8);
+            frame.SetGraphBorderDiagonal(0.1, 0.1, 0.9, 0.9);
+            RTProcessVar pv = new RTProcessVar("T", Attrib);
+            pv.AddAlarm(new RTAlarm(type, limit) { AlarmSymbolColor = Color.Red });
+            pv.SetCurrentValue(50);
+            RTMeterNeedleIndicator needle = new RTMeterNeedleIndicator(frame, pv);
+            RTMeterAxis axis = new RTMeterAxis(frame, needle);
+            axis.SetAxisTickSpace(10);
+            needle.MeterAxis = axis;
+            using (ChartView view = new ChartView { Size = new Size(300, 300), BackColor = Color.White })
+            using (Bitmap bmp = new Bitmap(300, 300))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                view.AddChartObject(needle);
+                view.AddChartObject(axis);
+                axis.ShowAlarms = true;
+                view.Draw(g);
+                double rd = frame.ConvertRadius(ChartObj.DEV_POS, frame.ArcRadius, ChartObj.PHYS_POS) - 4;
+                Point2D c = frame.ConvertCoord(ChartObj.DEV_POS, new Point2D(0, 0), ChartObj.PHYS_POS);
+                Func<double, int> at = v => bmp.GetPixel((int)Math.Round(c.X + rd * Math.Cos(frame.ValueToDegrees(v) * Math.PI / 180)),
+                    (int)Math.Round(c.Y - rd * Math.Sin(frame.ValueToDegrees(v) * Math.PI / 180))).ToArgb();
+                Assert.Equal(Color.Red.ToArgb(), at(inside));
+                Assert.NotEqual(Color.Red.ToArgb(), at(outside));
+                axis.ShowAlarms = false;
+                view.Draw(g);
+                Assert.NotEqual(Color.Red.ToArgb(), at(inside));
+            }
+        }
+
+        static void Press(Control c)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })
+                typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { m == "OnClick" ? EventArgs.Empty : e });
+        }
+
+        // A toggle flips on each click; a momentary one does not stay checked.
+        [Theory]
+        [InlineData(RTControlButton.BUTTON_TOGGLE, true, false)]
+        [InlineData(RTControlButton.BUTTON_MOMENTARY, false, false)]
+        public void ControlButtonClickActsByKind(int kind, bool afterFirst, bool afterSecond)
+        {
+            using (RTControlButton b = new RTControlButton(kind))
+            {
+                Press(b);
+                Assert.Equal(afterFirst, b.ButtonChecked);
+                Press(b);
+                Assert.Equal(afterSecond, b.ButtonChecked);
+            }
+        }
+
+        // The polygraph's Start/Stop/Reset/Pause column: checking one selection button unchecks the other.
+        [Fact]
+        public void SelectionButtonsInGridCheckOneAtATime()
+        {
+            RTControlButton start = new RTControlButton(RTControlButton.BUTTON_SELECTION), stop = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+            RTControlButton reset = new RTControlButton(RTControlButton.BUTTON_MOMENTARY), pause = new RTControlButton(RTControlButton.BUTTON_TOGGLE);
+            start.ButtonChecked = true;
+            new RTFormControlGrid(new CartesianCoordinates(0, 0, 1, 1), null, new ArrayList { start, stop, reset, pause }, 4, 1, Attrib);
+            Press(stop);
+            Assert.Equal(new[] { false, true }, new[] { start.ButtonChecked, stop.ButtonChecked });
+            Press(pause);
+            Press(start);
+            Assert.Equal(new[] { true, false, true }, new[] { start.ButtonChecked, stop.ButtonChecked, pause.ButtonChecked });
+        }
+    }
+}
