@@ -6,21 +6,20 @@ namespace com.ixnerel.chart2dnet6
 {
     /// <summary>
     /// An arc of the ellipse inscribed in a bounding rectangle: start and extent in degrees,
-    /// counterclockwise. The callers hand the numbers to GraphicsPath themselves.
+    /// counterclockwise. The callers hand the numbers to GraphicsPath themselves, so the arc
+    /// type (how the arc is closed) is not kept.
     /// </summary>
     public class Arc2D
     {
         internal Rectangle2D bounds;
         internal double startAngle;
         internal double extentAngle;
-        internal int arcType;
 
         public Arc2D(Rectangle2D bounds, double start, double extent, int type)
         {
             this.bounds = new Rectangle2D(bounds);
             startAngle = start;
             extentAngle = extent;
-            arcType = type;
         }
 
         public double GetHeight() { return bounds.Height; }

@@ -101,17 +101,10 @@ namespace com.ixnerel.chart2dnet6
             double range = Math.Abs(max - min);
             if (!(range > 0) || double.IsInfinity(range))
                 range = (Math.Abs(min) > 0 && !double.IsInfinity(min)) ? Math.Abs(min) : 1;
-            double raw = range / 8;
-            double mag = Math.Pow(10, Math.Floor(Math.Log10(raw)));
-            double m = raw / mag;
-            double nice;
-            int minors;
-            if (m <= 1) { nice = 1; minors = 5; }
-            else if (m <= 2) { nice = 2; minors = 4; }
-            else if (m <= 5) { nice = 5; minors = 5; }
-            else { nice = 10; minors = 5; }
+            double mag;
+            double nice = PhysicalCoordinates.NiceMantissa(range / 8, out mag);
             AxisTickSpace = nice * mag;
-            AxisMinorTicksPerMajor = minors;
+            AxisMinorTicksPerMajor = (nice == 2) ? 4 : 5;
             AxisTickOrigin = Math.Floor(Math.Min(min, max) / AxisTickSpace) * AxisTickSpace;
         }
 
@@ -307,16 +300,14 @@ namespace com.ixnerel.chart2dnet6
             CalcTicks();
             if (!paint || ChartObjAttributes == null)
                 return;
-            using (Pen pen = ChartPlot.MakePen(ChartObjAttributes, ChartPlot.Multiplier(this)))
+            Pen pen = ChartPlot.LinePen(ChartObjAttributes, ChartPlot.Multiplier(this));
+            if (AxisLineEnable)
+                g2.DrawLine(pen, AxisPoint(AxisMin), AxisPoint(AxisMax));
+            if (AxisTicksEnable)
             {
-                if (AxisLineEnable)
-                    g2.DrawLine(pen, AxisPoint(AxisMin), AxisPoint(AxisMax));
-                if (AxisTicksEnable)
-                {
-                    pen.DashStyle = DashStyle.Solid;
-                    foreach (TickMark t in axisTicks)
-                        g2.DrawLine(pen, (float)t.TickStart.X, (float)t.TickStart.Y, (float)t.tickStop.X, (float)t.tickStop.Y);
-                }
+                pen = ChartAttribute.GetCachedPen(pen.Color, pen.Width, DashStyle.Solid);
+                foreach (TickMark t in axisTicks)
+                    g2.DrawLine(pen, (float)t.TickStart.X, (float)t.TickStart.Y, (float)t.tickStop.X, (float)t.tickStop.Y);
             }
         }
 

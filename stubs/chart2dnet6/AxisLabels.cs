@@ -91,50 +91,48 @@ namespace com.ixnerel.chart2dnet6
             double lo = Math.Min(axis.AxisMin, axis.AxisMax), hi = Math.Max(axis.AxisMin, axis.AxisMax);
             double near = (AxisEndpointNearDiv > 0) ? (hi - lo) / AxisEndpointNearDiv : 0;
             int nth = Math.Max(1, axis.GetAxisMajorNthTick());
-            Font font = GetResizedTextFont() ?? TextFont ?? GraphObj.DefaultChartFont;
+            Font font = GetResizedTextFont() ?? GraphObj.DefaultChartFont;
             if (font == null)
                 return;
             Color color = (ChartObjAttributes != null) ? ChartObjAttributes.PrimaryColor : Color.Black;
+            Brush brush = ChartAttribute.GetCachedBrush(color);
             RectangleF last = RectangleF.Empty;
             int np = 0, nlabel = 0;
-            using (SolidBrush brush = new SolidBrush(color))
+            foreach (TickMark tick in axis.GetAxisTicksArrayList())
             {
-                foreach (TickMark tick in axis.GetAxisTicksArrayList())
+                if (!tick.LabelFlag)
+                    continue;
+                if ((np++ % nth) != 0)
+                    continue;
+                double v = tick.TickLocation;
+                if ((v - lo) <= near && (AxisLabelsEnds & LABEL_MIN_END) == 0)
+                    continue;
+                if ((hi - v) <= near && (AxisLabelsEnds & LABEL_MAX_END) == 0)
+                    continue;
+                string s = LabelText(v, nlabel);
+                if (string.IsNullOrEmpty(s))
+                    continue;
+                SizeF size = g2.MeasureString(s, font);
+                PointF b = axis.AxisPoint(v);
+                float x, y;
+                if (axis.IsYAxis)
                 {
-                    if (!tick.LabelFlag)
-                        continue;
-                    if ((np++ % nth) != 0)
-                        continue;
-                    double v = tick.TickLocation;
-                    if ((v - lo) <= near && (AxisLabelsEnds & LABEL_MIN_END) == 0)
-                        continue;
-                    if ((hi - v) <= near && (AxisLabelsEnds & LABEL_MAX_END) == 0)
-                        continue;
-                    string s = LabelText(v, nlabel);
-                    if (string.IsNullOrEmpty(s))
-                        continue;
-                    SizeF size = g2.MeasureString(s, font);
-                    PointF b = axis.AxisPoint(v);
-                    float x, y;
-                    if (axis.IsYAxis)
-                    {
-                        x = (u.X > 0) ? (float)(b.X + off) : (float)(b.X - off - size.Width);
-                        y = b.Y - size.Height / 2;
-                    }
-                    else
-                    {
-                        x = b.X - size.Width / 2;
-                        y = (u.Y > 0) ? (float)(b.Y + off) : (float)(b.Y - off - size.Height);
-                    }
-                    RectangleF r = new RectangleF(x, y, size.Width, size.Height);
-                    if (!last.IsEmpty && r.IntersectsWith(last))
-                        continue;
-                    g2.DrawString(s, font, brush, x, y);
-                    if (BoundingBox != null)
-                        BoundingBox.AddRectangle(r);
-                    last = r;
-                    nlabel++;
+                    x = (u.X > 0) ? (float)(b.X + off) : (float)(b.X - off - size.Width);
+                    y = b.Y - size.Height / 2;
                 }
+                else
+                {
+                    x = b.X - size.Width / 2;
+                    y = (u.Y > 0) ? (float)(b.Y + off) : (float)(b.Y - off - size.Height);
+                }
+                RectangleF r = new RectangleF(x, y, size.Width, size.Height);
+                if (!last.IsEmpty && r.IntersectsWith(last))
+                    continue;
+                g2.DrawString(s, font, brush, x, y);
+                if (BoundingBox != null)
+                    BoundingBox.AddRectangle(r);
+                last = r;
+                nlabel++;
             }
         }
 

@@ -55,11 +55,6 @@ namespace com.ixnerel.chart2dnet6
                 yJust = ChartObj.JUSTIFY_MAX;
                 DrawTextAt(g2, GetTextString(), plot.GetX() + plot.GetWidth() / 2, extent.Bottom + gap);
             }
-            if (BoundingBox != null)
-            {
-                BoundingBox.Reset();
-                BoundingBox.AddRectangle(boundingBoxRect.GetRectangleF());
-            }
         }
 
         /// <summary>

@@ -36,14 +36,10 @@ namespace com.ixnerel.chart2dnet6
             else
                 r = ChartObjScale.GetUserViewport();
             RectangleF rf = r.GetRectangleF();
-            using (SolidBrush brush = new SolidBrush(FillColor))
-                g2.FillRectangle(brush, rf);
+            g2.FillRectangle(ChartAttribute.GetCachedBrush(FillColor), rf);
             double w = LineWidth * ResizeMultiplier;
             if (w > 0)
-            {
-                using (Pen pen = new Pen(LineColor, (float)w))
-                    g2.DrawRectangle(pen, rf.X + (float)w / 2, rf.Y + (float)w / 2, rf.Width - (float)w, rf.Height - (float)w);
-            }
+                g2.DrawRectangle(ChartAttribute.GetCachedPen(LineColor, w), rf.X + (float)w / 2, rf.Y + (float)w / 2, rf.Width - (float)w, rf.Height - (float)w);
         }
     }
 }

@@ -29,19 +29,10 @@ namespace com.ixnerel.chart2dnet6
             }
         }
 
-        internal void Add(bool v)
-        {
-            this[length] = v;
-        }
-
         /// <summary>Keeps the first n elements; new elements are false.</summary>
         internal void Resize(int n)
         {
-            if (n > data.Length)
-                Array.Resize(ref data, Math.Max(n, data.Length * 2));
-            if (n > length)
-                Array.Clear(data, length, n - length);
-            length = n;
+            DoubleArray.ResizeBuffer(ref data, ref length, n);
         }
 
         internal BoolArray Copy()

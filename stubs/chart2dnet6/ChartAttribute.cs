@@ -1,6 +1,6 @@
 // Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
 // the calls that this repository makes, not from the library itself.
-using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -21,8 +21,8 @@ namespace com.ixnerel.chart2dnet6
         internal double symbolSize = 6.0;
         internal ChartGradient gradient;
 
-        private static Hashtable cachedPens = new Hashtable();
-        private static Hashtable cachedBrushes = new Hashtable();
+        private static Dictionary<(int, double, DashStyle), Pen> cachedPens = new Dictionary<(int, double, DashStyle), Pen>();
+        private static Dictionary<int, Brush> cachedBrushes = new Dictionary<int, Brush>();
 
         public virtual object Clone()
         {
@@ -65,8 +65,8 @@ namespace com.ixnerel.chart2dnet6
         {
             lock (cachedBrushes)
             {
-                Brush brush = (Brush)cachedBrushes[c.ToArgb()];
-                if (brush == null)
+                Brush brush;
+                if (!cachedBrushes.TryGetValue(c.ToArgb(), out brush))
                 {
                     brush = new SolidBrush(c);
                     cachedBrushes[c.ToArgb()] = brush;
@@ -86,13 +86,22 @@ namespace com.ixnerel.chart2dnet6
         /// </summary>
         public static Pen GetCachedPen(Color c, double width)
         {
-            string key = c.ToArgb() + "/" + width;
+            return GetCachedPen(c, width, DashStyle.Solid);
+        }
+
+        /// <summary>
+        /// One shared Pen per colour, width and dash style; callers must not dispose or change it.
+        /// </summary>
+        internal static Pen GetCachedPen(Color c, double width, DashStyle style)
+        {
+            (int, double, DashStyle) key = (c.ToArgb(), width, style);
             lock (cachedPens)
             {
-                Pen pen = (Pen)cachedPens[key];
-                if (pen == null)
+                Pen pen;
+                if (!cachedPens.TryGetValue(key, out pen))
                 {
                     pen = new Pen(c, (float)width);
+                    pen.DashStyle = style;
                     cachedPens[key] = pen;
                 }
                 return pen;
@@ -100,13 +109,11 @@ namespace com.ixnerel.chart2dnet6
         }
 
         /// <summary>
-        /// A new Pen in the line colour, width and style.
+        /// The shared Pen of the line colour, width and style; callers must not dispose or change it.
         /// </summary>
         public Pen GetCurrentPen()
         {
-            Pen pen = new Pen(primaryColor, (float)lineWidth);
-            pen.DashStyle = lineStyle;
-            return pen;
+            return GetCachedPen(primaryColor, lineWidth, lineStyle);
         }
 
         public void Copy(ChartAttribute source)

@@ -85,7 +85,13 @@ namespace com.ixnerel.chart2dnet6
 
         public void SetCalendarMsecs(long msecs)
         {
-            dateTimeValue = new DateTime(epoch.Ticks + msecs * TimeSpan.TicksPerMillisecond, dateTimeValue.Kind);
+            dateTimeValue = MsecsToDateTime(msecs, dateTimeValue.Kind);
+        }
+
+        /// <summary>The date and time msecs milliseconds after 1970-01-01 00:00 of that clock.</summary>
+        internal static DateTime MsecsToDateTime(long msecs, DateTimeKind kind)
+        {
+            return new DateTime(epoch.Ticks + msecs * TimeSpan.TicksPerMillisecond, kind);
         }
 
         public DateTime DateTimeValue

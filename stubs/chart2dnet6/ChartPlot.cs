@@ -2,6 +2,7 @@
 // the calls that this repository makes, not from the library itself.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -17,6 +18,8 @@ namespace com.ixnerel.chart2dnet6
         internal ArrayList segmentAttributes = new ArrayList();
         internal bool coordinateSwap = false;
         internal int fastClipMode = ChartObj.FASTCLIP_NONE;
+        // The marker DrawSymbolSeries draws with, set up again for each draw.
+        internal ChartSymbol markerSymbol;
 
         public ChartPlot()
         {
@@ -34,7 +37,7 @@ namespace com.ixnerel.chart2dnet6
         /// </summary>
         public virtual bool CheckValidPoint(double x, double y, bool valid)
         {
-            return valid && !double.IsNaN(x) && !double.IsNaN(y) && !double.IsInfinity(x) && !double.IsInfinity(y);
+            return valid && ChartSupport.BGoodValue(x) && ChartSupport.BGoodValue(y);
         }
 
         public bool GetCoordinateSwap() { return coordinateSwap; }
@@ -70,15 +73,15 @@ namespace com.ixnerel.chart2dnet6
             segmentAttributes = (ArrayList)source.segmentAttributes.Clone();
         }
 
-        /// <summary>
-        /// Every one of the n segments gets its own copy of attrib.
-        /// </summary>
         internal override void CloneInternals()
         {
             base.CloneInternals();
             segmentAttributes = (ArrayList)segmentAttributes.Clone();
         }
 
+        /// <summary>
+        /// Every one of the n segments gets its own copy of attrib.
+        /// </summary>
         public void InitSegmentAttributes(ChartAttribute attrib, int n)
         {
             segmentAttributes = new ArrayList();
@@ -118,8 +121,7 @@ namespace com.ixnerel.chart2dnet6
         /// </summary>
         internal static PointF ToDevice(PhysicalCoordinates scale, double x, double y)
         {
-            Point2D p = scale.ConvertCoord(ChartObj.DEV_POS, new Point2D(x, y), ChartObj.PHYS_POS);
-            return new PointF((float)p.X, (float)p.Y);
+            return new PointF((float)scale.WorldToDeviceX(x), (float)scale.WorldToDeviceY(y));
         }
 
         /// <summary>
@@ -137,23 +139,12 @@ namespace com.ixnerel.chart2dnet6
         }
 
         /// <summary>
-        /// Pen of the line colour, width (times the resize multiplier) and dash style of attrib.
+        /// The shared pen (not to be disposed or changed) of the line colour, width (times the
+        /// resize multiplier, at least 1) and dash style of attrib.
         /// </summary>
-        internal static Pen MakePen(ChartAttribute attrib, double multiplier)
+        internal static Pen LinePen(ChartAttribute attrib, double multiplier)
         {
-            Pen p = new Pen(attrib.PrimaryColor, (float)Math.Max(1.0, attrib.LineWidth * multiplier));
-            p.DashStyle = attrib.LineStyle;
-            return p;
-        }
-
-        /// <summary>
-        /// Device rectangle of the scale's plot area.
-        /// </summary>
-        internal static RectangleF PlotAreaDevice(PhysicalCoordinates scale)
-        {
-            PointF a = ToDevice(scale, scale.ScaleStartX, scale.ScaleStartY);
-            PointF b = ToDevice(scale, scale.ScaleStopX, scale.ScaleStopY);
-            return RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+            return ChartAttribute.GetCachedPen(attrib.PrimaryColor, Math.Max(1.0, attrib.LineWidth * multiplier), attrib.LineStyle);
         }
 
         /// <summary>
@@ -166,7 +157,7 @@ namespace com.ixnerel.chart2dnet6
             GraphicsState state = g2.Save();
             PrePlot(g2);
             if (fastClipMode != ChartObj.FASTCLIP_NONE)
-                g2.IntersectClip(PlotAreaDevice(ChartObjScale));
+                g2.IntersectClip(ChartObjScale.GetPlotAreaRect().GetRectangleF());
             return state;
         }
 
@@ -182,28 +173,26 @@ namespace com.ixnerel.chart2dnet6
         {
             if (attrib == null)
                 return;
-            ArrayList run = new ArrayList();
-            using (Pen pen = MakePen(attrib, Multiplier(this)))
+            List<PointF> run = new List<PointF>();
+            Pen pen = LinePen(attrib, Multiplier(this));
+            for (int i = 0; i <= n; i++)
             {
-                for (int i = 0; i <= n; i++)
+                bool ok = false;
+                double x = 0, y = 0;
+                if (i < n)
                 {
-                    bool ok = false;
-                    double x = 0, y = 0;
-                    if (i < n)
-                    {
-                        x = xf(i);
-                        y = yf(i);
-                        ok = CheckValidPoint(x, y, true);
-                    }
-                    if (ok)
-                    {
-                        run.Add(DataToDevice(x, y));
-                        continue;
-                    }
-                    if (run.Count > 1)
-                        g2.DrawLines(pen, (PointF[])run.ToArray(typeof(PointF)));
-                    run.Clear();
+                    x = xf(i);
+                    y = yf(i);
+                    ok = CheckValidPoint(x, y, true);
                 }
+                if (ok)
+                {
+                    run.Add(DataToDevice(x, y));
+                    continue;
+                }
+                if (run.Count > 1)
+                    g2.DrawLines(pen, run.ToArray());
+                run.Clear();
             }
         }
 
@@ -223,31 +212,29 @@ namespace com.ixnerel.chart2dnet6
             else if (BarJust == BAR_JUST_RIGHT)
                 offset = BarWidth;
             bool horizontal = (BarOrient == ChartObj.HORIZ_DIR) != coordinateSwap;
-            using (Pen pen = MakePen(attrib, Multiplier(this)))
-            using (SolidBrush brush = new SolidBrush(attrib.FillColor))
+            Pen pen = LinePen(attrib, Multiplier(this));
+            Brush brush = ChartAttribute.GetCachedBrush(attrib.FillColor);
+            for (int i = 0; i < n; i++)
             {
-                for (int i = 0; i < n; i++)
+                double x = xf(i), y = yf(i);
+                if (!CheckValidPoint(x, y, true))
+                    continue;
+                PointF a, b;
+                if (horizontal)
                 {
-                    double x = xf(i), y = yf(i);
-                    if (!CheckValidPoint(x, y, true))
-                        continue;
-                    PointF a, b;
-                    if (horizontal)
-                    {
-                        a = ToDevice(ChartObjScale, FillBaseValue, x - offset);
-                        b = ToDevice(ChartObjScale, y, x - offset + BarWidth);
-                    }
-                    else
-                    {
-                        a = ToDevice(ChartObjScale, x - offset, FillBaseValue);
-                        b = ToDevice(ChartObjScale, x - offset + BarWidth, y);
-                    }
-                    RectangleF r = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
-                    if (attrib.FillFlag)
-                        g2.FillRectangle(brush, r);
-                    if (attrib.LineFlag)
-                        g2.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
+                    a = ToDevice(ChartObjScale, FillBaseValue, x - offset);
+                    b = ToDevice(ChartObjScale, y, x - offset + BarWidth);
                 }
+                else
+                {
+                    a = ToDevice(ChartObjScale, x - offset, FillBaseValue);
+                    b = ToDevice(ChartObjScale, x - offset + BarWidth, y);
+                }
+                RectangleF r = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+                if (attrib.FillFlag)
+                    g2.FillRectangle(brush, r);
+                if (attrib.LineFlag)
+                    g2.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
             }
         }
 
@@ -262,42 +249,44 @@ namespace com.ixnerel.chart2dnet6
             ChartSymbol symbol = null;
             if (symbolnum >= 0)
             {
-                symbol = new ChartSymbol(ChartObjScale, symbolnum, attrib);
-                if (attrib.SymbolSize > 0)
-                    symbol.SymbolSize = attrib.SymbolSize;
+                if (markerSymbol == null)
+                    markerSymbol = new ChartSymbol();
+                symbol = markerSymbol;
+                symbol.SetChartObjScale(ChartObjScale);
+                symbol.SetSymbolNumber(symbolnum);
+                symbol.SetChartObjAttributes(attrib);
+                symbol.SymbolSize = attrib.SymbolSize;
                 symbol.SetResizeMultiplier(ResizeMultiplier);
                 symbol.ChartObjClipping = ChartObjClipping;
             }
-            RectangleF area = PlotAreaDevice(ChartObjScale);
+            RectangleF area = ChartObjScale.GetPlotAreaRect().GetRectangleF();
             area.Inflate(0.5f, 0.5f);
             double size = (attrib.SymbolSize > 0 ? attrib.SymbolSize : 6) * Multiplier(this);
-            using (Pen pen = MakePen(attrib, Multiplier(this)))
-            using (SolidBrush brush = new SolidBrush(attrib.FillColor))
+            Pen pen = LinePen(attrib, Multiplier(this));
+            Brush brush = ChartAttribute.GetCachedBrush(attrib.FillColor);
+            for (int i = 0; i < n; i++)
             {
-                for (int i = 0; i < n; i++)
+                double x = xf(i), y = yf(i);
+                if (!CheckValidPoint(x, y, true))
+                    continue;
+                PointF p = DataToDevice(x, y);
+                // The chart symbol sets its own clip, so fast clipping leaves out the points
+                // outside the plot area.
+                if (fastClipMode != ChartObj.FASTCLIP_NONE && !area.Contains(p))
+                    continue;
+                if (symbol != null)
                 {
-                    double x = xf(i), y = yf(i);
-                    if (!CheckValidPoint(x, y, true))
-                        continue;
-                    PointF p = DataToDevice(x, y);
-                    // The chart symbol sets its own clip, so fast clipping leaves out the points
-                    // outside the plot area.
-                    if (fastClipMode != ChartObj.FASTCLIP_NONE && !area.Contains(p))
-                        continue;
-                    if (symbol != null)
-                    {
-                        if (coordinateSwap)
-                            symbol.SetLocation(y, x, ChartObj.PHYS_POS);
-                        else
-                            symbol.SetLocation(x, y, ChartObj.PHYS_POS);
-                        symbol.Draw(g2);
-                        continue;
-                    }
-                    RectangleF r = new RectangleF((float)(p.X - size / 2), (float)(p.Y - size / 2), (float)size, (float)size);
-                    if (attrib.FillFlag)
-                        g2.FillEllipse(brush, r);
-                    g2.DrawEllipse(pen, r);
+                    if (coordinateSwap)
+                        symbol.SetLocation(y, x, ChartObj.PHYS_POS);
+                    else
+                        symbol.SetLocation(x, y, ChartObj.PHYS_POS);
+                    symbol.Draw(g2);
+                    continue;
                 }
+                RectangleF r = new RectangleF((float)(p.X - size / 2), (float)(p.Y - size / 2), (float)size, (float)size);
+                if (attrib.FillFlag)
+                    g2.FillEllipse(brush, r);
+                g2.DrawEllipse(pen, r);
             }
         }
 

@@ -30,20 +30,10 @@ namespace com.ixnerel.chart2dnet6
             PrePlot(g2);
             path.Reset();
             path.AddPath(shapeObj, false);
-            Point2D p = GetLocation(ChartObj.DEV_POS);
-            using (Matrix m = new Matrix())
-            {
-                m.Translate((float)p.X, (float)p.Y);
-                m.Rotate((float)-shapeRotation);
-                if (shapeCoordsType != ChartObj.DEV_POS)
-                {
-                    Dimension unit = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, new Dimension(1, 1), shapeCoordsType);
-                    m.Scale((float)Math.Abs(unit.Width), (float)Math.Abs(unit.Height));
-                }
-                path.Transform(m);
-            }
-            ChartObjScale.SetCurrentAttributes(ChartObjAttributes);
-            ChartObjScale.DrawFillPath(g2, path);
+            Dimension unit = new Dimension(1, 1);
+            if (shapeCoordsType != ChartObj.DEV_POS)
+                unit = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, unit, shapeCoordsType);
+            FillPlacedPath(g2, path, shapeRotation, (float)Math.Abs(unit.Width), (float)Math.Abs(unit.Height));
         }
 
         public override void Draw(Graphics g2)

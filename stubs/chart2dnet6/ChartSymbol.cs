@@ -46,7 +46,6 @@ namespace com.ixnerel.chart2dnet6
             if (GetChartObjEnable() != GraphObj.ENABLE || symbolNumber == 0)
                 return;
             PrePlot(g2);
-            Point2D p = GetLocation(ChartObj.DEV_POS);
             float half = (float)(symbolSize * ResizeMultiplier / 2);
             GraphicsPath path = ThePath ?? new GraphicsPath();
             path.Reset();
@@ -54,14 +53,7 @@ namespace com.ixnerel.chart2dnet6
                 path.AddEllipse(-half, -half, 2 * half, 2 * half);
             else
                 path.AddRectangle(new RectangleF(-half, -half, 2 * half, 2 * half));
-            using (Matrix m = new Matrix())
-            {
-                m.Translate((float)p.X, (float)p.Y);
-                m.Rotate((float)-symbolRotation);
-                path.Transform(m);
-            }
-            ChartObjScale.SetCurrentAttributes(ChartObjAttributes);
-            ChartObjScale.DrawFillPath(g2, path);
+            FillPlacedPath(g2, path, symbolRotation, 1, 1);
             path.Reset();
         }
 

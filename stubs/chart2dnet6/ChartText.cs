@@ -24,10 +24,7 @@ namespace com.ixnerel.chart2dnet6
         internal bool textBgMode = false;
         internal Color textBgColor = Color.White;
         internal Rectangle2D boundingBoxRect = new Rectangle2D();
-        // The resized font is cached with the font and multiplier it was made from.
-        private Font resizedFont;
-        private Font resizedFrom;
-        private double resizedBy;
+        private ResizedFont resizedFont = new ResizedFont();
 
         public ChartText()
         {
@@ -43,15 +40,7 @@ namespace com.ixnerel.chart2dnet6
 
         public Font GetResizedTextFont()
         {
-            if (ResizeMultiplier == 1.0 || textFont == null)
-                return textFont;
-            if (resizedFont == null || resizedFrom != textFont || resizedBy != ResizeMultiplier)
-            {
-                resizedFont = new Font(textFont.FontFamily, (float)(textFont.Size * ResizeMultiplier), textFont.Style, textFont.Unit);
-                resizedFrom = textFont;
-                resizedBy = ResizeMultiplier;
-            }
-            return resizedFont;
+            return resizedFont.Get(textFont, ResizeMultiplier);
         }
 
         /// <summary>
@@ -95,6 +84,7 @@ namespace com.ixnerel.chart2dnet6
             base.CloneInternals();
             textNudge = new Point2D(textNudge.X, textNudge.Y);
             boundingBoxRect = new Rectangle2D(boundingBoxRect);
+            resizedFont = new ResizedFont();
         }
 
         /// <summary>
@@ -148,17 +138,12 @@ namespace com.ixnerel.chart2dnet6
             PrePlot(g2);
             Point2D p = GetLocation(ChartObj.DEV_POS);
             DrawTextAt(g2, GetTextString(), p.X, p.Y);
-            if (BoundingBox != null)
-            {
-                BoundingBox.Reset();
-                BoundingBox.AddRectangle(boundingBoxRect.GetRectangleF());
-            }
         }
 
         /// <summary>
         /// Draws s with this object's font, colour, justification, rotation, nudge and background
-        /// box, anchored at the device point (x, y); BoundingBoxRect becomes the device rectangle
-        /// covered by the text.
+        /// box, anchored at the device point (x, y); BoundingBoxRect and BoundingBox become the
+        /// device rectangle covered by the text.
         /// </summary>
         internal void DrawTextAt(Graphics g2, string s, double x, double y)
         {
@@ -193,18 +178,19 @@ namespace com.ixnerel.chart2dnet6
                 y2 = Math.Max(y2, c.Y);
             }
             boundingBoxRect = new Rectangle2D(x1, y1, x2 - x1, y2 - y1);
+            if (BoundingBox != null)
+            {
+                BoundingBox.Reset();
+                BoundingBox.AddRectangle(boundingBoxRect.GetRectangleF());
+            }
 
             if (s.Length > 0)
             {
                 GraphicsState state = g2.Save();
                 g2.MultiplyTransform(m);
                 if (textBgMode)
-                {
-                    using (SolidBrush bg = new SolidBrush(textBgColor))
-                        g2.FillRectangle(bg, left, top, size.Width, size.Height);
-                }
-                using (SolidBrush fg = new SolidBrush(LineColor))
-                    g2.DrawString(s, font, fg, left, top);
+                    g2.FillRectangle(ChartAttribute.GetCachedBrush(textBgColor), left, top, size.Width, size.Height);
+                g2.DrawString(s, font, ChartAttribute.GetCachedBrush(LineColor), left, top);
                 g2.Restore(state);
             }
             m.Dispose();
@@ -262,6 +248,30 @@ namespace com.ixnerel.chart2dnet6
         {
             get { return textString; }
             set { textString = value; }
+        }
+    }
+
+    /// <summary>
+    /// A font scaled by a resize multiplier, made again only when the font or the multiplier
+    /// changes (a multiplier of 1 gives the font itself).
+    /// </summary>
+    internal class ResizedFont
+    {
+        private Font font;
+        private Font from;
+        private double by;
+
+        internal Font Get(Font f, double multiplier)
+        {
+            if (multiplier == 1.0 || f == null)
+                return f;
+            if (font == null || from != f || by != multiplier)
+            {
+                font = new Font(f.FontFamily, (float)(f.Size * multiplier), f.Style, f.Unit);
+                from = f;
+                by = multiplier;
+            }
+            return font;
         }
     }
 }

@@ -80,11 +80,6 @@ namespace com.ixnerel.chart2dnet6
             }
             xJust = ChartObj.JUSTIFY_CENTER;
             DrawTextAt(g2, GetTextString(), reference.GetX() + reference.GetWidth() / 2, y);
-            if (BoundingBox != null)
-            {
-                BoundingBox.Reset();
-                BoundingBox.AddRectangle(boundingBoxRect.GetRectangleF());
-            }
         }
     }
 }

@@ -69,9 +69,10 @@ namespace com.ixnerel.chart2dnet6
             if (backgroundDrawEnable)
                 g2.Clear(BackColor);
             g2.SmoothingMode = smoothingMode;
-            IEnumerable<GraphObj> objects = chartObjectsList.Cast<GraphObj>().ToList();
+            IEnumerable<GraphObj> objects = chartObjectsList.Cast<GraphObj>();
             if (zOrderSortEnable)
-                objects = objects.OrderBy(o => o.ZOrder).ToList();
+                objects = objects.OrderBy(o => o.ZOrder);
+            objects = objects.ToList();
             foreach (GraphObj obj in objects)
             {
                 obj.ChartObjComponent = this;

@@ -1,5 +1,6 @@
 // Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
 // the calls that this repository makes, not from the library itself.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -121,11 +122,7 @@ namespace com.ixnerel.chart2dnet6
         private string FormatX(PhysicalCoordinates scale, double x)
         {
             if (scale is TimeCoordinates)
-            {
-                ChartCalendar c = new ChartCalendar();
-                c.SetCalendarMsecs((long)x);
-                return ChartTimeLabel.FormatTime(c.DateTimeValue, ChartTimeLabel.HHMMSS);
-            }
+                return ChartTimeLabel.FormatTime(ChartCalendar.MsecsToDateTime((long)x, DateTimeKind.Local), ChartTimeLabel.HHMMSS);
             xValueTemplate.SetNumericValue(x);
             return xValueTemplate.GetTextString();
         }

@@ -234,11 +234,7 @@ namespace com.ixnerel.chart2dnet6
         private string FormatCell(int slot, double v)
         {
             if (slotFormats.ContainsKey(slot) && ChartTimeLabel.IsTimeFormat((int)slotFormats[slot]))
-            {
-                ChartCalendar c = new ChartCalendar();
-                c.SetCalendarMsecs((long)v);
-                return ChartTimeLabel.FormatTime(c.DateTimeValue, (int)slotFormats[slot]);
-            }
+                return ChartTimeLabel.FormatTime(ChartCalendar.MsecsToDateTime((long)v, DateTimeKind.Local), (int)slotFormats[slot]);
             int decimals = slotDecimals.ContainsKey(slot) ? (int)slotDecimals[slot] : defaultDecimalPos;
             return v.ToString("F" + Math.Max(0, decimals));
         }
@@ -292,57 +288,38 @@ namespace com.ixnerel.chart2dnet6
             RectangleF grid;
             float headerw, cellw, cellh;
             GetGridLayout(g, out grid, out headerw, out cellw, out cellh);
-            StringFormat sf = new StringFormat();
-            sf.Alignment = StringAlignment.Center;
-            sf.LineAlignment = StringAlignment.Center;
-            using (Pen gridpen = new Pen(Color.Gray))
-            using (SolidBrush text = new SolidBrush(ForeColor))
-            using (SolidBrush stripe = new SolidBrush(Color.FromArgb(230, 236, 248)))
-            using (SolidBrush header = new SolidBrush(Color.FromArgb(215, 215, 215)))
+            // A slot is a row headed on the left (DatasetOrient 0) or a column headed on top.
+            bool slotrows = datasetOrient == 0;
+            int firstslot = slotrows ? startRow : startCol, nslots = slotrows ? numRows : numCols;
+            int firstpoint = slotrows ? startCol : startRow, npoints = slotrows ? numCols : numRows;
+            Pen gridpen = ChartAttribute.GetCachedPen(Color.Gray, 1);
+            Brush text = ChartAttribute.GetCachedBrush(ForeColor);
+            Brush stripe = ChartAttribute.GetCachedBrush(Color.FromArgb(230, 236, 248));
+            Brush header = ChartAttribute.GetCachedBrush(Color.FromArgb(215, 215, 215));
+            using (StringFormat sf = new StringFormat())
             {
-                if (datasetOrient == 0)
+                sf.Alignment = StringAlignment.Center;
+                sf.LineAlignment = StringAlignment.Center;
+                for (int i = 0; i < nslots && firstslot + i < slots; i++)
                 {
-                    for (int r = 0; r < numRows && startRow + r < slots; r++)
+                    int slot = firstslot + i;
+                    RectangleF hr = slotrows ? new RectangleF(grid.X, grid.Y + i * cellh, headerw, cellh)
+                        : new RectangleF(grid.X + i * cellw, grid.Y, cellw, cellh);
+                    g.FillRectangle(header, hr);
+                    g.DrawRectangle(gridpen, hr.X, hr.Y, hr.Width, hr.Height);
+                    g.DrawString(SlotName(slot), gridCellFont, text, hr, sf);
+                    for (int j = 0; j < npoints; j++)
                     {
-                        int slot = startRow + r;
-                        float y = grid.Y + r * cellh;
-                        RectangleF hr = new RectangleF(grid.X, y, headerw, cellh);
-                        g.FillRectangle(header, hr);
-                        g.DrawRectangle(gridpen, hr.X, hr.Y, hr.Width, hr.Height);
-                        g.DrawString(SlotName(slot), gridCellFont, text, hr, sf);
-                        for (int c = 0; c < numCols; c++)
-                        {
-                            RectangleF cr = new RectangleF(grid.X + headerw + c * cellw, y, cellw, cellh);
-                            if (useStripedGridBackground && r % 2 == 1)
-                                g.FillRectangle(stripe, cr);
-                            g.DrawRectangle(gridpen, cr.X, cr.Y, cr.Width, cr.Height);
-                            if (startCol + c < points)
-                                g.DrawString(FormatCell(slot, dataArray[slot][startCol + c]), gridCellFont, text, cr, sf);
-                        }
-                    }
-                }
-                else
-                {
-                    for (int c = 0; c < numCols && startCol + c < slots; c++)
-                    {
-                        int slot = startCol + c;
-                        RectangleF hr = new RectangleF(grid.X + c * cellw, grid.Y, cellw, cellh);
-                        g.FillRectangle(header, hr);
-                        g.DrawRectangle(gridpen, hr.X, hr.Y, hr.Width, hr.Height);
-                        g.DrawString(SlotName(slot), gridCellFont, text, hr, sf);
-                        for (int r = 0; r < numRows; r++)
-                        {
-                            RectangleF cr = new RectangleF(hr.X, grid.Y + (r + 1) * cellh, cellw, cellh);
-                            if (useStripedGridBackground && r % 2 == 1)
-                                g.FillRectangle(stripe, cr);
-                            g.DrawRectangle(gridpen, cr.X, cr.Y, cr.Width, cr.Height);
-                            if (startRow + r < points)
-                                g.DrawString(FormatCell(slot, dataArray[startRow + r][slot]), gridCellFont, text, cr, sf);
-                        }
+                        RectangleF cr = slotrows ? new RectangleF(grid.X + headerw + j * cellw, hr.Y, cellw, cellh)
+                            : new RectangleF(hr.X, grid.Y + (j + 1) * cellh, cellw, cellh);
+                        if (useStripedGridBackground && (slotrows ? i : j) % 2 == 1)
+                            g.FillRectangle(stripe, cr);
+                        g.DrawRectangle(gridpen, cr.X, cr.Y, cr.Width, cr.Height);
+                        if (firstpoint + j < points)
+                            g.DrawString(FormatCell(slot, GetValue(slot, firstpoint + j)), gridCellFont, text, cr, sf);
                     }
                 }
             }
-            sf.Dispose();
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

@@ -12,8 +12,6 @@ namespace com.ixnerel.chart2dnet6
         internal double width;
         internal double height;
 
-        public virtual object Clone() { return new Dimension(width, height); }
-
         public Dimension() { }
 
         public Dimension(double w, double h)

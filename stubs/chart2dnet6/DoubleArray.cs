@@ -63,6 +63,15 @@ namespace com.ixnerel.chart2dnet6
         /// <summary>Keeps the first n elements; new elements are 0.</summary>
         internal void Resize(int n)
         {
+            ResizeBuffer(ref data, ref length, n);
+        }
+
+        /// <summary>
+        /// Makes length n, growing data when it is too small; the elements from the old length
+        /// on are cleared.
+        /// </summary>
+        internal static void ResizeBuffer<T>(ref T[] data, ref int length, int n)
+        {
             if (n > data.Length)
                 Array.Resize(ref data, Math.Max(n, data.Length * 2));
             if (n > length)

@@ -155,6 +155,24 @@ namespace com.ixnerel.chart2dnet6
 
         public void SetZOrder(int z) { zOrder = z; }
 
+        /// <summary>
+        /// Moves path, an outline about the origin (device units times sx, sy), to the object's
+        /// device location, turned counter-clockwise by rotation degrees, then fills and outlines
+        /// it through the scale with the current attributes.
+        /// </summary>
+        internal void FillPlacedPath(Graphics g2, GraphicsPath path, double rotation, float sx, float sy)
+        {
+            Point2D p = GetLocation(ChartObj.DEV_POS);
+            using (Matrix m = new Matrix())
+            {
+                m.Translate((float)p.X, (float)p.Y);
+                m.Rotate((float)-rotation);
+                m.Scale(sx, sy);
+                path.Transform(m);
+            }
+            chartObjScale.DrawFillPath(g2, path);
+        }
+
         internal override void CloneInternals()
         {
             base.CloneInternals();

@@ -58,18 +58,16 @@ namespace com.ixnerel.chart2dnet6
                 return;
             PrePlot(g2);
             axis.EnsureTicks();
-            using (Pen pen = ChartPlot.MakePen(ChartObjAttributes, ChartPlot.Multiplier(this)))
+            Pen pen = ChartPlot.LinePen(ChartObjAttributes, ChartPlot.Multiplier(this));
+            foreach (TickMark tick in axis.GetAxisTicksArrayList())
             {
-                foreach (TickMark tick in axis.GetAxisTicksArrayList())
-                {
-                    if (gridType == ChartObj.GRID_MAJOR && tick.TickType != TickMark.MAJOR_TICK)
-                        continue;
-                    double v = tick.TickLocation;
-                    if (axis.IsYAxis)
-                        g2.DrawLine(pen, ChartPlot.ToDevice(scale, scale.ScaleStartX, v), ChartPlot.ToDevice(scale, scale.ScaleStopX, v));
-                    else
-                        g2.DrawLine(pen, ChartPlot.ToDevice(scale, v, scale.ScaleStartY), ChartPlot.ToDevice(scale, v, scale.ScaleStopY));
-                }
+                if (gridType == ChartObj.GRID_MAJOR && tick.TickType != TickMark.MAJOR_TICK)
+                    continue;
+                double v = tick.TickLocation;
+                if (axis.IsYAxis)
+                    g2.DrawLine(pen, ChartPlot.ToDevice(scale, scale.ScaleStartX, v), ChartPlot.ToDevice(scale, scale.ScaleStopX, v));
+                else
+                    g2.DrawLine(pen, ChartPlot.ToDevice(scale, v, scale.ScaleStartY), ChartPlot.ToDevice(scale, v, scale.ScaleStopY));
             }
         }
     }

@@ -14,6 +14,7 @@ namespace com.ixnerel.chart2dnet6
         internal string itemText;
         internal GraphObj plotObj;
         internal Font itemFont;
+        internal ResizedFont resizedFont = new ResizedFont();
 
         internal LegendItem(string text, GraphObj plot, Font font)
         {

@@ -11,8 +11,6 @@ namespace com.ixnerel.chart2dnet6
         internal double x;
         internal double y;
 
-        public virtual object Clone() { return new Point2D(x, y); }
-
         public Point2D() { }
 
         public Point2D(double x, double y)

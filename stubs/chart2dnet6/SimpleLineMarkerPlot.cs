@@ -1,7 +1,6 @@
 // Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
 // the calls that this repository makes, not from the library itself.
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 namespace com.ixnerel.chart2dnet6
 {
@@ -26,15 +25,10 @@ namespace com.ixnerel.chart2dnet6
             symbolAttributes = symbolattrib;
         }
 
-        public override void Draw(Graphics g2)
+        internal override void DrawData(Graphics g2, SimpleDataset ds)
         {
-            if (!CanDraw(g2))
-                return;
-            GraphicsState state = BeginPlot(g2);
-            SimpleDataset ds = TheDataset;
             DrawLineSeries(g2, ds.NumberDatapoints, ds.GetXDataValue, ds.GetYDataValue, ChartObjAttributes);
             DrawSymbolSeries(g2, ds.NumberDatapoints, ds.GetXDataValue, ds.GetYDataValue, symbolAttributes, symbolNumber);
-            EndPlot(g2, state);
         }
     }
 }

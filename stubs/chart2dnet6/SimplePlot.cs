@@ -1,6 +1,7 @@
 // Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
 // the calls that this repository makes, not from the library itself.
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 namespace com.ixnerel.chart2dnet6
 {
@@ -30,11 +31,20 @@ namespace com.ixnerel.chart2dnet6
         }
 
         /// <summary>
-        /// Whether the plot can draw now: enabled, with a scale and a dataset.
+        /// Draws the dataset (DrawData) when the plot is enabled and has a scale and a dataset.
         /// </summary>
-        internal bool CanDraw(Graphics g2)
+        public override void Draw(Graphics g2)
         {
-            return g2 != null && GetChartObjEnable() == GraphObj.ENABLE && ChartObjScale != null && TheDataset != null;
+            if (g2 == null || GetChartObjEnable() != GraphObj.ENABLE || ChartObjScale == null || TheDataset == null)
+                return;
+            GraphicsState state = BeginPlot(g2);
+            DrawData(g2, TheDataset);
+            EndPlot(g2, state);
         }
+
+        /// <summary>
+        /// Draws the points of ds; the plot kinds derived from this class say how.
+        /// </summary>
+        internal virtual void DrawData(Graphics g2, SimpleDataset ds) { }
     }
 }

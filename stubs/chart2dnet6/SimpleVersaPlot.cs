@@ -1,7 +1,6 @@
 // Stand-in for the chart library com.ixnerel.chart2dnet6, which can't be had: written from
 // the calls that this repository makes, not from the library itself.
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 namespace com.ixnerel.chart2dnet6
 {
@@ -39,12 +38,8 @@ namespace com.ixnerel.chart2dnet6
         public ChartAttribute SymbolAttributes { get; set; }
         public int PlotType { get; set; }
 
-        public override void Draw(Graphics g2)
+        internal override void DrawData(Graphics g2, SimpleDataset ds)
         {
-            if (!CanDraw(g2))
-                return;
-            GraphicsState state = BeginPlot(g2);
-            SimpleDataset ds = TheDataset;
             int n = ds.NumberDatapoints;
             if (PlotType == BAR_PLOT)
                 DrawBarSeries(g2, n, ds.GetXDataValue, ds.GetYDataValue, ChartObjAttributes);
@@ -56,7 +51,6 @@ namespace com.ixnerel.chart2dnet6
                 if (PlotType == LINE_MARKER_PLOT)
                     DrawSymbolSeries(g2, n, ds.GetXDataValue, ds.GetYDataValue, SymbolAttributes, NO_SYMBOL);
             }
-            EndPlot(g2, state);
         }
     }
 }

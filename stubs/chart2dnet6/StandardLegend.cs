@@ -81,34 +81,24 @@ namespace com.ixnerel.chart2dnet6
 
             RectangleF frame = renderedLegendRectangle.GetRectangleF();
             if (ChartObjAttributes.FillFlag)
-            {
-                using (SolidBrush brush = new SolidBrush(ChartObjAttributes.FillColor))
-                    g2.FillRectangle(brush, frame);
-            }
+                g2.FillRectangle(ChartAttribute.GetCachedBrush(ChartObjAttributes.FillColor), frame);
             if (ChartObjAttributes.LineFlag)
-            {
-                using (Pen pen = new Pen(ChartObjAttributes.PrimaryColor, (float)(ChartObjAttributes.LineWidth * ResizeMultiplier)))
-                    g2.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
-            }
+                g2.DrawRectangle(ChartAttribute.GetCachedPen(ChartObjAttributes.PrimaryColor, ChartObjAttributes.LineWidth * ResizeMultiplier),
+                    frame.X, frame.Y, frame.Width, frame.Height);
             for (int i = 0; i < shown.Count; i++)
             {
                 LegendItem item = (LegendItem)shown[i];
                 RectangleF r = (RectangleF)places[i];
                 float sx = (float)origin.X + r.X, sy = (float)origin.Y + r.Y;
                 float sw = r.Height * 0.8f;
-                using (SolidBrush swatch = new SolidBrush(item.SwatchColor()))
-                    g2.FillRectangle(swatch, sx, sy + (r.Height - sw) / 2, sw, sw);
-                using (SolidBrush fg = new SolidBrush(item.LineColor))
-                    g2.DrawString(item.itemText ?? "", ItemFont(item), fg, sx + r.Height + (float)pad, sy);
+                g2.FillRectangle(ChartAttribute.GetCachedBrush(item.SwatchColor()), sx, sy + (r.Height - sw) / 2, sw, sw);
+                g2.DrawString(item.itemText ?? "", ItemFont(item), ChartAttribute.GetCachedBrush(item.LineColor), sx + r.Height + (float)pad, sy);
             }
         }
 
         private Font ItemFont(LegendItem item)
         {
-            Font f = item.itemFont ?? GraphObj.DefaultChartFont;
-            if (ResizeMultiplier == 1.0)
-                return f;
-            return new Font(f.FontFamily, (float)(f.Size * ResizeMultiplier), f.Style, f.Unit);
+            return item.resizedFont.Get(item.itemFont ?? GraphObj.DefaultChartFont, ResizeMultiplier);
         }
 
         /// <summary>

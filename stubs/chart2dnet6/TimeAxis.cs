@@ -68,10 +68,8 @@ namespace com.ixnerel.chart2dnet6
             }
             if (step == 0)
             {
-                double years = range / YEAR / 8;
-                double mag = Math.Pow(10, Math.Floor(Math.Log10(years)));
-                double m = years / mag;
-                step = (m <= 1 ? 1 : m <= 2 ? 2 : m <= 5 ? 5 : 10) * mag * YEAR;
+                double mag;
+                step = PhysicalCoordinates.NiceMantissa(range / YEAR / 8, out mag) * mag * YEAR;
             }
             double lo = Math.Min(min, max);
             double start = DayStart(lo);
@@ -87,9 +85,7 @@ namespace com.ixnerel.chart2dnet6
         {
             if (ChartObjScale == null || ChartObjScale is ElapsedTimeCoordinates || Math.Abs(v) > 2.5e14 || double.IsNaN(v))
                 return 0;
-            ChartCalendar c = new ChartCalendar();
-            c.SetCalendarMsecs((long)v);
-            return new ChartCalendar(c.DateTimeValue.Date).GetCalendarMsecs();
+            return new ChartCalendar(ChartCalendar.MsecsToDateTime((long)v, DateTimeKind.Local).Date).GetCalendarMsecs();
         }
     }
 }

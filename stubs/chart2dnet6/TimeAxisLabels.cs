@@ -32,9 +32,7 @@ namespace com.ixnerel.chart2dnet6
 
         internal override string LabelText(double v, int index)
         {
-            ChartCalendar c = new ChartCalendar();
-            c.SetCalendarMsecs((long)Math.Round(v));
-            return c.DateTimeValue.ToString(timeFormat, System.Globalization.CultureInfo.InvariantCulture);
+            return ChartCalendar.MsecsToDateTime((long)Math.Round(v), DateTimeKind.Local).ToString(timeFormat, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

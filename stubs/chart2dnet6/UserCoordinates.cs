@@ -62,10 +62,7 @@ namespace com.ixnerel.chart2dnet6
             if (attrib.FillFlag)
                 g2.FillPath(ChartAttribute.GetCachedBrush(attrib.FillColor), path);
             if (attrib.LineFlag && attrib.LineWidth > 0)
-            {
-                using (Pen pen = attrib.GetCurrentPen())
-                    g2.DrawPath(pen, path);
-            }
+                g2.DrawPath(attrib.GetCurrentPen(), path);
         }
 
         /// <summary>
@@ -81,10 +78,7 @@ namespace com.ixnerel.chart2dnet6
             if (attrib.FillFlag)
                 g2.FillRectangle(ChartAttribute.GetCachedBrush(attrib.FillColor), r);
             if (attrib.LineFlag && attrib.LineWidth > 0)
-            {
-                using (Pen pen = attrib.GetCurrentPen())
-                    g2.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
-            }
+                g2.DrawRectangle(attrib.GetCurrentPen(), r.X, r.Y, r.Width, r.Height);
         }
 
         /// <summary>
