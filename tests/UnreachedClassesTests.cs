@@ -135,6 +135,7 @@ namespace Tests
             RTMeterAxis axis = new RTMeterAxis(frame, null);
             axis.AxisTickSpace = 50;
             axis.AxisMinorTicksPerMajor = 1;
+            axis.SetAxisTickDir(ChartObj.AXIS_MAX);    // outward ticks, labels outside the arc
             RTMeterStringAxisLabels labels = new RTMeterStringAxisLabels(axis);
             labels.SetAxisLabels(new Font(FontFamily.GenericSansSerif, 12), 0, Color.Red);
             // The stand-in has no public member to give the strings; no caller sets them.

@@ -88,16 +88,16 @@ public class RTAutoClockIndicator : RTAutoIndicator
                         );
         meterFrame.GraphBorderFrame = (Rectangle2D)graphBorder.Clone();
 
-        graphBackground = new Background(meterFrame, 0, Color.White); //Graph Background object
+        graphBackground = new Background(meterFrame, ChartObj.GRAPH_BACKGROUND, Color.White); //Graph Background object
         graphBackground.ChartObjAttributes = new ChartAttribute(Color.LightBlue, 3.0, System.Drawing.Drawing2D.DashStyle.Solid, Color.LightBlue);
         faceplateBackground = true;
 
-        plotBackground = new Background(meterFrame, 1, Color.White);
+        plotBackground = new Background(meterFrame, Background.FULL_FRAME, Color.White);
 
         // Axis
 
         meterAxis = meterFrame.GetCompatibleAxis(meterNeedleIndicator1);
-        meterAxis.SetAxisTickDir(0);
+        meterAxis.SetAxisTickDir(Axis.TICKINSIDE);
         meterAxis.LineWidth = 1.0;
         meterAxis.LineColor = Color.Black;
         meterAxis.SetAxisTickSpace(0.2);

@@ -307,12 +307,12 @@ namespace com.ixnerel.rtgraphnet6
 		}
 
 		/// <summary>
-		/// A negative tick direction puts labels outside the arc. Any other direction is treated as
+		/// An outward tick direction (AXIS_MAX) puts labels outside the arc. Any other is treated as
 		/// inside.
 		/// </summary>
 		void SetMeterLabelsTextJust(ChartText text, double rangle)
 		{
-			if (AxisLabelsDir == 0)
+			if (AxisLabelsDir == ChartObj.AXIS_MAX)
 				SetOuterLabelsTextJust(text, rangle);
 			else
 				SetInnerLabelsTextJust(text, rangle);
