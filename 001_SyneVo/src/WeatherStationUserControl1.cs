@@ -99,31 +99,28 @@ namespace SyneVo
 		}
 
 		/// <summary>
+		/// A process variable shown from min to max, with one alarm, starting at value.
+		/// </summary>
+		private RTProcessVar NewProcessVar(string tag, string units, double min, double max, int alarmtype, double limit, double value)
+		{
+			RTProcessVar pv = new RTProcessVar(tag, new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green));
+			pv.UnitsString = units;
+			pv.DefaultMinimumDisplayValue = min;
+			pv.DefaultMaximumDisplayValue = max;
+			pv.AddAlarm(new RTAlarm(alarmtype, limit));
+			pv.SetCurrentValue(value);
+			return pv;
+		}
+
+		/// <summary>
 		/// The process variables must exist before the gauges, because the gauges read their
 		/// display ranges.
 		/// </summary>
 		public void InitializeGraph(int timebase)
 		{
-			temperature = new RTProcessVar("Temperature", new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green));
-			temperature.UnitsString = "°F";
-			temperature.DefaultMinimumDisplayValue = -20;
-			temperature.DefaultMaximumDisplayValue = 120;
-			temperature.AddAlarm(new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 95));
-			temperature.SetCurrentValue(temperatureValue);
-
-			pressure = new RTProcessVar("Pressure", new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green));
-			pressure.UnitsString = "inHg";
-			pressure.DefaultMinimumDisplayValue = 28;
-			pressure.DefaultMaximumDisplayValue = 32;
-			pressure.AddAlarm(new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 29.2));
-			pressure.SetCurrentValue(pressureValue);
-
-			windSpeed = new RTProcessVar("Wind Speed", new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green));
-			windSpeed.UnitsString = "mph";
-			windSpeed.DefaultMinimumDisplayValue = 0;
-			windSpeed.DefaultMaximumDisplayValue = 100;
-			windSpeed.AddAlarm(new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 60));
-			windSpeed.SetCurrentValue(windSpeedValue);
+			temperature = NewProcessVar("Temperature", "°F", -20, 120, RTAlarm.HIGH_VALUE_ALARM, 95, temperatureValue);
+			pressure = NewProcessVar("Pressure", "inHg", 28, 32, RTAlarm.LOW_VALUE_ALARM, 29.2, pressureValue);
+			windSpeed = NewProcessVar("Wind Speed", "mph", 0, 100, RTAlarm.HIGH_VALUE_ALARM, 60, windSpeedValue);
 
 			CartesianCoordinates faceplate = new CartesianCoordinates();
 			this.AddChartObject(new RT3DFrame(faceplate, new Rectangle2D(0, 0, 1, 1), facePlateAttrib, 3));
