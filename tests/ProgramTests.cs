@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using com.ixnerel.chart2dnet6;
+using com.ixnerel.rtgraphnet6;
 using SyneVo;
 using Xunit;
 
@@ -37,6 +38,46 @@ namespace Tests
                     Assert.Equal(screen.GetType().GetMethod("SaveAsFile") != null, saveAs.Enabled);
                 }
                 form.Close();
+            }
+        }
+        [Fact]
+        public void BarGraphsShowTheirAlarmStateAndYieldReadoutsShareTheirPlacement()
+        {
+            using (PIDControlTunerControl1 tuner = new PIDControlTunerControl1())
+            using (ProcessMonitoringUserControl1 monitor = new ProcessMonitoringUserControl1())
+            {
+                tuner.InitializeGraph(500);
+                monitor.InitializeGraph(500);
+                foreach (ChartView screen in new ChartView[] { tuner, monitor })
+                {
+                    RTPlot[] bars = screen.GetChartObjectsArrayList().OfType<RTPlot>()
+                        .Where(p => p is RTBarIndicator || p is RTMultiBarIndicator).ToArray();
+                    Assert.Contains(bars, p => p is RTMultiBarIndicator);
+                    Assert.All(bars, bar => Assert.Single(bar.PanelMeterList.OfType<RTAlarmPanelMeter>()));
+                }
+                RTNumericPanelMeter[] yields = monitor.GetChartObjectsArrayList().OfType<RTNumericPanelMeter>()
+                    .Where(m => m.RTDataSource.TagName.EndsWith("Yield")).ToArray();
+                Assert.Equal(2, yields.Length);
+                Assert.Equal(yields[0].PanelMeterPosition, yields[1].PanelMeterPosition);
+            }
+        }
+
+        [Fact]
+        public void TreadmillReadoutsShowWhatTheirSlidersSet()
+        {
+            using (TreadmillControl1 treadmill = new TreadmillControl1())
+            {
+                treadmill.InitializeGraph(500);
+                RTFormControlPanelMeter[] sliders = treadmill.GetChartObjectsArrayList().OfType<RTFormControlPanelMeter>()
+                    .Where(m => ((RTFormControl)m.FormControlList[0]).FormControl is RTControlTrackBar).ToArray();
+                Assert.Equal(2, sliders.Length);
+                foreach (RTFormControlPanelMeter slider in sliders)
+                {
+                    ((RTControlTrackBar)((RTFormControl)slider.FormControlList[0]).FormControl).RTValue = 7.5;
+                    RTNumericPanelMeter readout = slider.PanelMeterList.OfType<RTNumericPanelMeter>().Single();
+                    Assert.Equal(7.5, readout.RTDataSource.CurrentValue);
+                    Assert.Same(slider.RTDataSource, slider.PanelMeterList.OfType<RTStringPanelMeter>().Single().RTDataSource);
+                }
             }
         }
     }

@@ -210,6 +210,7 @@ namespace SyneVo
                 statPmeter.AlarmTemplate.TextFont = Form1.font10Bold;
                 statPmeter.SetPositionReference(pmeter);
                 statPmeter.AlarmIndicatorColorMode = 2;
+                barGraph.AddPanelMeter(statPmeter);
                 
                
 
@@ -357,6 +358,7 @@ namespace SyneVo
             statPmeter.AlarmTemplate.TextFont = Form1.font10Bold;
             statPmeter.SetPositionReference(pmeter);
             statPmeter.AlarmIndicatorColorMode = 2;
+            barGraph.AddPanelMeter(statPmeter);
 
             RTStringPanelMeter strPanelMeter = new RTStringPanelMeter(graphCoordinates3,
                         graphBackgroundAttr,2);

@@ -225,6 +225,7 @@ namespace SyneVo
                 // alarm text.
                 alarmpanelmeter1.SetPositionReference(numericmeter1);
                 alarmpanelmeter1.AlarmIndicatorColorMode = 2;
+                needleIndicator1.AddPanelMeter(alarmpanelmeter1);
 
                 // Create a tag name.
                 RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, 2);
@@ -370,6 +371,7 @@ namespace SyneVo
             alarmpanelmeter1.AlarmTemplate.TextFont = Form1.font10Bold;
             alarmpanelmeter1.SetPositionReference(numericmeter1);
             alarmpanelmeter1.AlarmIndicatorColorMode = 2;
+            barIndicator1.AddPanelMeter(alarmpanelmeter1);
 
             // Create a panel meter to display the PV tag name.
             RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, 2);
@@ -1025,7 +1027,7 @@ namespace SyneVo
             RTNumericPanelMeter numericmeter2 = new RTNumericPanelMeter(cartesian2, theoreticalYieldPV, bStyle2);
             numericmeter2.NumericTemplate.TextFont = numericFont;
             numericmeter2.NumericTemplate.DecimalPos = 1;
-            numericmeter1.PanelMeterPosition = 1;
+            numericmeter2.PanelMeterPosition = 1;
             numericmeter2.SetLocation(0.45, 0.60, 3);
             chartview1.AddChartObject(numericmeter2);
 

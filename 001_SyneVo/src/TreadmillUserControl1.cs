@@ -377,8 +377,7 @@ namespace SyneVo {
             speedPanelMeter2.SetLocation(0, 0);
             speedPanelMeter2.FormControlSize = new Dimension(1.0, 1.0);
 
-            // This readout is bound to runnersPace, not treadmillElevation.
-            RTNumericPanelMeter speedMeter2 = new RTNumericPanelMeter(speedpanelMeterCoordinateSystem2, runnersPace, numberattribute);
+            RTNumericPanelMeter speedMeter2 = new RTNumericPanelMeter(speedpanelMeterCoordinateSystem2, treadmillElevation, numberattribute);
 
             speedMeter2.NumericTemplate.TextFont = numberControlFont;
             speedMeter2.NumericTemplate.DecimalPos = 1;
@@ -386,7 +385,7 @@ namespace SyneVo {
             speedMeter2.SetPositionReference(speedPanelMeter2);
             speedPanelMeter2.AddPanelMeter(speedMeter2);
 
-            RTStringPanelMeter speedString2 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem2, runnersPace, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
+            RTStringPanelMeter speedString2 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem2, treadmillElevation, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
 
             speedString2.SetPositionReference(speedMeter2);
             speedString2.StringTemplate.TextFont = meterControlFont;
