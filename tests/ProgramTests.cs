@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using com.ixnerel.chart2dnet6;
 using com.ixnerel.rtgraphnet6;
@@ -73,10 +74,17 @@ namespace Tests
                 Assert.Equal(2, sliders.Length);
                 foreach (RTFormControlPanelMeter slider in sliders)
                 {
-                    ((RTControlTrackBar)((RTFormControl)slider.FormControlList[0]).FormControl).RTValue = 7.5;
+                    RTControlTrackBar bar = (RTControlTrackBar)((RTFormControl)slider.FormControlList[0]).FormControl;
+                    bar.RTValue = 7.0;
                     RTNumericPanelMeter readout = slider.PanelMeterList.OfType<RTNumericPanelMeter>().Single();
-                    Assert.Equal(7.5, readout.RTDataSource.CurrentValue);
+                    Assert.Equal(7.0, readout.RTDataSource.CurrentValue);
                     Assert.Same(slider.RTDataSource, slider.PanelMeterList.OfType<RTStringPanelMeter>().Single().RTDataSource);
+                    // As the user moves it: the thumb takes the value, the control raises Scroll, then repaints.
+                    bar.Value = 9;
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
+                    using (Bitmap image = new Bitmap(bar.Width, bar.Height))
+                        bar.DrawToBitmap(image, new Rectangle(0, 0, bar.Width, bar.Height));
+                    Assert.Equal(9, bar.Value);
                 }
             }
         }

@@ -119,6 +119,13 @@ public class RTControlTrackBar : TrackBar
 		base.Value = (int) (rtValue*scaleFactor);
 		base.OnPaint(e);
 		}
+	protected override void OnScroll(EventArgs e)
+		{
+		// A move by the user changes only the base control; rtValue follows it, so the push in
+		// OnPaint doesn't put the thumb back.
+		rtValue = base.Value/scaleFactor;
+		base.OnScroll(e);
+		}
 	public double RTMinimum
 		{
 		set 
