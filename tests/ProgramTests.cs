@@ -36,7 +36,13 @@ namespace Tests
                     Assert.All(views, v => Assert.NotEmpty(v.GetChartObjectsArrayList()));
                     tabs.SelectedIndex = i;
                     Application.DoEvents();
-                    Assert.Equal(screen.GetType().GetMethod("SaveAsFile") != null, saveAs.Enabled);
+                    // The home automation screen saves the gauge last worked in.
+                    Assert.Equal(screen.GetType().GetMethod("SaveAsFile") != null || screen is HomeAutomationUserControl1, saveAs.Enabled);
+                    if (screen is ScrollApplicationUserControl1)
+                    {
+                        Control button = screen.Controls.Find("button1", false).Single();
+                        Assert.True(tabs.TabPages[i].ClientRectangle.Contains(tabs.TabPages[i].RectangleToClient(button.RectangleToScreen(button.ClientRectangle))));
+                    }
                 }
                 form.Close();
             }

@@ -63,12 +63,13 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Only the screens that have a SaveAsFile can be saved.
+        /// Only the screens that have a SaveAsFile can be saved; on the home automation screen, the
+        /// gauge the user last worked in saves itself.
         /// </summary>
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
             Control screen = tabControl1.SelectedTab.Controls[0];
-            saveAsToolStripMenuItem.Enabled = !(screen is ScrollApplicationUserControl1 || screen is HomeAutomationUserControl1);
+            saveAsToolStripMenuItem.Enabled = !(screen is ScrollApplicationUserControl1);
         }
 
         private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -81,6 +82,14 @@ namespace SyneVo
                 case ProcessMonitoringUserControl1 screen: screen.SaveAsFile(); break;
                 case TreadmillUserControl1 screen: screen.SaveAsFile(); break;
                 case WeatherStationUserControl1 screen: screen.SaveAsFile(); break;
+                case HomeAutomationUserControl1 screen:
+                    switch (screen.ActiveControl)
+                    {
+                        case ThermostatUserControl1 gauge: gauge.SaveAsFile(); break;
+                        case WaterHeaterUserControl1 gauge: gauge.SaveAsFile(); break;
+                        case SolarPanelUserControl1 gauge: gauge.SaveAsFile(); break;
+                    }
+                    break;
             }
         }
 
