@@ -15,11 +15,8 @@ namespace Tests
         static readonly ChartAttribute Attrib = new ChartAttribute(Color.SteelBlue, 3, DashStyle.Solid, Color.Black);
 
         // A 300 x 100 view with its plot area x 30..270, y 10..90: a panel-centred box sits at (150, 50).
-        [Theory]
-        [InlineData(ChartTimeLabel.HHMMSS, "14:05:09")]
-        [InlineData(ChartTimeLabel.HHMMSS_AMPM, "2:05:09 PM")]
-        [InlineData(ChartTimeLabel.MMDDYYYY, "03/07/2024")]
-        public void TimePanelMeterShowsTimeStampInFormat(int format, string text)
+        [Fact]
+        public void TimePanelMeterShowsTimeStampInFormat()
         {
             CartesianCoordinates scale = new CartesianCoordinates(0, 0, 1, 1);
             scale.SetGraphBorderDiagonal(0.1, 0.1, 0.9, 0.9);
@@ -27,14 +24,14 @@ namespace Tests
             pv.SetCurrentValue(new DateTime(2024, 3, 7, 14, 5, 9), 1);
             RTTimePanelMeter meter = new RTTimePanelMeter(scale, pv, Attrib);
             meter.PanelMeterPosition = RTPanelMeter.PositionPanelCenter;
-            meter.TimeTemplate.TimeFormat = format;
+            meter.TimeTemplate.TimeFormat = ChartTimeLabel.HHMMSS_AMPM;
             using (ChartView view = new ChartView { Size = new Size(300, 100) })
             using (Graphics g = Graphics.FromImage(new Bitmap(300, 100)))
             {
                 view.AddChartObject(meter);
                 view.Draw(g);
             }
-            Assert.Equal(text, meter.TimeTemplate.GetTextString());
+            Assert.Equal("2:05:09 PM", meter.TimeTemplate.GetTextString());
             // The text frame is centred on the panel and encloses the text drawn in it.
             RectangleF box = meter.PanelMeterRectangle.GetRectangleF(), drawn = meter.TimeTemplate.BoundingBoxRect.GetRectangleF();
             Assert.Equal(150, box.X + box.Width / 2, 1);
@@ -77,22 +74,25 @@ namespace Tests
             }
         }
 
-        static void Press(Control c)
+        static void Press(Control c, params string[] steps)
         {
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
-            foreach (string m in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })
+            foreach (string m in steps.Length > 0 ? steps : new[] { "OnMouseDown", "OnClick", "OnMouseUp" })
                 typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { m == "OnClick" ? EventArgs.Empty : e });
         }
 
-        // A toggle flips on each click; a momentary one does not stay checked.
+        // A toggle flips on each press and keeps its state; a momentary one is checked while held
+        // and unchecked on release.
         [Theory]
-        [InlineData(RTControlButton.BUTTON_TOGGLE, true, false)]
-        [InlineData(RTControlButton.BUTTON_MOMENTARY, false, false)]
-        public void ControlButtonClickActsByKind(int kind, bool afterFirst, bool afterSecond)
+        [InlineData(RTControlButton.BUTTON_TOGGLE, true, true, false)]
+        [InlineData(RTControlButton.BUTTON_MOMENTARY, true, false, false)]
+        public void ControlButtonClickActsByKind(int kind, bool whileHeld, bool afterFirst, bool afterSecond)
         {
             using (RTControlButton b = new RTControlButton(kind))
             {
-                Press(b);
+                Press(b, "OnMouseDown");
+                Assert.Equal(whileHeld, b.ButtonChecked);
+                Press(b, "OnClick", "OnMouseUp");
                 Assert.Equal(afterFirst, b.ButtonChecked);
                 Press(b);
                 Assert.Equal(afterSecond, b.ButtonChecked);

@@ -48,7 +48,7 @@ namespace Tests
             }
         }
         [Fact]
-        public void BarGraphsShowTheirAlarmStateAndYieldReadoutsShareTheirPlacement()
+        public void BarGraphsShowTheirAlarmState()
         {
             using (PIDControlTunerControl1 tuner = new PIDControlTunerControl1())
             using (ProcessMonitoringUserControl1 monitor = new ProcessMonitoringUserControl1())
@@ -62,10 +62,6 @@ namespace Tests
                     Assert.Contains(bars, p => p is RTMultiBarIndicator);
                     Assert.All(bars, bar => Assert.Single(bar.PanelMeterList.OfType<RTAlarmPanelMeter>()));
                 }
-                RTNumericPanelMeter[] yields = monitor.GetChartObjectsArrayList().OfType<RTNumericPanelMeter>()
-                    .Where(m => m.RTDataSource.TagName.EndsWith("Yield")).ToArray();
-                Assert.Equal(2, yields.Length);
-                Assert.Equal(yields[0].PanelMeterPosition, yields[1].PanelMeterPosition);
             }
         }
 

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Reflection;
 using com.ixnerel.chart2dnet6;
 using com.ixnerel.rtgraphnet6;
 using Xunit;
@@ -138,9 +136,7 @@ namespace Tests
             axis.SetAxisTickDir(ChartObj.AXIS_MAX);    // outward ticks, labels outside the arc
             RTMeterStringAxisLabels labels = new RTMeterStringAxisLabels(axis);
             labels.SetAxisLabels(new Font(FontFamily.GenericSansSerif, 12), 0, Color.Red);
-            // The stand-in has no public member to give the strings; no caller sets them.
-            ArrayList strings = (ArrayList)typeof(StringAxisLabels).GetField("axisLabelStrings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(labels);
-            strings.AddRange(new string[] { "LO", "MID", "HI" });
+            labels.SetAxisLabelStrings(new string[] { "LO", "MID", "HI" });
             labels.ZOrder = axis.ZOrder;    // drawn after the axis has laid out its ticks
             ChartView view = new ChartView();
             view.Size = new Size(300, 300);

@@ -35,13 +35,11 @@ namespace com.ixnerel.chart2dnet6
         public double ExtentAngle
         {
             get { return extentAngle; }
-            set { extentAngle = value; }
         }
 
         public double StartAngle
         {
             get { return startAngle; }
-            set { startAngle = value; }
         }
     }
 }

@@ -67,7 +67,6 @@ namespace com.ixnerel.chart2dnet6
         public double ArrowShaftLength
         {
             get { return arrowShaftLength; }
-            set { arrowShaftLength = value; }
         }
     }
 }

@@ -159,7 +159,6 @@ namespace com.ixnerel.chart2dnet6
         public ChartGradient Gradient
         {
             get { return gradient; }
-            set { gradient = value; }
         }
 
         public Color FillColor

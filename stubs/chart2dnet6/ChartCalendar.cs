@@ -7,18 +7,10 @@ namespace com.ixnerel.chart2dnet6
     /// <summary>
     /// A date and time, read and set as milliseconds since 1970-01-01 00:00 (of the same clock
     /// as the DateTime it holds, so a local time stays local). Field ids follow the usual
-    /// calendar numbering, SECOND being 13.
+    /// calendar numbering; every caller passes SECOND, 13, so that is the only field there is.
     /// </summary>
     public partial class ChartCalendar
     {
-        private const int YEAR = 1;
-        private const int MONTH = 2;
-        private const int DAY_OF_MONTH = 5;
-        private const int HOUR = 10;
-        private const int HOUR_OF_DAY = 11;
-        private const int MINUTE = 12;
-        private const int MILLISECOND = 14;
-
         private static readonly DateTime epoch = new DateTime(1970, 1, 1);
 
         internal DateTime dateTimeValue;
@@ -34,27 +26,10 @@ namespace com.ixnerel.chart2dnet6
             dateTimeValue = dt;
         }
 
-        /// <summary>Milliseconds in amount units of the field (months as 30 days, years as 365).</summary>
+        /// <summary>Milliseconds in amount seconds.</summary>
         public static double GetCalendarWidthValue(int field, double amount)
         {
-            double unit;
-            if (field == ChartCalendar.SECOND)
-                unit = 1000.0;
-            else if (field == MILLISECOND)
-                unit = 1.0;
-            else if (field == MINUTE)
-                unit = 60000.0;
-            else if (field == HOUR || field == HOUR_OF_DAY)
-                unit = 3600000.0;
-            else if (field == DAY_OF_MONTH)
-                unit = 86400000.0;
-            else if (field == MONTH)
-                unit = 30 * 86400000.0;
-            else if (field == YEAR)
-                unit = 365 * 86400000.0;
-            else
-                unit = 1.0;
-            return amount * unit;
+            return amount * 1000.0;
         }
 
         public long GetCalendarMsecs()
@@ -67,15 +42,10 @@ namespace com.ixnerel.chart2dnet6
             return c.GetCalendarMsecs();
         }
 
-        /// <summary>Adds amount units of the field.</summary>
+        /// <summary>Adds amount seconds.</summary>
         public void Add(int field, int amount)
         {
-            if (field == MONTH)
-                dateTimeValue = dateTimeValue.AddMonths(amount);
-            else if (field == YEAR)
-                dateTimeValue = dateTimeValue.AddYears(amount);
-            else
-                dateTimeValue = dateTimeValue.AddTicks((long)GetCalendarWidthValue(field, amount) * TimeSpan.TicksPerMillisecond);
+            dateTimeValue = dateTimeValue.AddSeconds(amount);
         }
 
         public static void SetCalendarMsecs(ChartCalendar c, long msecs)
@@ -97,7 +67,6 @@ namespace com.ixnerel.chart2dnet6
         public DateTime DateTimeValue
         {
             get { return dateTimeValue; }
-            set { dateTimeValue = value; }
         }
     }
 }

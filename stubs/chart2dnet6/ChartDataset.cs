@@ -52,13 +52,11 @@ namespace com.ixnerel.chart2dnet6
         public BoolArray ValidData
         {
             get { return validData; }
-            set { validData = value; }
         }
 
         public DoubleArray XData
         {
             get { return xData; }
-            set { xData = value; }
         }
 
         public int NumberDatapoints

@@ -36,13 +36,6 @@ namespace com.ixnerel.chart2dnet6
             FillPlacedPath(g2, path, shapeRotation, (float)Math.Abs(unit.Width), (float)Math.Abs(unit.Height));
         }
 
-        public override void Draw(Graphics g2)
-        {
-            if (GetChartObjEnable() != GraphObj.ENABLE)
-                return;
-            DrawShape(g2, ThePath ?? new GraphicsPath());
-        }
-
         public void SetShapeCoordsType(int t)
         {
             shapeCoordsType = t;

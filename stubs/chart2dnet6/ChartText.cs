@@ -232,7 +232,6 @@ namespace com.ixnerel.chart2dnet6
         public Point2D TextNudge
         {
             get { return textNudge; }
-            set { textNudge = value; }
         }
 
         /// <summary>
@@ -241,7 +240,6 @@ namespace com.ixnerel.chart2dnet6
         public Rectangle2D BoundingBoxRect
         {
             get { return boundingBoxRect; }
-            set { boundingBoxRect = value; }
         }
 
         public string TextString

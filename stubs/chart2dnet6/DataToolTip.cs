@@ -152,19 +152,16 @@ namespace com.ixnerel.chart2dnet6
         public ChartText TextTemplate
         {
             get { return textTemplate; }
-            set { textTemplate = value; }
         }
 
         public NumericLabel XValueTemplate
         {
             get { return xValueTemplate; }
-            set { xValueTemplate = value; }
         }
 
         public NumericLabel YValueTemplate
         {
             get { return yValueTemplate; }
-            set { yValueTemplate = value; }
         }
 
         public PhysicalCoordinates ChartObjScale

@@ -17,12 +17,11 @@ namespace com.ixnerel.chart2dnet6
     /// A slot whose array format is a ChartTimeLabel time format shows its values as times;
     /// the others show numbers with the slot's decimal places. With editing enabled a clicked
     /// cell can be changed; with SyncChart the change is written back to the dataset and the
-    /// view redrawn. With SyncTableRange the scale's x range follows the data points shown.
+    /// view redrawn. SyncTableRange is kept but not acted on: every caller sets it false.
     /// </summary>
     public class DatasetViewer : UserControl
     {
         internal ChartView chartView;
-        internal PhysicalCoordinates chartTransform;
         internal Rectangle2D positionRect = new Rectangle2D(0, 0, 1, 1);
         internal ArrayList datasets = new ArrayList();
         internal DoubleArray2D dataArray = new DoubleArray2D();
@@ -106,7 +105,6 @@ namespace com.ixnerel.chart2dnet6
         public void InitDatasetViewer(ChartView chartvu, PhysicalCoordinates transform, Rectangle2D posrect, ChartDataset ds, int rows, int cols, int start, int orient)
         {
             chartView = chartvu;
-            chartTransform = transform;
             positionRect = posrect;
             datasetOrient = orient;
             numRows = Math.Max(1, rows);
@@ -177,26 +175,7 @@ namespace com.ixnerel.chart2dnet6
             CloseEdit(true);
             startCol = hScrollBar1.Value;
             startRow = vScrollBar1.Value;
-            if (syncTableRange)
-                SyncScaleToTable();
             Invalidate();
-        }
-
-        /// <summary>
-        /// Gives the scale the x range of the data points shown.
-        /// </summary>
-        private void SyncScaleToTable()
-        {
-            if (chartTransform == null || chartView == null)
-                return;
-            int points = datasetOrient == 0 ? dataArray.NumColumns : dataArray.NumRows;
-            int first = datasetOrient == 0 ? startCol : startRow;
-            int shown = datasetOrient == 0 ? numCols : numRows;
-            int last = Math.Min(points - 1, first + shown - 1);
-            if (first < 0 || first >= last)
-                return;
-            chartTransform.SetScaleX(GetValue(0, first), GetValue(0, last));
-            chartView.UpdateDraw();
         }
 
         private double GetValue(int slot, int point)
@@ -393,7 +372,6 @@ namespace com.ixnerel.chart2dnet6
         public DoubleArray2D DataArray
         {
             get { return dataArray; }
-            set { dataArray = value; }
         }
 
         public Font GridCellFont
@@ -405,25 +383,21 @@ namespace com.ixnerel.chart2dnet6
         public HScrollBar HScrollBar1
         {
             get { return hScrollBar1; }
-            set { hScrollBar1 = value; }
         }
 
         public int DatasetOrient
         {
             get { return datasetOrient; }
-            set { datasetOrient = value; }
         }
 
         public int NumCols
         {
             get { return numCols; }
-            set { numCols = value; }
         }
 
         public int NumRows
         {
             get { return numRows; }
-            set { numRows = value; }
         }
 
         public int StartCol
@@ -441,7 +415,6 @@ namespace com.ixnerel.chart2dnet6
         public VScrollBar VScrollBar1
         {
             get { return vScrollBar1; }
-            set { vScrollBar1 = value; }
         }
     }
 }

@@ -34,7 +34,6 @@ namespace com.ixnerel.chart2dnet6
         public DoubleArray this[int i]
         {
             get { return (DoubleArray)rows[i]; }
-            set { rows[i] = value; }
         }
 
         /// <summary>The length of the longest row.</summary>

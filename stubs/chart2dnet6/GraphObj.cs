@@ -231,19 +231,16 @@ namespace com.ixnerel.chart2dnet6
         public static Font DefaultChartFont
         {
             get { return defaultChartFont; }
-            set { defaultChartFont = value; }
         }
 
         public GraphicsPath BoundingBox
         {
             get { return boundingBox; }
-            set { boundingBox = value; }
         }
 
         public GraphicsPath ThePath
         {
             get { return thePath; }
-            set { thePath = value; }
         }
 
         public int ChartObjClipping

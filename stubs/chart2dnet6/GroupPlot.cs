@@ -16,8 +16,6 @@ namespace com.ixnerel.chart2dnet6
         public void SetGroupDataset(GroupDataset ds) { GroupDataset = ds; }
         public GroupDataset GroupDataset { get; set; }
 
-        public override ChartDataset GetDataset() { return GroupDataset; }
-
         /// <summary>
         /// Nearest point of any group to testpoint (physical coordinates), measured in pixels.
         /// </summary>

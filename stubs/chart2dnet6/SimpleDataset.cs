@@ -43,7 +43,6 @@ namespace com.ixnerel.chart2dnet6
         public DoubleArray YData
         {
             get { return yData; }
-            set { yData = value; }
         }
 
         internal override void ResizeBuffers(int n)

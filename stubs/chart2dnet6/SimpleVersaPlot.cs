@@ -34,8 +34,8 @@ namespace com.ixnerel.chart2dnet6
             SymbolAttributes = new ChartAttribute(attrib);
         }
 
-        public ChartAttribute LineAttributes { get; set; }
-        public ChartAttribute SymbolAttributes { get; set; }
+        public ChartAttribute LineAttributes { get; }
+        public ChartAttribute SymbolAttributes { get; }
         public int PlotType { get; set; }
 
         internal override void DrawData(Graphics g2, SimpleDataset ds)

@@ -107,19 +107,16 @@ namespace com.ixnerel.chart2dnet6
         public double LegendHeight
         {
             get { return legendHeight; }
-            set { legendHeight = value; }
         }
 
         public LegendItem this[int index]
         {
             get { return (LegendItem)legendItems[index]; }
-            set { legendItems[index] = value; }
         }
 
         public Rectangle2D RenderedLegendRectangle
         {
             get { return renderedLegendRectangle; }
-            set { renderedLegendRectangle = value; }
         }
     }
 }

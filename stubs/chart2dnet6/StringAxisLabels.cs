@@ -14,6 +14,14 @@ namespace com.ixnerel.chart2dnet6
 
         public StringAxisLabels() { }
 
+        /// <summary>
+        /// Hands in the label strings: string number index is the text of label number index.
+        /// </summary>
+        public void SetAxisLabelStrings(string[] labelstrings)
+        {
+            axisLabelStrings = new ArrayList(labelstrings);
+        }
+
         internal override void CopyLabel(ChartText source)
         {
             if (source is StringAxisLabels)

@@ -28,8 +28,8 @@ namespace com.ixnerel.chart2dnet6
         public double GetTickLocation() { return TickLocation; }
         public Point2D GetTickStop() { return tickStop; }
         public bool LabelFlag { get; set; }
-        public double TickLocation { get; set; }
+        public double TickLocation { get; }
         public int TickType { get; set; }
-        public Point2D TickStart { get; set; }
+        public Point2D TickStart { get; }
     }
 }
