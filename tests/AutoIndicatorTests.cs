@@ -47,6 +47,8 @@ namespace Tests
             Assert.True(Dark(Polar(bmp, dial.MeterFrame, 0.3, 0)));
             Assert.True(Dark(Polar(bmp, dial.MeterFrame, 0.3, -90)));
             Assert.False(Dark(Polar(bmp, dial.MeterFrame, 0.3, 180)));
+            // The readout's dark box shows on the white face, above the centre.
+            Assert.True(Dark(At(bmp, dial.MeterFrame, 0, 0.2)));
         }
 
         [Fact]

@@ -62,6 +62,102 @@ namespace Tests
                     Assert.Contains(bars, p => p is RTMultiBarIndicator);
                     Assert.All(bars, bar => Assert.Single(bar.PanelMeterList.OfType<RTAlarmPanelMeter>()));
                 }
+                // A bar at zero is in its low alarm: its alarm box is filled in the alarm colour, not
+                // just rimmed with it.
+                RTBarIndicator first = tuner.GetChartObjectsArrayList().OfType<RTBarIndicator>().First();
+                first.RTDataSource.SetCurrentValue(0);
+                tuner.Size = new Size(1064, 720);
+                using (Bitmap bmp = new Bitmap(1064, 720))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    tuner.Draw(g);
+                    Rectangle box = Rectangle.Round(first.PanelMeterList.OfType<RTAlarmPanelMeter>().Single().PanelMeterRectangle.GetRectangleF());
+                    int filled = 0;
+                    for (int x = box.Left; x < box.Right; x++)
+                        for (int y = box.Top; y < box.Bottom; y++)
+                            if (bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb())
+                                filled++;
+                    Assert.True(filled > box.Width * box.Height / 2, filled + " of " + box.Width * box.Height);
+                }
+            }
+        }
+
+        static void Click(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        static Control Cell(RTFormControlGrid grid, int index)
+        {
+            return ((RTFormControl)grid.FormControlTemplate.FormControlList[index]).FormControl;
+        }
+
+        // After a new time base has rescaled the time axis, a range button keeps the right-hand
+        // Y axis on the plot's right edge.
+        [Fact]
+        public void MiniscopeRangeKeepsTheRightAxisOnTheEdge()
+        {
+            using (MiniscopeControl1 scope = new MiniscopeControl1 { Size = new Size(1064, 720) })
+            using (Bitmap bmp = new Bitmap(1064, 720))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                scope.InitializeGraph(500);
+                RTFormControlGrid[] grids = scope.GetChartObjectsArrayList().OfType<RTFormControlGrid>().ToArray();
+                LinearAxis[] axes = scope.GetChartObjectsArrayList().OfType<LinearAxis>().ToArray();
+                Click(Cell(grids[1], 2));
+                typeof(MiniScopeUserControl1).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scope, new object[] { null, EventArgs.Empty });
+                scope.Draw(g);
+                Click(Cell(grids[0], 13));
+                Assert.Equal(1.0, axes[3].AxisMax);
+                Assert.Equal(axes[0].AxisMax, axes[3].AxisIntercept);
+            }
+        }
+
+        // After Stop, a value typed into the Temp 2 row reaches Temp 2's point of that time step,
+        // which is stamped a little after the step's time in the table.
+        [Fact]
+        public void ScrollApplicationTableEditReachesTheChart()
+        {
+            using (ScrollApplicationUserControl1 app = new ScrollApplicationUserControl1 { Size = new Size(1064, 720) })
+            {
+                app.InitializeGraph();
+                RTProcessVar[] temps = app.GetChartObjectsArrayList().OfType<RTSimpleSingleValuePlot>().Select(p => p.RTDataSource).ToArray();
+                double t = temps[0].TimeStamp;
+                for (int i = 1; i <= 20; i++)
+                {
+                    temps[0].SetCurrentValue(t + 1000 * i, 100);
+                    temps[1].SetCurrentValue(t + 1000 * i + 2, 100);
+                }
+                Click(app.Controls.Find("button1", false).Single());
+                RTProcessVarViewer table = app.Controls.OfType<RTProcessVarViewer>().Single();
+                // The Temp 2 row (the third of three) in the last, newest column.
+                int w = table.ClientSize.Width - table.Controls.OfType<VScrollBar>().Single().Width;
+                int h = table.ClientSize.Height - table.Controls.OfType<HScrollBar>().Single().Height;
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, w - 5, h * 5 / 6, 0) });
+                table.Controls.OfType<TextBox>().Single().Text = "42";
+                table.CloseEdit(true);
+                SimpleDataset trace = temps[1].ProcessVarDataset;
+                Assert.Equal(42, trace.GetYDataValue(trace.NumberDatapoints - 1));
+            }
+        }
+
+        // Hours of simulated weather keep each needle on its dial.
+        [Fact]
+        public void WeatherValuesStayOnTheirDials()
+        {
+            using (WeatherStationControl1 station = new WeatherStationControl1())
+            {
+                station.InitializeGraph(500);
+                MethodInfo step = typeof(WeatherStationUserControl1).GetMethod("InitializeData", BindingFlags.NonPublic | BindingFlags.Instance);
+                RTProcessVar[] values = station.GetChartObjectsArrayList().OfType<RTMeterNeedleIndicator>().Select(n => n.RTDataSource).ToArray();
+                Assert.Equal(3, values.Length);
+                for (int i = 0; i < 20000; i++)
+                {
+                    step.Invoke(station, null);
+                    foreach (RTProcessVar pv in values)
+                        Assert.InRange(pv.CurrentValue, pv.DefaultMinimumDisplayValue, pv.DefaultMaximumDisplayValue);
+                }
             }
         }
 

@@ -211,7 +211,7 @@ namespace SyneVo
             // axis 1 stays on the left/bottom edge, axis 2 on the right/top edge, and axis 3
             // crosses in the middle.
             yaxis1.AxisIntercept = xaxis1.AxisMin;
-            yaxis2.AxisIntercept = xaxis2.AxisMax;
+            yaxis2.AxisIntercept = xaxis1.AxisMax;
             yaxis3.AxisIntercept = xaxis3.AxisMin + (xaxis3.AxisMax - xaxis3.AxisMin) / 2.0;
 
             xaxis1.AxisIntercept = yaxis1.AxisMin;

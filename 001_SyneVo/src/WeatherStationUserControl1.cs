@@ -107,6 +107,8 @@ namespace SyneVo
 			pv.UnitsString = units;
 			pv.DefaultMinimumDisplayValue = min;
 			pv.DefaultMaximumDisplayValue = max;
+			pv.MinimumValue = min;
+			pv.MaximumValue = max;
 			pv.AddAlarm(new RTAlarm(alarmtype, limit));
 			pv.SetCurrentValue(value);
 			return pv;
@@ -138,16 +140,17 @@ namespace SyneVo
 		}
 
 		/// <summary>
-		/// One simulation step: each value takes a small random step.
+		/// One simulation step: each value takes a small random step. The process variable holds
+		/// it inside its dial's range, and the next step starts from there.
 		/// </summary>
 		void InitializeData()
 		{
-			temperatureValue += 2.0 * (0.5 - ChartSupport.GetRandomDouble());
-			pressureValue += 0.05 * (0.5 - ChartSupport.GetRandomDouble());
-			windSpeedValue = Math.Max(0, windSpeedValue + 6.0 * (0.5 - ChartSupport.GetRandomDouble()));
-			temperature.SetCurrentValue(temperatureValue);
-			pressure.SetCurrentValue(pressureValue);
-			windSpeed.SetCurrentValue(windSpeedValue);
+			temperature.SetCurrentValue(temperatureValue + 2.0 * (0.5 - ChartSupport.GetRandomDouble()));
+			pressure.SetCurrentValue(pressureValue + 0.05 * (0.5 - ChartSupport.GetRandomDouble()));
+			windSpeed.SetCurrentValue(windSpeedValue + 6.0 * (0.5 - ChartSupport.GetRandomDouble()));
+			temperatureValue = temperature.CurrentValue;
+			pressureValue = pressure.CurrentValue;
+			windSpeedValue = windSpeed.CurrentValue;
 		}
 
 		/// <summary>

@@ -20,9 +20,13 @@ namespace com.ixnerel.chart2dnet6
             backgroundType = bgtype;
             ChartObjAttributes = new ChartAttribute(c, 1, DashStyle.Solid, c);
             // A whole-view background is drawn before everything else, the 3-D face plates
-            // (ZOrder 10) included; a plot-area background is drawn over the face plates.
+            // (ZOrder 10) included; a plot-area background is drawn over the face plates and
+            // under the default layer (50), so a dial face laid one above it stays under the
+            // readouts.
             if (bgtype != Background.FULL_FRAME)
                 ZOrder = 0;
+            else
+                ZOrder = 20;
         }
 
         public override void Draw(Graphics g2)

@@ -21,7 +21,7 @@ namespace com.ixnerel.chart2dnet6
         internal int yJust = ChartObj.JUSTIFY_MIN;
         internal double textRotation = 0.0;
         internal Point2D textNudge = new Point2D();
-        internal bool textBgMode = false;
+        internal bool textBgMode = true;
         internal Color textBgColor = Color.White;
         internal Rectangle2D boundingBoxRect = new Rectangle2D();
         private ResizedFont resizedFont = new ResizedFont();
@@ -188,7 +188,7 @@ namespace com.ixnerel.chart2dnet6
             {
                 GraphicsState state = g2.Save();
                 g2.MultiplyTransform(m);
-                if (textBgMode)
+                if (!textBgMode)
                     g2.FillRectangle(ChartAttribute.GetCachedBrush(textBgColor), left, top, size.Width, size.Height);
                 g2.DrawString(s, font, ChartAttribute.GetCachedBrush(LineColor), left, top);
                 g2.Restore(state);
@@ -196,6 +196,9 @@ namespace com.ixnerel.chart2dnet6
             m.Dispose();
         }
 
+        /// <summary>True (the default) draws the text transparent; false fills a box of the
+        /// background colour behind it, as panel meters set up before their callers make them
+        /// transparent.</summary>
         public bool TextBgMode
         {
             get { return textBgMode; }

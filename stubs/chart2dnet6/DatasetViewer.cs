@@ -185,7 +185,7 @@ namespace com.ixnerel.chart2dnet6
 
         /// <summary>
         /// Stores v in the cell of the data array at (row, col); with SyncChart a dataset value
-        /// is also written into the dataset point with the same x value, and the view redrawn.
+        /// is also written into the dataset's point of that time step, and the view redrawn.
         /// </summary>
         private void StoreValue(int row, int col, double v)
         {
@@ -198,11 +198,16 @@ namespace com.ixnerel.chart2dnet6
             if (sds == null)
                 return;
             double x = GetValue(0, point);
+            // The time row holds the first dataset's x values; another dataset's point for the
+            // same step is stamped at or after it, and before the next step.
+            int points = datasetOrient == 0 ? dataArray.NumColumns : dataArray.NumRows;
+            double next = point + 1 < points ? GetValue(0, point + 1) : double.MaxValue;
             for (int i = 0; i < sds.NumberDatapoints; i++)
             {
-                if (sds.GetXDataValue(i) == x)
+                double xi = sds.GetXDataValue(i);
+                if (xi >= x && xi < next)
                 {
-                    sds.SetDataPoint(i, x, v);
+                    sds.SetDataPoint(i, xi, v);
                     if (chartView != null)
                         chartView.UpdateDraw();
                     break;
