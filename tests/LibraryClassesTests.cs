@@ -74,7 +74,7 @@ namespace Tests
             }
         }
 
-        static void Press(Control c, params string[] steps)
+        internal static void Press(Control c, params string[] steps)
         {
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
             foreach (string m in steps.Length > 0 ? steps : new[] { "OnMouseDown", "OnClick", "OnMouseUp" })

@@ -82,11 +82,6 @@ namespace Tests
             }
         }
 
-        static void Click(Control button)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
-        }
-
         static Control Cell(RTFormControlGrid grid, int index)
         {
             return ((RTFormControl)grid.FormControlTemplate.FormControlList[index]).FormControl;
@@ -104,10 +99,10 @@ namespace Tests
                 scope.InitializeGraph(500);
                 RTFormControlGrid[] grids = scope.GetChartObjectsArrayList().OfType<RTFormControlGrid>().ToArray();
                 LinearAxis[] axes = scope.GetChartObjectsArrayList().OfType<LinearAxis>().ToArray();
-                Click(Cell(grids[1], 2));
+                LibraryClassesTests.Press(Cell(grids[1], 2), "OnClick");
                 typeof(MiniScopeUserControl1).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scope, new object[] { null, EventArgs.Empty });
                 scope.Draw(g);
-                Click(Cell(grids[0], 13));
+                LibraryClassesTests.Press(Cell(grids[0], 13), "OnClick");
                 Assert.Equal(1.0, axes[3].AxisMax);
                 Assert.Equal(axes[0].AxisMax, axes[3].AxisIntercept);
             }
@@ -128,7 +123,7 @@ namespace Tests
                     temps[0].SetCurrentValue(t + 1000 * i, 100);
                     temps[1].SetCurrentValue(t + 1000 * i + 2, 100);
                 }
-                Click(app.Controls.Find("button1", false).Single());
+                LibraryClassesTests.Press(app.Controls.Find("button1", false).Single(), "OnClick");
                 RTProcessVarViewer table = app.Controls.OfType<RTProcessVarViewer>().Single();
                 // The Temp 2 row (the third of three) in the last, newest column.
                 int w = table.ClientSize.Width - table.Controls.OfType<VScrollBar>().Single().Width;

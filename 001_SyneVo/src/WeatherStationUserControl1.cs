@@ -19,7 +19,7 @@ namespace SyneVo
 
 		/// <summary>
 		/// Temperature in °F, pressure in inHg and wind speed in mph. These are starting values
-		/// only: the timer moves them on every tick.
+		/// only: each tick moves the process variables made from them.
 		/// </summary>
 		double temperatureValue=65.0, pressureValue=30.0, windSpeedValue=10.0;
 
@@ -145,12 +145,9 @@ namespace SyneVo
 		/// </summary>
 		void InitializeData()
 		{
-			temperature.SetCurrentValue(temperatureValue + 2.0 * (0.5 - ChartSupport.GetRandomDouble()));
-			pressure.SetCurrentValue(pressureValue + 0.05 * (0.5 - ChartSupport.GetRandomDouble()));
-			windSpeed.SetCurrentValue(windSpeedValue + 6.0 * (0.5 - ChartSupport.GetRandomDouble()));
-			temperatureValue = temperature.CurrentValue;
-			pressureValue = pressure.CurrentValue;
-			windSpeedValue = windSpeed.CurrentValue;
+			temperature.SetCurrentValue(temperature.CurrentValue + 2.0 * (0.5 - ChartSupport.GetRandomDouble()));
+			pressure.SetCurrentValue(pressure.CurrentValue + 0.05 * (0.5 - ChartSupport.GetRandomDouble()));
+			windSpeed.SetCurrentValue(windSpeed.CurrentValue + 6.0 * (0.5 - ChartSupport.GetRandomDouble()));
 		}
 
 		/// <summary>
