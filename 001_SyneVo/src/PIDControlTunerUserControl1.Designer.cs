@@ -1085,8 +1085,11 @@ namespace SyneVo
 						rControlOut = PIDControlLoops[i].RTCalcPID( newMeasurement, setpoint );
 						ControlOutputs[i].SetCurrentValue( rControlOut );
                     	} // end if
+					else
+						ControlOutputs[i].SetCurrentValue( ControlTrackBarOutputs[i].CurrentValue );
 				} // end for
-				outputControlTrackBar.RTValue = ControlOutputs[currentTuningChannel].CurrentValue;
+				if ( autoModeEnable[currentTuningChannel] == true )
+					outputControlTrackBar.RTValue = ControlOutputs[currentTuningChannel].CurrentValue;
 
 			}
 		// Simple dynamic model with deadtime
