@@ -294,6 +294,8 @@ namespace SyneVo
             }
             else
             {
+                if (currentTemperature1 == null)
+                    return;
                 timer1.Enabled = true;
                 timer2.Enabled = true;
                 button1.Text = "Stop";
