@@ -1020,10 +1020,13 @@ namespace SyneVo {
 
         /// <summary>
         /// This handler is attached to every alarm transition on the heart-rate variable, both low
-        /// and high. The dialog is modal. Answering Yes ends the whole application, and No leaves
-        /// the simulation running.
+        /// and high, and acts only when the rate has risen to the high limit. The dialog is modal.
+        /// Answering Yes ends the whole application, and No leaves the simulation running.
         /// </summary>
         void heartRate_HighAlarm(object sender, RTAlarmEventArgs e) {
+            if (heartRateValue < 160.0) {
+                return;
+            }
             DialogResult rc;
             MessageBoxButtons b = MessageBoxButtons.YesNo;
             rc = MessageBox.Show(this, "Emergency Heartrate: Shutdown!", "Emergency", b, MessageBoxIcon.Question,
