@@ -72,12 +72,16 @@ namespace Tests
                 {
                     tuner.Draw(g);
                     Rectangle box = Rectangle.Round(first.PanelMeterList.OfType<RTAlarmPanelMeter>().Single().PanelMeterRectangle.GetRectangleF());
-                    int filled = 0;
+                    int filled = 0, text = 0;
                     for (int x = box.Left; x < box.Right; x++)
                         for (int y = box.Top; y < box.Bottom; y++)
                             if (bmp.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb())
                                 filled++;
+                            else if (bmp.GetPixel(x, y).ToArgb() == Color.Black.ToArgb())
+                                text++;
                     Assert.True(filled > box.Width * box.Height / 2, filled + " of " + box.Width * box.Height);
+                    // On the alarm fill the text takes the contrast colour.
+                    Assert.True(text > 20, text + " contrast pixels");
                 }
             }
         }

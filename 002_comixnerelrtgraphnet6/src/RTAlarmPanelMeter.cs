@@ -187,7 +187,7 @@ namespace com.ixnerel.rtgraphnet6
                     newAttrib.FillColor = GetAlarmFillColor(primaryChannel, yp_value);
                     // When the fill has taken an alarm color, the text switches to the contrast
                     // color so it stays readable.
-                    if (newAttrib.FillColor != ChartObjAttributes.FillColor) {
+                    if (newAttrib.FillColor != originalColor) {
                         localtemplate.LineColor = contrastTextAlarmColor;
                     }
                 }
