@@ -454,7 +454,7 @@ namespace com.ixnerel.rtgraphnet6
             chartVu.AddChartObject(meterNeedleIndicator3);
             // The third needle is added but disabled for format 0, which feeds only two process
             // variables.
-            if (graphFormat == 0) meterNeedleIndicator3.ChartObjEnable = 0;
+            meterNeedleIndicator3.ChartObjEnable = (graphFormat == 0) ? 0 : 1;
             chartVu.AddChartObject(dialInterior);
             chartVu.AddChartObject(meterAxis);
             chartVu.AddChartObject(meterAxisLab);
