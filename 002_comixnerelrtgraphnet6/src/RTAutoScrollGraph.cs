@@ -199,7 +199,7 @@ namespace com.ixnerel.rtgraphnet6
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			InitRTAutoScrollGraph(minx, miny, maxx, maxy, 14);
+			InitRTAutoScrollGraph(minx, miny, maxx, maxy);
 		}
 		public RTAutoScrollGraph(TimeSpan minx, double miny, TimeSpan maxx, double maxy)
 		{
@@ -597,6 +597,7 @@ namespace com.ixnerel.rtgraphnet6
 			chartVu.AddChartObject(xAxisLab2);
 
 			yAxisLab.SetBaseAxis(yAxis);
+			yAxisLab.CalcAutoAxisLabels();
 			chartVu.AddChartObject(yAxisLab);
 
 			yAxisLab2.SetBaseAxis(yAxis2);
@@ -790,6 +791,8 @@ namespace com.ixnerel.rtgraphnet6
 		{
 			DateTime newTime = System.DateTime.Now;
 			double ttime = (double)(newTime.Ticks - startTime.Ticks) / (double)TimeSpan.TicksPerMillisecond;
+			if (xScaleType == 2)
+				ttime = (double)new ChartCalendar(newTime).GetCalendarMsecs();
 			sampleInterval = ttime - lastTime;
 			lastTime = ttime;
 			CalcAutoBarWidth();
