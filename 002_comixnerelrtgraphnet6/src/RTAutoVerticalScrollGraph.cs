@@ -665,6 +665,7 @@ namespace com.ixnerel.rtgraphnet6
             xAxisLab2.AxisLabelsDir = 2;
             chartVu.AddChartObject(xAxisLab2);
             yAxisLab.SetBaseAxis(yAxis);
+            yAxisLab.CalcAutoAxisLabels();
             chartVu.AddChartObject(yAxisLab);
             yAxisLab2.SetBaseAxis(yAxis2);
             yAxisLab2.CalcAutoAxisLabels();
@@ -872,9 +873,11 @@ namespace com.ixnerel.rtgraphnet6
         public void UpdateScrollGraph(double value, bool updatedraw)
 		{
 			DateTime l_time = DateTime.Now;
-			// This overload always uses elapsed milliseconds, even under UTC_TYPE, and writes only
-			// to processVariable, the most recently added channel.
+			// This overload uses elapsed milliseconds, or calendar milliseconds under UTC_TYPE, and
+			// writes only to processVariable, the most recently added channel.
 			double l_timedouble = (l_time.Ticks - startTime.Ticks) / 10000.0;
+			if (yScaleType == UTC_TYPE)
+				l_timedouble = new ChartCalendar(l_time).GetCalendarMsecs();
 			sampleInterval = l_timedouble - lastTime;
 			lastTime = l_timedouble;
 			CalcAutoBarWidth();
