@@ -444,10 +444,10 @@ public class RTBarIndicator : RTSingleValueIndicator {
                 numseg = GetNumSegments(FillBaseValue, yy, segmentSpacing, segmentValueRoundMode);      // segments currently lit in vertical bar
                 left = fillrect.GetX();
                 top = FillBaseValue;
-                // In the vertical case the bound counts only from FillBaseValue to ScaleStopY.
-                // With a base of 50, a stop of 100 and spacing 10, it is 5.
+                // In the vertical case the bound counts the whole Y scale, from ScaleStartY to
+                // ScaleStopY. A scale from 0 to 100 with spacing 10 allows at most 10 segments.
                 numsegtemp = (int)Math.Round(Math.Abs
-                    ((ChartObjScale.ScaleStopY - FillBaseValue) / segmentSpacing));       //  number segments total 
+                    ((ChartObjScale.ScaleStopY - ChartObjScale.ScaleStartY) / segmentSpacing));       //  number segments total 
                 tempBarOffset = segmentSpacing;
                 tempBarWidth = segmentWidth;
                 if (yy < FillBaseValue) {
@@ -493,7 +493,7 @@ public class RTBarIndicator : RTSingleValueIndicator {
     //  Determine if a point intersects an indicator bar
     public override bool CalcNearestPoint(Point2D testpoint, int nmode, NearestPointData nearestpoint) {
 		bool flag = false;
-		NearestPointData np = new NearestPointData();
+		NearestPointData np = nearestpoint ?? new NearestPointData();
 		if (CheckIntersection(testpoint, np)) {
 			np.NearestPointValid = true;
 			np.ActualPoint = RTDataSource.CurrentPointValue;
@@ -547,7 +547,7 @@ public class RTBarIndicator : RTSingleValueIndicator {
     //  For segmented bars:
 
     public virtual double GetCustomBarOffset(double v) {
-        return BarOffset;
+        return 0;
     }
 
     /// <summary>
