@@ -72,6 +72,7 @@ public class RTControlTrackBar : TrackBar
 		}
 	public RTControlTrackBar() : base()
 		{
+		InitializeFormControlTrackbar();
 		InitDefaults();
 		}
 	private void InitializeFormControlTrackbar (double minvalue,  double maxvalue, double largechange, double smallchange, double tickfrequency)
@@ -116,7 +117,7 @@ public class RTControlTrackBar : TrackBar
 		{
 		// Pushes the stored double value into the base control on every paint, so the thumb
 		// follows changes to rtValue.
-		base.Value = (int) (rtValue*scaleFactor);
+		SetRTValue(rtValue);
 		base.OnPaint(e);
 		}
 	protected override void OnScroll(EventArgs e)
