@@ -96,14 +96,19 @@ namespace com.ixnerel.rtgraphnet6
 			InitDefaults();
 			this.leftXAxis.Copy(source.leftXAxis);
 		 	this.rightXAxis.Copy(source.rightXAxis);
-			this.leftXAxisGrid.Copy(source.leftXAxisGrid);
-		 	this.rightXAxisGrid.Copy(source.rightXAxisGrid);
+			if(this.leftXAxisGrid != null)
+				this.leftXAxisGrid.Copy(source.leftXAxisGrid);
+			if(this.rightXAxisGrid != null)
+		 		this.rightXAxisGrid.Copy(source.rightXAxisGrid);
 		 	this.rightAxisTransform.Copy(source.rightAxisTransform);
 		 	this.leftXAxisLabels.Copy(source.leftXAxisLabels);
 		 	this.rightXAxisLabels.Copy(source.rightXAxisLabels);
-		 	this.rightYAxisGrid.Copy(source.rightYAxisGrid);
-		 	this.leftYAxisGrid.Copy(source.leftYAxisGrid);
-		 	this.rightXAxisGrid.Copy(source.rightXAxisGrid);
+			if(this.rightYAxisGrid != null)
+		 		this.rightYAxisGrid.Copy(source.rightYAxisGrid);
+			if(this.leftYAxisGrid != null)
+		 		this.leftYAxisGrid.Copy(source.leftYAxisGrid);
+			if(this.rightXAxisGrid != null)
+		 		this.rightXAxisGrid.Copy(source.rightXAxisGrid);
 			this.maxXValue = source.maxXValue;
 			}
 		}
@@ -191,9 +196,9 @@ namespace com.ixnerel.rtgraphnet6
 		leftXAxis.ChartObjEnable = 1;
 		leftXAxisLabels.ChartObjEnable = 1;
 
-		// Draw dereferences rightYAxis and leftYAxis, so the single-axis constructor's object
-		// needs a y axis set before drawing.
-		rightYAxis.ChartObjEnable = 2;
+		// Without a y axis, as from the single-axis constructor, the y axis steps are skipped.
+		if(rightYAxis != null)
+			rightYAxis.ChartObjEnable = 2;
 
 		rightAxisTransform.SetUserViewport(leftXAxis.ChartObjScale.GetUserViewport());
 		rightAxisTransform.SetClippingBounds(leftXAxis.ChartObjScale.GetClippingBounds());
@@ -206,7 +211,7 @@ namespace com.ixnerel.rtgraphnet6
 		deltaX = leftXAxis.ChartObjScale.ScaleMaxX - leftXAxis.ChartObjScale.ScaleMinX;
 		
 		rightAxisTransform.ScaleStartY = leftXAxis.ChartObjScale.ScaleStartY;
-		rightAxisTransform.ScaleStopY = leftYAxis.ChartObjScale.ScaleStopY;
+		rightAxisTransform.ScaleStopY = (leftYAxis != null ? leftYAxis : leftXAxis).ChartObjScale.ScaleStopY;
 		
 		if(this.ChartObjScale.ScaleInverted(0))
 			{
@@ -243,7 +248,8 @@ namespace com.ixnerel.rtgraphnet6
 			}
 
 		rightXAxis.CalcAutoAxis();
-		rightYAxis.CalcAutoAxis();
+		if(rightYAxis != null)
+			rightYAxis.CalcAutoAxis();
 		
 		if(this.ChartObjScale.ScaleInverted(0))
 			{
@@ -293,7 +299,8 @@ namespace com.ixnerel.rtgraphnet6
 			if(rightXAxisGrid != null)
 				rightXAxisGrid.Draw(g2);
 
-			rightYAxis.Draw(g2);
+			if(rightYAxis != null)
+				rightYAxis.Draw(g2);
 			if(rightYAxisGrid != null)
 				rightYAxisGrid.Draw(g2);
 			}
