@@ -197,7 +197,7 @@ namespace com.ixnerel.rtgraphnet6
             double y1 = centerpos.GetY() - radiusminordev * Math.Sin(ChartSupport.ToRadians(degrees));
             double x2 = centerpos.GetX() + radiusminordev * Math.Cos(ChartSupport.ToRadians(degrees - wedgewidthdegrees));
             double y2 = centerpos.GetY() - radiusminordev * Math.Sin(ChartSupport.ToRadians(degrees - wedgewidthdegrees));
-            if (outerArcCapStyle == 1)
+            if (innerArcCapStyle == 1)
             {
                 // Drawn from x2,y2 to x1,y1, the reverse of the outer edge, so the path continues
                 // from where the outer edge ended.
@@ -205,7 +205,7 @@ namespace com.ixnerel.rtgraphnet6
                 return;
             }
             else
-                if (outerArcCapStyle == 0)
+                if (innerArcCapStyle == 0)
             {
                 Rectangle2D bounds = new Rectangle2D(centerpos.GetX() - radiusminordev, centerpos.GetY() - radiusminordev, 2 * radiusminordev, 2 * radiusminordev);
                 // Starts at the trailing edge and sweeps +wedgewidthdegrees back to the leading
