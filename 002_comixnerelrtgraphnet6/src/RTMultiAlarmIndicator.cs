@@ -386,7 +386,6 @@ namespace com.ixnerel.rtgraphnet6
                     }
                     else
 
-                        if (alarmObj.AlarmType == 0)
                     {
                         if (i == 0)
                             alarmstart = graphMin;
