@@ -591,9 +591,9 @@ namespace com.ixnerel.rtgraphnet6
                         numsDisp = GetNumSegments(FillBaseValue, processValue, segmentSpacing, segmentValueRoundMode);
                         vdp_X = barRect.GetX();
                         vdp_Y = FillBaseValue;
-                        // In the vertical case the cap counts segments from the fill base to
-                        // ScaleStopY, not across the whole Y scale.
-                        numSegments = (int)Math.Round(Math.Abs((ChartObjScale.ScaleStopY - FillBaseValue) / segmentSpacing));
+                        // As in the horizontal case, the cap counts the segments that fit across
+                        // the whole Y scale.
+                        numSegments = (int)Math.Round(Math.Abs((ChartObjScale.ScaleStopY - ChartObjScale.ScaleStartY) / segmentSpacing));
                         vdeltaSeg = segmentSpacing;
                         vws = segmentWidth;
 
@@ -676,10 +676,9 @@ namespace com.ixnerel.rtgraphnet6
         public override bool CalcNearestPoint(Point2D testpoint, int nmode, NearestPointData nearestpoint)
         {
             bool valid = false;
-            NearestPointData tempnp = new NearestPointData();
             // The result depends only on whether the test point falls inside a bar. No distance
             // search is done.
-            if (CheckIntersection(testpoint, tempnp))
+            if (CheckIntersection(testpoint, nearestpoint))
                 valid = true;
             return valid;
         }
@@ -750,7 +749,7 @@ namespace com.ixnerel.rtgraphnet6
         {
             // The base implementation returns the same offset for every value, which gives a
             // straight bar. Derived classes can vary it along the bar.
-            return BarOffset;
+            return 0.0;
         }
 
         /// <summary>
