@@ -151,7 +151,7 @@ namespace com.ixnerel.rtgraphnet6
           // the contrast colour so it stays readable on the alarm fill.
           attrib.FillColor = GetAlarmFillColor(primaryChannel, currentvalue);
 
-          if (attrib.FillColor != ChartObjAttributes.FillColor)
+          if (attrib.FillColor != orgfillcolor)
             tempvalue.LineColor = contrastTextAlarmColor;
         }
 
