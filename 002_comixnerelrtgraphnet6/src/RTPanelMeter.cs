@@ -724,7 +724,7 @@ namespace com.ixnerel.rtgraphnet6
 
         /// <summary>
         /// A hit on the label always reports the current process value at index 0 with zero
-        /// distance; nptemp is filled but is not copied into nearestpoint.
+        /// distance; the result is written into nearestpoint.
         /// </summary>
         public override bool CalcNearestPoint(Point2D testpoint, int nmode, NearestPointData nearestpoint)
         {
@@ -733,11 +733,11 @@ namespace com.ixnerel.rtgraphnet6
 
             if (CheckIntersection(testpoint, nptemp) == true)
             {
-                nptemp.NearestPointValid = true;
-                nptemp.ActualPoint = RTDataSource.CurrentPointValue;
-                nptemp.NearestPoint = RTDataSource.CurrentPointValue;
-                nptemp.NearestPointMinDistance = 0.0;
-                nptemp.NearestPointIndex = 0;
+                nearestpoint.NearestPointValid = true;
+                nearestpoint.ActualPoint = RTDataSource.CurrentPointValue;
+                nearestpoint.NearestPoint = RTDataSource.CurrentPointValue;
+                nearestpoint.NearestPointMinDistance = 0.0;
+                nearestpoint.NearestPointIndex = 0;
                 retval = true;
             }
             return retval;
