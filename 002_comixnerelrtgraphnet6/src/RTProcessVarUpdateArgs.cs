@@ -34,14 +34,14 @@ public class RTProcessVarUpdateArgs : EventArgs
         {
             if (processVarDataset == null)
             {
-                nerror = 2020;
+                err = 2020;
                 return (err);
             }
         
         
             if (processVar == null)
             {
-                nerror = 2020;
+                err = 2020;
                 return (err);
             }
         }
