@@ -109,9 +109,10 @@ namespace com.ixnerel.rtgraphnet6
 
         public override Object Clone()
         {
-            // The clone shares this object's scale object and rebuilds the geometry through the
-            // constructor.
-            return new RTRoundedRectangle2D(GetChartObjScale(), rect.X, rect.Y, rect.Width, rect.Height, CornerRadius, GetPositionType());
+            // The clone receives all members of this object through Copy.
+            RTRoundedRectangle2D result = new RTRoundedRectangle2D();
+            result.Copy(this);
+            return result;
 
         }
 
@@ -147,6 +148,7 @@ namespace com.ixnerel.rtgraphnet6
 
         public RTRoundedRectangle2D()
         {
+            InitDefaults();
         }
         /// <summary>
         /// Constructor that calls @Ref{SetRoundedRect} to initialize the object. <b> NOTE OFF NULL VALUE FOR TRANSFORM </b> DO NOT NULL. TO CHANGE THE CHART TO WHICH
@@ -163,6 +165,7 @@ namespace com.ixnerel.rtgraphnet6
        
         public RTRoundedRectangle2D(PhysicalCoordinates transform, double xx, double yy, double ww, double hh, double corner, int postype)
          {        
+              InitDefaults();
               // The scale is set before the geometry, because GetPath later converts through
               // ChartObjScale.
               SetChartObjScale(transform);
@@ -180,6 +183,7 @@ namespace com.ixnerel.rtgraphnet6
         public RTRoundedRectangle2D(PhysicalCoordinates transform, RTRoundedRectangle2D r, int postype)
          {        
               SetChartObjScale(transform);
+              InitDefaults();
               // Only the geometry is taken from r. Its scale and position type are replaced by the
               // arguments.
               SetRoundedRect(r.X, r.Y, r.Width, r.Height, r.CornerRadius, postype);            
@@ -196,6 +200,7 @@ namespace com.ixnerel.rtgraphnet6
        
         public RTRoundedRectangle2D(PhysicalCoordinates transform, Rectangle2D r, double corner, int postype)
          {        
+              InitDefaults();
               SetChartObjScale(transform);
               SetRoundedRect(r.X, r.Y, r.Width, r.Height, corner, postype);            
          }
@@ -211,6 +216,7 @@ namespace com.ixnerel.rtgraphnet6
       
         public RTRoundedRectangle2D(PhysicalCoordinates transform, System.Drawing.RectangleF r, double corner, int postype)
          {        
+              InitDefaults();
               SetChartObjScale(transform);
               SetRoundedRect(r.X, r.Y, r.Width, r.Height, corner, postype);            
          }
