@@ -45,6 +45,7 @@ namespace Tests
         [InlineData(RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP, RTScrollFrame.CHART_SCROLL_AXIS_AUTO_BACK, 101, 200, 0.01, 100, 200, 1, 25)] // Treadmill: minimum stays
         [InlineData(RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP, 0, 101, 101, 0.5, 50, 150, 1, 9.5)] // SolarPanel: jump by margin, Y kept
         [InlineData(RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME, 0, 101, 200, 0.0, 0, 200, 1, 9.5)] // MiniScope: start kept
+        [InlineData(RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_ENDTIME, 0, 50, 200, 0.0, 150, 200, 1, 9.5)] // from the oldest sample (151), rounded
         public void ScrollFrameRescalesScaleAndAxes(int xmode, int ymode, int n, double tEnd, double margin,
             double x0, double x1, double y0, double y1)
         {

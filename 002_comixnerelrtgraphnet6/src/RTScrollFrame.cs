@@ -358,14 +358,14 @@ namespace com.ixnerel.rtgraphnet6 {
 			if(plist.Count>0){
 				RTProcessVar temprvar=(RTProcessVar) plist[0];
 				pcount = temprvar.ProcessVarDataset.NumberDatapoints;
-				// backcount is clamped to the point count before indexing back from the end.
-				// Example: 50 points and backcount 10 read index 39.
-				backcountf = Math.Min(backcount, pcount);
+				// backcount is clamped to one less than the point count before indexing back from
+				// the end. Example: 50 points and backcount 10 read index 39.
+				backcountf = Math.Min(backcount, pcount - 1);
 				maxval = temprvar.ProcessVarDataset.GetXDataValue(pcount - backcountf-1);
 				for (int i = 1; i < plist.Count; i++) {
 					RTProcessVar temprvar1=(RTProcessVar) plist[i];
 					pcount = temprvar1.ProcessVarDataset.NumberDatapoints;
-					backcountf = Math.Min(backcount, pcount);
+					backcountf = Math.Min(backcount, pcount - 1);
 					rvar = temprvar1.ProcessVarDataset.GetXDataValue(pcount - backcountf-1);
 					// Keeps the smallest X value across the variables, even though the variable is
 					// named maxval.
