@@ -46,19 +46,22 @@ namespace com.ixnerel.rtgraphnet6
 
         #region Copying
         /// <summary>
-        /// Copies only the base indicator state; plotTemplate, endOfPlotLineMarker and sweepMode
-        /// are not copied, so a clone starts with no template and sweep mode off.
+        /// Copies the base indicator state, plus plotTemplate (shared by reference),
+        /// endOfPlotLineMarker and sweepMode.
         /// </summary>
         public void Copy(RTSimpleSingleValuePlot source)
         {
             if (source != null)
             {
                 base.Copy(source);
+                plotTemplate = source.plotTemplate;
+                endOfPlotLineMarker = source.endOfPlotLineMarker;
+                sweepMode = source.sweepMode;
             }
         }
 
         /// <summary>
-        /// The clone has no plot template, so Draw on it throws until PlotTemplate is assigned.
+        /// The clone shares the source's plot template.
         /// </summary>
         public override Object Clone()
         {
@@ -136,10 +139,12 @@ namespace com.ixnerel.rtgraphnet6
             plotTemplate.SetFastClipMode(GraphObj.ISCLIPPED);
             SetRTDataSource(datasource);
             ChartDataset measuredData = plotTemplate.GetDataset();
-            // Unlike the three-argument constructor, an empty template dataset is not replaced
-            // here, so the template and the process variable can hold different datasets.
+            // As in the three-argument constructor, an empty template dataset is replaced by the
+            // process variable's dataset, so both always share one dataset.
             if ((measuredData != null) && (measuredData.DataName != "NULL DATASET"))
                 RTDataSource.ProcessVarDataset = (TimeSimpleDataset)plotTemplate.GetDataset();
+            else
+                plotTemplate.SetDataset(RTDataSource.ProcessVarDataset);
         }
 
 
