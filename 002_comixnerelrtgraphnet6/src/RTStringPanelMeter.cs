@@ -80,6 +80,10 @@ namespace com.ixnerel.rtgraphnet6
             if (source != null)
             {
                 base.Copy(source);
+                stringType = source.stringType;
+                if (source.stringTemplate != null)
+                    stringTemplate = (StringLabel)source.stringTemplate.Clone();
+                frameWidthString = source.frameWidthString;
             }
         }
         /// <summary>
@@ -211,7 +215,7 @@ namespace com.ixnerel.rtgraphnet6
             minwidth = System.Math.Max(this.PanelMeterMinWidth, minwidth);
 
             //  Now figure out where label should go
-            Point2D pt = new Point2D(pv.TimeStamp, pv.CurrentValue);
+            Point2D pt = new Point2D(pv != null ? pv.TimeStamp : 0.0, value);
             this.CalcTextPosition(g2, this.stringTemplate, pt, IndicatorRect);
 
             // alarm calculations here, change the text color and/or fill color 
@@ -226,7 +230,7 @@ namespace com.ixnerel.rtgraphnet6
                 attrib.FillColor = this.GetAlarmFillColor(primaryChannel, value);
                 // When the alarm fill differs from the normal fill, the text switches to the
                 // contrast colour so it stays readable on it.
-                if (attrib.FillColor != ChartObjAttributes.FillColor)
+                if (attrib.FillColor != fillcolor)
                     stringTemplate.LineColor = contrastTextAlarmColor;
             }
             // The frame is created once and reinitialised on later draws so each draw reuses one
