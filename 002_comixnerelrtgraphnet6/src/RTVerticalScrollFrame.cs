@@ -418,13 +418,13 @@ namespace com.ixnerel.rtgraphnet6
 			{
 				RTProcessVar process_var = ((RTProcessVar)processvarlist[0]);
 				DataCount = process_var.ProcessVarDataset.NumberDatapoints;
-				startindx = Math.Min(backcount, DataCount);
-				mintime = process_var.ProcessVarDataset.GetXDataValue(DataCount - startindx-1);
+				startindx = Math.Min(backcount, DataCount - 1);
+				mintime = process_var.ProcessVarDataset.GetYDataValue(DataCount - startindx-1);
 				for (int i = 1; i < processvarlist.Count; i++)
 				{
 					process_var = ((RTProcessVar)processvarlist[i]);
 					DataCount = process_var.ProcessVarDataset.NumberDatapoints;
-					startindx = Math.Min(backcount, DataCount);
+					startindx = Math.Min(backcount, DataCount - 1);
 					time = process_var.ProcessVarDataset.GetYDataValue(DataCount - startindx-1);
 					if (time < mintime)
 					{
@@ -822,7 +822,7 @@ namespace com.ixnerel.rtgraphnet6
 						if (timeStampMode == 0)
 						{
 							ymax = GetMaxProcessVarTimeValue();
-							ymax = Math.Max(xmax, frameExtent);
+							ymax = Math.Max(ymax, frameExtent);
 							ymin = GetProcessVarTimeValue(startxcount);
 						}
 						else
