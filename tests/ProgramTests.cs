@@ -86,6 +86,34 @@ namespace Tests
             }
         }
 
+        // In manual mode a loop is driven by the output slider, and the slider keeps what the user set.
+        [Fact]
+        public void PidLoopsInManualModeTakeTheOutputSlider()
+        {
+            using (PIDControlTunerControl1 tuner = new PIDControlTunerControl1())
+            using (ProcessMonitoringUserControl1 monitor = new ProcessMonitoringUserControl1())
+            {
+                tuner.InitializeGraph(500);
+                monitor.InitializeGraph(500);
+                foreach (ChartView screen in new ChartView[] { tuner, monitor })
+                {
+                    Type type = screen is ProcessMonitoringUserControl1 ? typeof(ProcessMonitoringUserControl1) : typeof(PIDControlTunerUserControl1);
+                    Control[] cells = screen.GetChartObjectsArrayList().OfType<RTFormControlGrid>()
+                        .SelectMany(g => g.FormControlTemplate.FormControlList.Cast<RTFormControl>()).Select(c => c.FormControl).ToArray();
+                    RTControlButton[] buttons = cells.OfType<RTControlButton>().ToArray();
+                    LibraryClassesTests.Press(buttons.Single(b => b.ButtonUncheckedText == "Start"), "OnClick");
+                    LibraryClassesTests.Press(buttons.Single(b => b.ButtonUncheckedText.StartsWith("Manual")), "OnClick");
+                    RTControlTrackBar output = cells.OfType<RTControlTrackBar>().Last();
+                    output.RTValue = 300;
+                    for (int i = 0; i < 3; i++)
+                        type.GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                    RTProcessVar[] outputs = (RTProcessVar[])type.GetField("ControlOutputs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                    Assert.Equal(300, output.RTValue);
+                    Assert.Equal(300, outputs[0].CurrentValue);
+                }
+            }
+        }
+
         static Control Cell(RTFormControlGrid grid, int index)
         {
             return ((RTFormControl)grid.FormControlTemplate.FormControlList[index]).FormControl;

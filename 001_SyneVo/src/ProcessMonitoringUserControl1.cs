@@ -1556,18 +1556,22 @@ namespace SyneVo
                 double rContrOut = ControlOutputs[i].CurrentValue;
                 rMeas = ProcessModel(i, rContrOut);
                 PIDProcessItems[i].SetCurrentValue(rMeas);
-                // In manual mode the PID is skipped, so the channel's output keeps its last value
-                // and the plant keeps being driven by it.
+                // In manual mode the PID is skipped, and the channel's output is taken from its
+                // output trackbar value.
                 if (autoModeEnable[i])
                 {
                     rSetp = (double)ControlSetpoints[i].CurrentValue;
                     rContrOut = PIDControlLoops[i].RTCalcPID(rMeas, rSetp);
                     ControlOutputs[i].SetCurrentValue(rContrOut);
                 }
+                else
+                    ControlOutputs[i].SetCurrentValue(ControlTrackBarOutputs[i].CurrentValue);
             }
             // Only the tuning channel's output is mirrored onto the output trackbar, because that
-            // is the one loop the trackbar panel is bound to.
-            outputControlTrackBar.RTValue = ControlOutputs[currentTuningChannel].CurrentValue;
+            // is the one loop the trackbar panel is bound to. In manual mode the trackbar is the
+            // user's, so it is left alone.
+            if (autoModeEnable[currentTuningChannel])
+                outputControlTrackBar.RTValue = ControlOutputs[currentTuningChannel].CurrentValue;
         }
 
         /// <summary>
