@@ -259,7 +259,7 @@ namespace com.ixnerel.rtgraphnet6
                         }
 
 
-                    } else if (ra.AlarmType == 0) {
+                    } else {
                         // fill from previous alarm point to the next alarm point.
                         if (ix == 0) {
                             plotStartpos = primaryAxis.GetAxisMin();
@@ -272,8 +272,6 @@ namespace com.ixnerel.rtgraphnet6
                             plotStoppos = ((RTAlarm)alarmList[ix + 1]).AlarmLimitValue;
                     }
 
-                    // Bands of any other alarm type reuse the previous iteration's start and stop,
-                    // and are 0..0 on the first entry.
                     ChartObjScale.SetCurrentAttributes(newAttrib);
                     Rectangle2D rect = new Rectangle2D();
                     if (horizInd) {
