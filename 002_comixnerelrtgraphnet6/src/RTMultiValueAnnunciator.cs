@@ -265,13 +265,12 @@ namespace com.ixnerel.rtgraphnet6
     }
 
     /// <summary>
-    /// Only reports whether any cell was hit. The hit details go into a local object, so the
-    /// nearestpoint argument is left unchanged.
+    /// Reports whether any cell was hit. The hit details go into nearestpoint.
     /// </summary>
     public override bool CalcNearestPoint(Point2D testpoint, int nmode, NearestPointData nearestpoint)
     {
       bool flag = false;
-      var np = new NearestPointData();
+      var np = nearestpoint ?? new NearestPointData();
 
       if (CheckIntersection(testpoint, np))
         flag = true;
