@@ -770,22 +770,22 @@ namespace com.ixnerel.rtgraphnet6
             }
             //  Convert nudge offset from device to chart coordinates
             Dimension nudgesize = new Dimension(ResizeMultiplier * panelMeterNudge.X + zerosize.Width, ResizeMultiplier * (panelMeterNudge.Y) + zerosize.Height);
-            Dimension cujnudgesize = ChartObjScale.ConvertDimension(ChartObj.PHYS_POS, nudgesize, ChartObj.DEV_POS);
+            Dimension convertednudgesize = ChartObjScale.ConvertDimension(ChartObj.PHYS_POS, nudgesize, ChartObj.DEV_POS);
 
             Dimension originalsize = new Dimension(barrect.Width, barrect.Height);
-            Dimension cujbarsize = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, originalsize, ChartObj.PHYS_POS);
+            Dimension convertedbarsize = ChartObjScale.ConvertDimension(ChartObj.DEV_POS, originalsize, ChartObj.PHYS_POS);
             double border = LineWidth;
 
             // The Y axis in physical chart coordinates points opposite to device Y, so the
             // converted height comes back with the wrong sign. Flipping it lets the rectangle
-            // below start at cujpos.Y minus a positive height.
-            cujbarsize.Height = -cujbarsize.Height;     // negative, because physical Y axis is upside down
+            // below start at convertedpos.Y minus a positive height.
+            convertedbarsize.Height = -convertedbarsize.Height;     // negative, because physical Y axis is upside down
 
-            ximageoffset += cujnudgesize.Width;
-            yimageoffset += cujnudgesize.Height;
+            ximageoffset += convertednudgesize.Width;
+            yimageoffset += convertednudgesize.Height;
 
             Point2D newpos = new Point2D(ximageoffset, yimageoffset);
-            Point2D cujpos = ChartObjScale.ConvertCoord(ChartObj.DEV_POS, newpos, ChartObj.PHYS_POS);
+            Point2D convertedpos = ChartObjScale.ConvertCoord(ChartObj.DEV_POS, newpos, ChartObj.PHYS_POS);
 
 
             SetLocation(newpos, ChartObj.PHYS_POS);
@@ -793,9 +793,9 @@ namespace com.ixnerel.rtgraphnet6
             // Set the location of the panel meter, just because you can.
 
 
-            panelMeterRectangle = new Rectangle2D(cujpos.X,
-                                                     cujpos.Y - cujbarsize.Height,
-                                                    cujbarsize.Width, cujbarsize.Height);
+            panelMeterRectangle = new Rectangle2D(convertedpos.X,
+                                                     convertedpos.Y - convertedbarsize.Height,
+                                                    convertedbarsize.Width, convertedbarsize.Height);
         }
         /// <summary>
         /// Positions, sizes and draws the form control of the current channel, then updates the panel meter.

@@ -156,8 +156,8 @@ namespace com.ixnerel.rtgraphnet6
     /// </summary>
     public virtual void SetCurrentValue(double timestamp, double[] pv)
     {
-      var tgds = new TimeGroupDataset();
-      var tgds2 = new TimeGroupDataset();
+      var discardedgroup = new TimeGroupDataset();
+      var keptgroup = new TimeGroupDataset();
 
       // The previous stamp has to be saved before the new one is stored, or PrevTimeStamp would
       // end up equal to TimeStamp.
@@ -183,33 +183,33 @@ namespace com.ixnerel.rtgraphnet6
         // next trim comes 100 updates later.
         if (autoTruncateDataset && rtpv.ProcessVarDataset.NumberDatapoints >= autoTruncateMaxCount)
         {
-          tgds.DataName = TagName;
-          tgds2.DataName = TagName;
+          discardedgroup.DataName = TagName;
+          keptgroup.DataName = TagName;
 
           // Unlike the update loop above, this loop does not check for null entries, so a null
           // process variable here throws.
           for (int i = 0; i < processVarList.Count; i++)
           {
             rtpv = GetProcessVar(i);
-            // tgds is built from the datasets returned by the truncate call, and tgds2 from each
-            // variable's dataset after the truncate call.
+            // discardedgroup is built from the datasets returned by the truncate call, and
+            // keptgroup from each variable's dataset after the truncate call.
             TimeSimpleDataset newds = rtpv.TruncateProcessVarDataset(autoTruncateMinCount);
 
             if (i == 0)
             {
-              tgds.SetXData(newds.XData);
-              tgds2.SetXData((rtpv.ProcessVarDataset).XData);
+              discardedgroup.SetXData(newds.XData);
+              keptgroup.SetXData((rtpv.ProcessVarDataset).XData);
             }
 
             DoubleArray ydata = (newds).YData;
-            tgds.AddGroup(ydata.GetElements());
+            discardedgroup.AddGroup(ydata.GetElements());
             ydata = ((rtpv.ProcessVarDataset)).YData;
-            tgds2.AddGroup(ydata.GetElements());
+            keptgroup.AddGroup(ydata.GetElements());
           }
 
           // The event arguments are built even when no handler is attached. Handlers receive both
           // group datasets with the tag name as their data name.
-          var e = new RTGroupDatasetTruncateArgs(this, tgds2, tgds);
+          var e = new RTGroupDatasetTruncateArgs(this, keptgroup, discardedgroup);
 
           if (RTGroupDatasetTruncateEventHandler != null)
             RTGroupDatasetTruncateEventHandler(this, e);

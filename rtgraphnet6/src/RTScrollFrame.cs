@@ -350,7 +350,7 @@ namespace com.ixnerel.rtgraphnet6 {
 		}
 		internal double GetProcessVarTimeValue(int backcount) {
 			double rvar = 0.0;
-			double maxval = 0.0;
+			double minval = 0.0;
 			int pcount = 0;
 			int backcountf = 0;
 
@@ -361,19 +361,18 @@ namespace com.ixnerel.rtgraphnet6 {
 				// backcount is clamped to one less than the point count before indexing back from
 				// the end. Example: 50 points and backcount 10 read index 39.
 				backcountf = Math.Min(backcount, pcount - 1);
-				maxval = temprvar.ProcessVarDataset.GetXDataValue(pcount - backcountf-1);
+				minval = temprvar.ProcessVarDataset.GetXDataValue(pcount - backcountf-1);
 				for (int i = 1; i < plist.Count; i++) {
 					RTProcessVar temprvar1=(RTProcessVar) plist[i];
 					pcount = temprvar1.ProcessVarDataset.NumberDatapoints;
 					backcountf = Math.Min(backcount, pcount - 1);
 					rvar = temprvar1.ProcessVarDataset.GetXDataValue(pcount - backcountf-1);
-					// Keeps the smallest X value across the variables, even though the variable is
-					// named maxval.
-					if (rvar < maxval)
-                        maxval = rvar;
+					// Keeps the smallest X value across the variables.
+					if (rvar < minval)
+                        minval = rvar;
 				}
 			}
-			return maxval;
+			return minval;
 		}
 		internal double GetMaxProcessVarTimeValue(int backcount) {
 			double rvar = 0.0;
