@@ -99,7 +99,7 @@ namespace Tests
             }
         }
 
-        // The polygraph's Start/Stop/Reset/Pause column: checking one selection button unchecks the other.
+        // The polygraph's Start/Stop/Reset/Pause row: checking one selection button unchecks the other.
         [Fact]
         public void SelectionButtonsInGridCheckOneAtATime()
         {

@@ -368,13 +368,13 @@ namespace SyneVo
             5.0, System.Drawing.Drawing2D.DashStyle.Solid,
             Color.SandyBrown);
         ChartAttribute[] labels = { explicitlabelbg, explicitlabelbg2 };
-        int labelcols = 1;
-        int labelrows = 2;
+        int labelrows = 1;
+        int labelcols = 2;
         RTProcessVar[] inputChannels = { inputChannel1, inputChannel2 };
         RTMultiValueAnnunciator A1 =
             new RTMultiValueAnnunciator(numpTransform1,
                 inputChannels,
-                labelrows, labelcols, labels);
+                labelcols, labelrows, labels);
         // NUMERIC - Create a big numeric display for channel 1
 
         ChartAttribute f1 = new ChartAttribute(Color.SteelBlue, 3.0, System.Drawing.Drawing2D.DashStyle.Solid, Color.Black);
@@ -450,10 +450,10 @@ namespace SyneVo
             rangeSelectorButtons.Add(button);
         }
 
-        // 4 × 7 = 28 cells, one for each entry in tileDescriptions and each row header.
-        int numrows, numcols;
-        numrows = 4;
-        numcols = 7;
+        // 4 columns × 7 rows = 28 cells, one for each range button.
+        int numcols, numrows;
+        numcols = 4;
+        numrows = 7;
 
         // Create a coordinate transform for the form control
         CartesianCoordinates formcontrolpTransform =
@@ -464,7 +464,7 @@ namespace SyneVo
             2, System.Drawing.Drawing2D.DashStyle.Solid, Color.SandyBrown);
         RTFormControlGrid formcontrol1 =
             new RTFormControlGrid(formcontrolpTransform, null, rangeSelectorButtons,
-                numrows, numcols, buttonColumnHeaders, buttonRowHeaders, grid1Attributes);
+                numcols, numrows, buttonColumnHeaders, buttonRowHeaders, grid1Attributes);
         formcontrol1.CellRowMargin = .05;
         formcontrol1.CellColumnMargin = .10;
         formcontrol1.FormControlTemplate.Frame3DEnable = true;
@@ -503,13 +503,13 @@ namespace SyneVo
         formcontrolpTransform.SetGraphBorderDiagonal(.1, .43, .9, .47);
 
         ChartAttribute grid1Attributes = new ChartAttribute(Color.White, 2, System.Drawing.Drawing2D.DashStyle.Solid, Color.SandyBrown);
-        int numrows, numcols;
-        // One button per row in a single column, so the row count follows the label list.
-        numrows = tileDescriptions.Length;
-        numcols = 1;
+        int numcols, numrows;
+        // One button per column in a single row, so the column count follows the label list.
+        numcols = tileDescriptions.Length;
+        numrows = 1;
 
         RTFormControlGrid formcontrol1 =
-            new RTFormControlGrid(formcontrolpTransform, null, timeBaseSelectorButtons, numrows, numcols, grid1Attributes);
+            new RTFormControlGrid(formcontrolpTransform, null, timeBaseSelectorButtons, numcols, numrows, grid1Attributes);
         formcontrol1.CellRowMargin = 0.0;
         formcontrol1.CellColumnMargin = 0.0;
         formcontrol1.FormControlTemplate.Frame3DEnable = true;

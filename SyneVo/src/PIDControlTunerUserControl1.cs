@@ -614,8 +614,8 @@ namespace SyneVo
 					this.pidTrackBarParameter_Click);
 			pidTrackBarControls.Add(outputControlTrackBar);
 
-            int ngridRows = 5;
-            int ngridCols = 1;
+            int ngridCols = 5;
+            int ngridRows = 1;
 			RTProcessVar[] plottedVars = { ProportionalControl[currentTuningChannel], 
 				IntegralControl[currentTuningChannel], DerivativeControl[currentTuningChannel],
 				ControlSetpoints[currentTuningChannel], ControlTrackBarOutputs[currentTuningChannel] };
@@ -624,7 +624,7 @@ namespace SyneVo
 					graphCoordinates2, 
 					plottedVars, 
 					pidTrackBarControls,
-					ngridRows, ngridCols, frameAttr);
+					ngridCols, ngridRows, frameAttr);
 
 			grid1.CellRowMargin = 0.0;
 			grid1.CellColumnMargin = 0.1;
@@ -690,14 +690,14 @@ namespace SyneVo
 			ResetAll.ButtonChecked = false;
 			autobuttonLabels.Add(ResetAll);
 			
-			int ngridRows = 3;
-			int ngridCols = 1;
+			int ngridCols = 3;
+			int ngridRows = 1;
 
 			CartesianCoordinates graphCoordinates4 = new CartesianCoordinates(0.0, 0.0, 1.0, 1.0);
 			graphCoordinates4.SetGraphBorderDiagonal( 0.73, 0.94, 0.99, 0.99);
 
 			RTFormControlGrid autobuttonGrid1 = new RTFormControlGrid(graphCoordinates4,
-                (RTProcessVar[])null, autobuttonLabels, ngridRows, ngridCols,
+                (RTProcessVar[])null, autobuttonLabels, ngridCols, ngridRows,
 					graphBackgroundAttr);
 			autobuttonGrid1.CellRowMargin =  0.00;
 			autobuttonGrid1.CellColumnMargin = 0.0 ;
@@ -733,14 +733,14 @@ namespace SyneVo
 			autobuttonLabels.Add(ManualControl);
 
 			
-			int ngridRows = 2;
-			int ngridCols = 1;
+			int ngridCols = 2;
+			int ngridRows = 1;
 
 			CartesianCoordinates graphCoordinates4 = new CartesianCoordinates(0.0, 0.0, 1.0, 1.0);
 			graphCoordinates4.SetGraphBorderDiagonal( 0.73, 0.88, 0.99, 0.93);
 
 			RTFormControlGrid autobuttonGrid1 = new RTFormControlGrid(graphCoordinates4,
-                (RTProcessVar[])null, autobuttonLabels, ngridRows, ngridCols,
+                (RTProcessVar[])null, autobuttonLabels, ngridCols, ngridRows,
 					graphBackgroundAttr );
 			autobuttonGrid1.CellRowMargin =  0.00;
 			autobuttonGrid1.CellColumnMargin = 0.0 ;

@@ -607,10 +607,10 @@ namespace SyneVo
 			PauseButton.ButtonChecked = false;
 			buttonarray1.Add(PauseButton);
 
-			// The four command buttons form one column of four rows.
-			int nrow = 4; int ncolumn = 1;
+			// The four command buttons form one row of four columns.
+			int ncolumn = 4; int nrow = 1;
 			RTFormControlGrid trkobj1 = new RTFormControlGrid(transformrow1, null, buttonarray1,
-				nrow, ncolumn, row1button);
+				ncolumn, nrow, row1button);
 			trkobj1.CellRowMargin = 0.1;
 			trkobj1.CellColumnMargin = 0.00;
 			trkobj1.FormControlTemplate.Frame3DEnable = true;
@@ -711,13 +711,13 @@ namespace SyneVo
             buttonarray2.Add(this.StopWatchStartStop);
             buttonarray2.Add(this.StopWatchReset);
 
-			// The two stopwatch buttons sit side by side in one row.
-			int nrow = 1;
-			int ncolumn = 2;
+			// The two stopwatch buttons sit one above the other in one column.
+			int ncolumn = 1;
+			int nrow = 2;
 			CartesianCoordinates transformrow2 = new CartesianCoordinates(0, 0, 1.0, 1.0);
 			transformrow2.SetGraphBorderDiagonal(0.58, 0.89, 0.68, 0.99);
-			RTFormControlGrid trkobj2 = new RTFormControlGrid(transformrow2, null, buttonarray2, nrow,
-				ncolumn, row2button);
+			RTFormControlGrid trkobj2 = new RTFormControlGrid(transformrow2, null, buttonarray2, ncolumn,
+				nrow, row2button);
 			trkobj2.CellRowMargin = 0.05;
 			trkobj2.CellColumnMargin = 0.05;
 			trkobj2.FormControlTemplate.Frame3DEnable = true;

@@ -607,10 +607,10 @@ namespace SyneVo
             };
 
             // Set up the control grid size.
-            int gridRows = 5;
-            int gridColumns = 1;
+            int gridColumns = 5;
+            int gridRows = 1;
             RTFormControlGrid controlGrid1 = new RTFormControlGrid(cartesian1, pvList, controlArray1,
-                gridRows, gridColumns, bStyle);
+                gridColumns, gridRows, bStyle);
 
             controlGrid1.CellRowMargin = 0; // Space between rows
             controlGrid1.CellColumnMargin = 0.1;    // Space between columns
@@ -670,14 +670,14 @@ namespace SyneVo
             controlArray2.Add(ResetAll);             
 
             // Setup the number of rows and columns in the button grid.
-            int gridRows = 3;
-            int gridColumns = 1;
-            // Start/Stop, Reset Error and Reset All stack in the narrow band from y = 0.555 to
-            // 0.605.
+            int gridColumns = 3;
+            int gridRows = 1;
+            // Start/Stop, Reset Error and Reset All sit side by side in the narrow band from
+            // y = 0.555 to 0.605.
             CartesianCoordinates cartesian2 = new CartesianCoordinates(0, 0, 1, 1);
             cartesian2.SetGraphBorderDiagonal(0.72, 0.555, 0.99, 0.605);
             // Make a grid for the buttons.
-            RTFormControlGrid controlGrid2 = new RTFormControlGrid(cartesian2, null, controlArray2, gridRows, gridColumns, brdrStyle);
+            RTFormControlGrid controlGrid2 = new RTFormControlGrid(cartesian2, null, controlArray2, gridColumns, gridRows, brdrStyle);
 
             controlGrid2.CellRowMargin = 0; // Space between rows
             controlGrid2.CellColumnMargin = 0.03;   // Space between columns
@@ -689,7 +689,7 @@ namespace SyneVo
         // Create button to switch channels between auto and manual mode.
         public void InitializeAutoManualButtons()
         {
-            // Make a 2 row, by 1 column control grid
+            // Make a 2 column, by 1 row control grid
             ChartAttribute brdrStyle = new ChartAttribute(Color.Black, 2, DashStyle.Solid, Color.Coral);
             Font bFont = Form1.font8Bold;
             ChartView chartview1 = this;
@@ -711,13 +711,13 @@ namespace SyneVo
             controlArray2.Add(ManualControl);
 
             // Setup the size of the button grid.
-            int gridRows = 2;
-            int gridColumns = 1;
+            int gridColumns = 2;
+            int gridRows = 1;
 
             CartesianCoordinates cartesian2 = new CartesianCoordinates(0, 0, 1, 1);
             cartesian2.SetGraphBorderDiagonal(0.72, 0.88, 0.99, 0.93);
             // Make a grid for the buttons.
-            RTFormControlGrid controlGrid2 = new RTFormControlGrid(cartesian2, null, controlArray2, gridRows, gridColumns, brdrStyle);
+            RTFormControlGrid controlGrid2 = new RTFormControlGrid(cartesian2, null, controlArray2, gridColumns, gridRows, brdrStyle);
 
             controlGrid2.CellRowMargin = 0; // Space between rows
             controlGrid2.CellColumnMargin = 0.03;   // Space between columns
@@ -727,7 +727,7 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// A 16-cell annunciator: numChannels rows × 2 columns = 16, matching the length of
+        /// A 16-cell annunciator: numChannels columns × 2 rows = 16, matching the length of
         /// AnnunciatorProcessItems.
         /// </summary>
         private void InitializeAnnunciator()
@@ -746,8 +746,8 @@ namespace SyneVo
             Background background1 = new Background(cartesian1, 1, Color.BurlyWood);
             chartview1.AddChartObject(background1);
 
-            int cols = 2;
-            int rows = numChannels;
+            int rows = 2;
+            int cols = numChannels;
             // Set position of annunciator grid.
             double leftGridMargin = 0.01;
             double upperGridMargin = 0.04;
@@ -756,7 +756,7 @@ namespace SyneVo
 
             cartesian1.SetGraphBorderDiagonal(leftGridMargin, upperGridMargin, rightGridMargin, lowerGridMargin);
 
-            RTMultiValueAnnunciator multiValueAnnunciator1 = new RTMultiValueAnnunciator(cartesian1, AnnunciatorProcessItems, rows, cols, aStyle);
+            RTMultiValueAnnunciator multiValueAnnunciator1 = new RTMultiValueAnnunciator(cartesian1, AnnunciatorProcessItems, cols, rows, aStyle);
 
             multiValueAnnunciator1.CellRowMargin = 0.1;
             multiValueAnnunciator1.CellColumnMargin = 0.1;

@@ -266,13 +266,13 @@ namespace SyneVo {
             controlButtonsControlArray.Add(PauseButton);
 
             // Create a form control grid to contain all the selector buttons
-            int numrows = 4;
-            int numcolumns = 1;
+            int numcolumns = 4;
+            int numrows = 1;
             RTFormControlGrid selectorButtonControlGrid = new RTFormControlGrid(controlButtonsCoordinateSystem, //Working coordinates reference
                     null, // RTDataset reference
                     controlButtonsControlArray, // Control array
-                    numrows, //Number of rows in the grid
-                    numcolumns, // Number of columns in the grid
+                    numcolumns, //Number of columns in the grid
+                    numrows, // Number of rows in the grid
                     controlButtonsBorderAttribute); // attributes of the panelmeter frame
             selectorButtonControlGrid.CellRowMargin = 0.1;
             selectorButtonControlGrid.CellColumnMargin = 0.0;
@@ -415,15 +415,15 @@ namespace SyneVo {
             StopWatchReset.ButtonChecked = false;
             controlButtonsControlArray.Add(StopWatchReset);
 
-            int numrows = 1;
-            int numcolumns = 2;
+            int numcolumns = 1;
+            int numrows = 2;
             CartesianCoordinates stopWatchButtonscoordinates = new CartesianCoordinates(0, 0, 1, 1);
             stopWatchButtonscoordinates.SetGraphBorderDiagonal(0.74, 0.86, 0.84, 0.96);
             RTFormControlGrid stopWatchButtonGrid = new RTFormControlGrid(stopWatchButtonscoordinates, //Working coordinates reference
                     null,
                     controlButtonsControlArray, // Data Object
-                    numrows, //Number of rows in the grid
-                    numcolumns, // Number of columns in the grid
+                    numcolumns, //Number of columns in the grid
+                    numrows, // Number of rows in the grid
                     boxbordera); // attributes of the panelmeter frame
             stopWatchButtonGrid.CellRowMargin = 0.0;
             stopWatchButtonGrid.CellColumnMargin = 0.05;
