@@ -435,7 +435,7 @@ namespace SyneVo
         // 4, and that column is what selector_button_Click uses to choose the range.
         for (int i = 0; i < tileDescriptions.Length; i++)
         {
-            button = new RTControlButton(2);
+            button = new RTControlButton(RTControlButton.BUTTON_SELECTION);
             button.ButtonUncheckedText = tileDescriptions[i];
             if (i == currentRangeSelectorIndex)
             {
@@ -482,7 +482,7 @@ namespace SyneVo
         RTControlButton button;
         for (int i = 0; i < tileDescriptions.Length; i++)
         {
-            button = new RTControlButton(2);
+            button = new RTControlButton(RTControlButton.BUTTON_SELECTION);
             button.ButtonUncheckedText = tileDescriptions[i];
             if (i == currentTimeBaseIndex)
             {

@@ -47,11 +47,11 @@ namespace SyneVo
         private RTControlTrackBar outputControlTrackBar = new RTControlTrackBar();
         private RTControlTrackBar sampleIntervalTrackBar = new RTControlTrackBar();
 
-        private RTControlButton ResetErrorTerm = new RTControlButton(1);
-        private RTControlButton ResetAll = new RTControlButton(1);
-        private RTControlButton StartControl = new RTControlButton(0);
-        private RTControlButton AutoControl = new RTControlButton(2);
-        private RTControlButton ManualControl = new RTControlButton(2);
+        private RTControlButton ResetErrorTerm = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+        private RTControlButton ResetAll = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+        private RTControlButton StartControl = new RTControlButton(RTControlButton.BUTTON_TOGGLE);
+        private RTControlButton AutoControl = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+        private RTControlButton ManualControl = new RTControlButton(RTControlButton.BUTTON_SELECTION);
 
         private bool[] autoModeEnable = new bool[16];
         

@@ -48,20 +48,16 @@ namespace SyneVo {
         private RTSimpleSingleValuePlot heartECGPlot = null;
         private RTSimpleSingleValuePlot METSProfilePlot = null;
 
-        private const int CHECKBOX = 0;
-        private const int STICKYBUTTON = 1;
-        private const int CHECKBUTTON = 2;
-
         /// <summary>
-        /// The button type passed in decides toggle behavior. Start and Stop are check buttons,
-        /// Reset and the stopwatch buttons are sticky, and Pause is a checkbox.
+        /// The button type passed in decides toggle behavior. Start and Stop are selection buttons,
+        /// Reset and the stopwatch buttons are momentary, and Pause is a toggle.
         /// </summary>
-        private RTControlButton StartButton = new RTControlButton(CHECKBUTTON);
-        private RTControlButton StopButton = new RTControlButton(CHECKBUTTON);
-        private RTControlButton ResetButton = new RTControlButton(STICKYBUTTON);
-        private RTControlButton PauseButton = new RTControlButton(CHECKBOX);
-        private RTControlButton StopWatchStartStop = new RTControlButton(STICKYBUTTON);
-        private RTControlButton StopWatchReset = new RTControlButton(STICKYBUTTON);
+        private RTControlButton StartButton = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+        private RTControlButton StopButton = new RTControlButton(RTControlButton.BUTTON_SELECTION);
+        private RTControlButton ResetButton = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+        private RTControlButton PauseButton = new RTControlButton(RTControlButton.BUTTON_TOGGLE);
+        private RTControlButton StopWatchStartStop = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
+        private RTControlButton StopWatchReset = new RTControlButton(RTControlButton.BUTTON_MOMENTARY);
 
         private RTControlTrackBar runnersPaceTrackbar = new RTControlTrackBar();
         private RTControlTrackBar treadmillElevationTrackbar = new RTControlTrackBar();
@@ -85,7 +81,7 @@ namespace SyneVo {
         }
 
 
-        private void InitializeHeartECGTScrollGraph() {
+        private void InitializeHeartECGScrollGraph() {
             /* START HEART ECG */
             startTime = new ChartCalendar(DateTime.Now);
             endTime = new ChartCalendar(DateTime.Now);
@@ -354,9 +350,9 @@ namespace SyneVo {
             AddChartObject(speedPanelMeter1);
             /* END SPEED SETPOINT TRACKBAR */
 
-            /* START CURRENT SPEED READOUT */
-            CartesianCoordinates speedpanelMeterCoordinateSystem2 = new CartesianCoordinates(0, 0, 1, 1);
-            speedpanelMeterCoordinateSystem2.SetGraphBorderDiagonal(0.01, 0.41, 0.06, 0.59);
+            /* START ELEVATION SETPOINT TRACKBAR */
+            CartesianCoordinates elevationPanelMeterCoordinateSystem = new CartesianCoordinates(0, 0, 1, 1);
+            elevationPanelMeterCoordinateSystem.SetGraphBorderDiagonal(0.01, 0.41, 0.06, 0.59);
 
             // This trackbar has the same range and step as the pace trackbar, and feeds the
             // incline.
@@ -368,33 +364,33 @@ namespace SyneVo {
             treadmillElevationTrackbar.RTValue = 0;
 
 
-            RTFormControlPanelMeter speedPanelMeter2 = new RTFormControlPanelMeter(speedpanelMeterCoordinateSystem2,
+            RTFormControlPanelMeter elevationPanelMeter = new RTFormControlPanelMeter(elevationPanelMeterCoordinateSystem,
             treadmillElevationTrackbar, speedpanelMeterBorderAttribute);
 
             // Linking to treadmillElevation lets the trackbar drive the incline that timer1 reads.
-            speedPanelMeter2.RTDataSource = treadmillElevation;
+            elevationPanelMeter.RTDataSource = treadmillElevation;
 
-            speedPanelMeter2.SetLocation(0, 0);
-            speedPanelMeter2.FormControlSize = new Dimension(1.0, 1.0);
+            elevationPanelMeter.SetLocation(0, 0);
+            elevationPanelMeter.FormControlSize = new Dimension(1.0, 1.0);
 
-            RTNumericPanelMeter speedMeter2 = new RTNumericPanelMeter(speedpanelMeterCoordinateSystem2, treadmillElevation, numberattribute);
+            RTNumericPanelMeter elevationMeter = new RTNumericPanelMeter(elevationPanelMeterCoordinateSystem, treadmillElevation, numberattribute);
 
-            speedMeter2.NumericTemplate.TextFont = numberControlFont;
-            speedMeter2.NumericTemplate.DecimalPos = 1;
-            speedMeter2.PanelMeterPosition = RTPanelMeter.PositionReferenceRight;
-            speedMeter2.SetPositionReference(speedPanelMeter2);
-            speedPanelMeter2.AddPanelMeter(speedMeter2);
+            elevationMeter.NumericTemplate.TextFont = numberControlFont;
+            elevationMeter.NumericTemplate.DecimalPos = 1;
+            elevationMeter.PanelMeterPosition = RTPanelMeter.PositionReferenceRight;
+            elevationMeter.SetPositionReference(elevationPanelMeter);
+            elevationPanelMeter.AddPanelMeter(elevationMeter);
 
-            RTStringPanelMeter speedString2 = new RTStringPanelMeter(speedpanelMeterCoordinateSystem2, treadmillElevation, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
+            RTStringPanelMeter elevationString = new RTStringPanelMeter(elevationPanelMeterCoordinateSystem, treadmillElevation, transLabelAttribute, RTStringPanelMeter.STRING_TAG_NAME);
 
-            speedString2.SetPositionReference(speedMeter2);
-            speedString2.StringTemplate.TextFont = meterControlFont;
-            speedString2.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
-            speedString2.TextColor = Color.Black;
+            elevationString.SetPositionReference(elevationMeter);
+            elevationString.StringTemplate.TextFont = meterControlFont;
+            elevationString.PanelMeterPosition = RTPanelMeter.PositionReferenceTop;
+            elevationString.TextColor = Color.Black;
 
-            speedPanelMeter2.AddPanelMeter(speedString2);
-            AddChartObject(speedPanelMeter2);
-            /* END CURRENT SPEED READOUT */
+            elevationPanelMeter.AddPanelMeter(elevationString);
+            AddChartObject(elevationPanelMeter);
+            /* END ELEVATION SETPOINT TRACKBAR */
 
             /* END SPEED PANELS */
         }
@@ -461,7 +457,7 @@ namespace SyneVo {
             myChartView.AddChartObject(stopWatchString);
         }
 
-        public void InitializeElapsedTimePanelMeter() {
+        public void InitializeTimeOfDayPanelMeter() {
             ChartView myChartView = this;
 
             CartesianCoordinates stopWatchpanelMeterCoordinateSystem = new CartesianCoordinates(0, 0, 1, 1);
@@ -707,7 +703,7 @@ namespace SyneVo {
 
             // The process variables above must exist before these builders run. The plots, scroll
             // frames and meters take them as data sources, and would get null otherwise.
-            InitializeHeartECGTScrollGraph();
+            InitializeHeartECGScrollGraph();
             InitializeMETSScrollGraph();
 
             InitializeStartStopButtonControls();
@@ -716,7 +712,7 @@ namespace SyneVo {
 
             InitializeStopWatchButtons();
             InitializeStopWatchPanelMeter();
-            InitializeElapsedTimePanelMeter();
+            InitializeTimeOfDayPanelMeter();
 
             InitializeRightPanelMeters();
             InitializeEmergencyStopButton();
