@@ -387,7 +387,7 @@ namespace SyneVo
 
     p0.PanelMeterNudge = new Point2D(0, -8);
         p0.TextColor = Color.SpringGreen;
-        p0.AlarmIndicatorColorMode = 0;
+        p0.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
 
         A1.AddPanelMeter(p0);

@@ -198,7 +198,7 @@ namespace SyneVo
                 pmeter.TextColor = brightGreen;
                 pmeter.NumericTemplate.TextFont = panelMeterFont;
                 pmeter.NumericTemplate.DecimalPos = 0;
-                pmeter.AlarmIndicatorColorMode = 2;
+                pmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
                 pmeter.ContrastTextAlarmColor = Color.White;
                 barGraph.AddPanelMeter(pmeter);
 
@@ -209,7 +209,7 @@ namespace SyneVo
                 statPmeter.TextColor = brightGreen;
                 statPmeter.AlarmTemplate.TextFont = Form1.font10Bold;
                 statPmeter.SetPositionReference(pmeter);
-                statPmeter.AlarmIndicatorColorMode = 2;
+                statPmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
                 barGraph.AddPanelMeter(statPmeter);
                 
                
@@ -221,7 +221,7 @@ namespace SyneVo
                 strPanelMeter.StringTemplate.LineColor = Color.Black;
                 strPanelMeter.StringTemplate.TextFont = panelMeterFont2;
                 strPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-                strPanelMeter.AlarmIndicatorColorMode = 0;
+                strPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
                 barGraph.AddPanelMeter(strPanelMeter);
 
                 chartview4.AddChartObject(barGraph);
@@ -346,7 +346,7 @@ namespace SyneVo
             pmeter.TextColor = brightGreen;
             pmeter.NumericTemplate.TextFont = panelMeterFont1;
             pmeter.NumericTemplate.DecimalPos = 0;
-            pmeter.AlarmIndicatorColorMode = 2;
+            pmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             pmeter.ContrastTextAlarmColor = Color.White;
             barGraph.AddPanelMeter(pmeter);
 
@@ -357,7 +357,7 @@ namespace SyneVo
             statPmeter.TextColor = brightGreen;
             statPmeter.AlarmTemplate.TextFont = Form1.font10Bold;
             statPmeter.SetPositionReference(pmeter);
-            statPmeter.AlarmIndicatorColorMode = 2;
+            statPmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             barGraph.AddPanelMeter(statPmeter);
 
             RTStringPanelMeter strPanelMeter = new RTStringPanelMeter(graphCoordinates3,
@@ -367,7 +367,7 @@ namespace SyneVo
             strPanelMeter.StringTemplate.LineColor = Color.Black;
             strPanelMeter.StringTemplate.TextFont = panelMeterFont2;
             strPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-            strPanelMeter.AlarmIndicatorColorMode = 0;
+            strPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             barGraph.AddPanelMeter(strPanelMeter);
 
             chartview4.AddChartObject(barGraph);
@@ -638,7 +638,7 @@ namespace SyneVo
             panelMeter1.TextColor = brightGreen;
             panelMeter1.NumericTemplate.TextFont = panelMeterFont;
             panelMeter1.NumericTemplate.DecimalPos = 1;
-            panelMeter1.AlarmIndicatorColorMode = 2;
+            panelMeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             panelMeter1.ContrastTextAlarmColor = Color.White;
             grid1.AddPanelMeter(panelMeter1);
 
@@ -650,7 +650,7 @@ namespace SyneVo
             statusPMeter1.StringTemplate.LineColor = Color.Black;
             statusPMeter1.StringTemplate.TextFont = font1;
             statusPMeter1.PanelMeterNudge = new Point2D(0.0, 0.0);
-            statusPMeter1.AlarmIndicatorColorMode = 0;
+            statusPMeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             grid1.AddPanelMeter(statusPMeter1);
          
 			
@@ -756,12 +756,12 @@ namespace SyneVo
 			
 			double samplePer;
             double alarmtrigger = 0.5;
-			RTAlarm trigAlarm2 = new RTAlarm(1,
+			RTAlarm trigAlarm2 = new RTAlarm(RTAlarm.LOW_VALUE_ALARM,
 					300.0);
 			trigAlarm2.AlarmMessage = "Low Temp";
 		 	trigAlarm2.AlarmSymbolColor = Color.Blue;
 		 	trigAlarm2.AlarmTextColor = Color.Blue;
-			RTAlarm trigAlarm3 = new RTAlarm(2,
+			RTAlarm trigAlarm3 = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM,
 					500.0);
 			trigAlarm3.AlarmMessage = "High Temp";
 		 	trigAlarm3.AlarmSymbolColor = Color.Red;

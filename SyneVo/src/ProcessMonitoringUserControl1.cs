@@ -211,7 +211,7 @@ namespace SyneVo
 
                 numericmeter1.NumericTemplate.TextFont = numericFont;
                 numericmeter1.NumericTemplate.DecimalPos = 0;
-                numericmeter1.AlarmIndicatorColorMode = 2;
+                numericmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
                 numericmeter1.ContrastTextAlarmColor = Color.White;
 
                 needleIndicator1.AddPanelMeter(numericmeter1);
@@ -224,18 +224,18 @@ namespace SyneVo
                 // Positioned relative to the numeric meter, so moving that meter also moves the
                 // alarm text.
                 alarmpanelmeter1.SetPositionReference(numericmeter1);
-                alarmpanelmeter1.AlarmIndicatorColorMode = 2;
+                alarmpanelmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
                 needleIndicator1.AddPanelMeter(alarmpanelmeter1);
 
                 // Create a tag name.
-                RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, 2);
+                RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, RTStringPanelMeter.STRING_TAG_NAME);
                 stringmeter1.PanelMeterPosition = 10;
                 stringmeter1.StringTemplate.TextBgMode = true;
                 stringmeter1.StringTemplate.LineColor = Color.Black;
 
                 stringmeter1.StringTemplate.TextFont = stringFont;
                 stringmeter1.PanelMeterNudge = new Point2D(0, 0);
-                stringmeter1.AlarmIndicatorColorMode = 0;
+                stringmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
                 needleIndicator1.AddPanelMeter(stringmeter1);
 
@@ -359,7 +359,7 @@ namespace SyneVo
             numericmeter1.TextColor = brightGreen;
             numericmeter1.NumericTemplate.TextFont = numericFont;
             numericmeter1.NumericTemplate.DecimalPos = 0;
-            numericmeter1.AlarmIndicatorColorMode = 2;
+            numericmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             numericmeter1.ContrastTextAlarmColor = Color.White;
             barIndicator1.AddPanelMeter(numericmeter1);
 
@@ -370,17 +370,17 @@ namespace SyneVo
             alarmpanelmeter1.TextColor = brightGreen;
             alarmpanelmeter1.AlarmTemplate.TextFont = Form1.font10Bold;
             alarmpanelmeter1.SetPositionReference(numericmeter1);
-            alarmpanelmeter1.AlarmIndicatorColorMode = 2;
+            alarmpanelmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             barIndicator1.AddPanelMeter(alarmpanelmeter1);
 
             // Create a panel meter to display the PV tag name.
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, 2);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter1.PanelMeterPosition = 10;
             stringmeter1.StringTemplate.TextBgMode = true;
             stringmeter1.StringTemplate.LineColor = Color.Black;
             stringmeter1.StringTemplate.TextFont = stringFont;
             stringmeter1.PanelMeterNudge = new Point2D(0, 0);
-            stringmeter1.AlarmIndicatorColorMode = 0;
+            stringmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             barIndicator1.AddPanelMeter(stringmeter1);
 
             chartview1.AddChartObject(barIndicator1);
@@ -623,17 +623,17 @@ namespace SyneVo
             numericmeter1.TextColor = brightGreen;
             numericmeter1.NumericTemplate.TextFont = numericFont;
             numericmeter1.NumericTemplate.DecimalPos = 1;
-            numericmeter1.AlarmIndicatorColorMode = 2;
+            numericmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             numericmeter1.ContrastTextAlarmColor = Color.White;
             controlGrid1.AddPanelMeter(numericmeter1);
 
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle3, 2);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle3, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter1.PanelMeterPosition = 10;
             stringmeter1.StringTemplate.TextBgMode = true;
             stringmeter1.StringTemplate.LineColor = Color.Black;
             stringmeter1.StringTemplate.TextFont = stringFont;
             stringmeter1.PanelMeterNudge = new Point2D(0, 0);
-            stringmeter1.AlarmIndicatorColorMode = 0;
+            stringmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
             controlGrid1.AddPanelMeter(stringmeter1);
 
@@ -763,7 +763,7 @@ namespace SyneVo
 
             ChartAttribute bStyle2 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.White);
 
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, null, bStyle2, 2);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, null, bStyle2, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter1.StringTemplate.TextFont = Form1.font9Bold;
             stringmeter1.PanelMeterPosition = 5;
             stringmeter1.TextColor = Color.Black;
@@ -825,7 +825,7 @@ namespace SyneVo
             ChartAttribute bStyle4 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.White);
 
             // Create a string panel meter to display the pressure tag name.
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, 3);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, RTStringPanelMeter.STRING_UNITS);
             stringmeter1.PanelMeterPosition = 47;
             stringmeter1.StringTemplate.XJust = 1;
             stringmeter1.StringTemplate.YJust = 0;
@@ -836,7 +836,7 @@ namespace SyneVo
             rtmeterindicator1.AddPanelMeter(stringmeter1);
 
             // Set up panel meters to display the pressure units and value.
-            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, 2);
+            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter2.PanelMeterPosition = 44;
             stringmeter2.StringTemplate.XJust = 1;
             stringmeter2.StringTemplate.YJust = 0;
@@ -927,7 +927,7 @@ namespace SyneVo
             ChartAttribute bStyle4 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.White);
 
             // Create a string panel meter to display the pressure tag name.
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, outletPressure, bStyle4, 3);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, outletPressure, bStyle4, RTStringPanelMeter.STRING_UNITS);
             stringmeter1.PanelMeterPosition = 47;
             stringmeter1.StringTemplate.XJust = 1;
             stringmeter1.StringTemplate.YJust = 0;
@@ -937,7 +937,7 @@ namespace SyneVo
             stringmeter1.Frame3DEnable = false;
             rtmeterindicator1.AddPanelMeter(stringmeter1);
 
-            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(rtmetercoordinates1, outletPressure, bStyle4, 2);
+            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(rtmetercoordinates1, outletPressure, bStyle4, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter2.PanelMeterPosition = 44;
             stringmeter2.StringTemplate.XJust = 1;
             stringmeter2.StringTemplate.YJust = 0;
@@ -1013,7 +1013,7 @@ namespace SyneVo
             // Transparent background for string panel meter.
             ChartAttribute bStyle4 = new ChartAttribute(Color.Black, 0, DashStyle.Solid, Color.White);
 
-            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, actualYieldPV, bStyle4, 2);
+            RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, actualYieldPV, bStyle4, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter1.PanelMeterPosition = 36;
             stringmeter1.StringTemplate.TextFont = stringFont;
             stringmeter1.SetPositionReference(numericmeter1);
@@ -1032,7 +1032,7 @@ namespace SyneVo
             chartview1.AddChartObject(numericmeter2);
 
             // Transparent background for string panel meter.
-            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(cartesian2, theoreticalYieldPV, bStyle4, 2);
+            RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(cartesian2, theoreticalYieldPV, bStyle4, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter2.PanelMeterPosition = 36;
             stringmeter2.StringTemplate.TextFont = stringFont;
             stringmeter2.SetPositionReference(numericmeter2);
@@ -1056,7 +1056,7 @@ namespace SyneVo
             // Format 5 sets how the clock text is laid out. timeOfDay is set to 0 each tick, so
             // the display is not driven from that PV's value.
             timemeter1.TimeTemplate.TimeFormat = 5;
-            timemeter1.AlarmIndicatorColorMode = 0;
+            timemeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             chartview1.AddChartObject(timemeter1);
         }
 
@@ -1080,11 +1080,11 @@ namespace SyneVo
             double sampleTimeConstant = 0.5;
 
             // Setup high and low process alarms.
-            RTAlarm rtalarm1 = new RTAlarm(1, 300.0);
+            RTAlarm rtalarm1 = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 300.0);
             rtalarm1.AlarmMessage = "Low Temp";
             rtalarm1.AlarmSymbolColor = Color.Blue;
             rtalarm1.AlarmTextColor = Color.Blue;
-            RTAlarm rtalarm2 = new RTAlarm(2, 500.0);
+            RTAlarm rtalarm2 = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 500.0);
             rtalarm2.AlarmMessage = "High Temp";
             rtalarm2.AlarmSymbolColor = Color.Red;
             rtalarm2.AlarmTextColor = Color.Red;
@@ -1210,11 +1210,11 @@ namespace SyneVo
             }
 
             // Set up process alarms for main gauges.
-            RTAlarm rtalarm3 = new RTAlarm(1, 30.0);
+            RTAlarm rtalarm3 = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 30.0);
             rtalarm3.AlarmMessage = "Low Pressure";
             rtalarm3.AlarmSymbolColor = Color.Blue;
             rtalarm3.AlarmTextColor = Color.Blue;
-            RTAlarm rtalarm4 = new RTAlarm(2, 80.0);
+            RTAlarm rtalarm4 = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 80.0);
             rtalarm4.AlarmMessage = "High Pressure";
             rtalarm4.AlarmSymbolColor = Color.Red;
             rtalarm4.AlarmTextColor = Color.Red;

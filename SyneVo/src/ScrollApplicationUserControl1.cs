@@ -158,12 +158,12 @@ namespace SyneVo
         public void InitializeGraph()
         {
 
-            templowalarm1 = new RTAlarm(1, 80);
+            templowalarm1 = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 80);
             templowalarm1.AlarmMessage = "Low Alarm";
             templowalarm1.AlarmSymbolColor = Color.Blue;
             templowalarm1.AlarmTextColor = Color.Blue;
 
-            temphighalarm1 = new RTAlarm(2, 120);
+            temphighalarm1 = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 120);
             temphighalarm1.AlarmMessage = "High Alarm";
             temphighalarm1.AlarmSymbolColor = Color.Red;
             temphighalarm1.AlarmTextColor = Color.Red;
@@ -183,12 +183,12 @@ namespace SyneVo
             // Each variable gets its own alarm objects because AlarmState lives on the alarm. If
             // the variables shared alarms, a transition on one would alter the state reported for
             // the other.
-            templowalarm2 = new RTAlarm(1, 80);
+            templowalarm2 = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 80);
             templowalarm2.AlarmMessage = "Low Alarm";
             templowalarm2.AlarmSymbolColor = Color.Blue;
             templowalarm2.AlarmTextColor = Color.Blue;
 
-            temphighalarm2 = new RTAlarm(2, 120);
+            temphighalarm2 = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 120);
             temphighalarm2.AlarmMessage = "High Alarm";
             temphighalarm2.AlarmSymbolColor = Color.Red;
             temphighalarm2.AlarmTextColor = Color.Red;

@@ -132,7 +132,7 @@ namespace SyneVo
             pm1.NumericTemplate.TextFont = Form1.font14Numeric;
 
             pm1.TextColor = Color.SpringGreen;
-            pm1.AlarmIndicatorColorMode = 1;
+            pm1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_TEXT;
             pm1.NumericTemplate.PostfixString = "°F";
             // The meter is attached to the plot rather than added to the chart, so it shows the
             // same process variable's current value.

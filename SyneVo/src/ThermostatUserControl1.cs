@@ -139,7 +139,7 @@ namespace SyneVo
             panelmeter1.PanelMeterPosition = 8;
             panelmeter1.NumericTemplate.TextFont = Form1.font18Numeric;
             panelmeter1.TextColor = Color.SpringGreen;
-            panelmeter1.AlarmIndicatorColorMode = 1;
+            panelmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_TEXT;
             panelmeter1.NumericTemplate.PostfixString = "°F";
             barplot.AddPanelMeter(panelmeter1);
 
@@ -150,15 +150,15 @@ namespace SyneVo
             // too.
             alarmpanelmeter.SetPositionReference(panelmeter1);
 
-            alarmpanelmeter.AlarmIndicatorColorMode = 1;
+            alarmpanelmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_TEXT;
 
             barplot.AddPanelMeter(alarmpanelmeter);
 
             RTStringPanelMeter timepanelmeter;
-            timepanelmeter = new RTStringPanelMeter(lct, panelmeterbkg, 2);
+            timepanelmeter = new RTStringPanelMeter(lct, panelmeterbkg, RTStringPanelMeter.STRING_TAG_NAME);
             timepanelmeter.PanelMeterPosition = 10;
             timepanelmeter.StringTemplate.TextFont = Form1.font10;
-            timepanelmeter.AlarmIndicatorColorMode = 0;
+            timepanelmeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             barplot.AddPanelMeter(timepanelmeter);
 
             AddChartObject(barplot);
@@ -239,7 +239,7 @@ namespace SyneVo
 
 
             ChartAttribute panelmeterbkg = new ChartAttribute(Color.Black, 0, DashStyle.Solid, Color.White);
-            RTStringPanelMeter tempspstringpanelmeter = new RTStringPanelMeter(lct, temperatureSetpoint, panelmeterbkg, 2);
+            RTStringPanelMeter tempspstringpanelmeter = new RTStringPanelMeter(lct, temperatureSetpoint, panelmeterbkg, RTStringPanelMeter.STRING_TAG_NAME);
             tempspstringpanelmeter.SetPositionReference(forceboard1);
             tempspstringpanelmeter.StringTemplate.TextFont = textfont;
             tempspstringpanelmeter.PanelMeterPosition = 36;
@@ -283,13 +283,13 @@ namespace SyneVo
 
             // With setpoint 70 and hysteresis 2, heat switches on at 68 and air conditioning at
             // 72. Between those two limits, heatOn keeps its last state.
-            lowalarm = new RTAlarm(1, temperatureSetpointValue - hysteresisValue);
+            lowalarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, temperatureSetpointValue - hysteresisValue);
             lowalarm.AlarmMessage = "Heat On";
             lowalarm.AlarmSymbolColor = Color.Red;
             lowalarm.AlarmTextColor = Color.Red;
             lowalarm.HysteresisValue = hysteresisValue;
 
-            highalarm = new RTAlarm(2, temperatureSetpointValue + hysteresisValue);
+            highalarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, temperatureSetpointValue + hysteresisValue);
             highalarm.AlarmMessage = "A/C On";
             highalarm.AlarmSymbolColor = Color.SpringGreen;
             highalarm.AlarmTextColor = Color.SpringGreen;

@@ -129,7 +129,7 @@ namespace SyneVo
             waterlevelbarplot.AddPanelMeter(apm1);
 
             // add string panel meter - setpoint
-            RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, 2);
+            RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, RTStringPanelMeter.STRING_TAG_NAME);
             spm1.PanelMeterPosition=RTPanelMeter.PositionScaleRight;
             spm1.StringTemplate.TextFont=Form1.font10;
             spm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_NONE;
@@ -213,7 +213,7 @@ namespace SyneVo
             tempbarplot.AddPanelMeter(apm1);
 
             // add string panel meter
-            RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, 2);
+            RTStringPanelMeter spm1=new RTStringPanelMeter(plot_coordinate, textAttribute, RTStringPanelMeter.STRING_TAG_NAME);
             spm1.PanelMeterPosition=RTPanelMeter.PositionScaleRight;
             spm1.StringTemplate.TextFont=Form1.font10;
             spm1.AlarmIndicatorColorMode=RTPlot.COLOR_INDICATOR_NONE;
@@ -270,7 +270,7 @@ namespace SyneVo
             cpm.AddPanelMeter(pm1);
 
             ChartAttribute textAttribute=new ChartAttribute(Color.Black, 0, DashStyle.Solid, Color.White);
-            RTStringPanelMeter spm1=new RTStringPanelMeter(trackbarcoords, temperatureSetpoint, textAttribute, 2);
+            RTStringPanelMeter spm1=new RTStringPanelMeter(trackbarcoords, temperatureSetpoint, textAttribute, RTStringPanelMeter.STRING_TAG_NAME);
             spm1.SetPositionReference(cpm);
             spm1.StringTemplate.TextFont=labelfont;
             spm1.PanelMeterPosition=RTPanelMeter.PositionReferenceBottom;

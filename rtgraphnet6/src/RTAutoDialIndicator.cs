@@ -112,8 +112,8 @@ namespace com.ixnerel.rtgraphnet6
 
             alarmPanelMeter = new RTAlarmPanelMeter(meterFrame, processVariable, panelMeterAttribute);
             alarmPanelMeter.ChartObjEnable = 0;
-            tagPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, 2);
-            unitsPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, 3);
+            tagPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_TAG_NAME);
+            unitsPanelMeter = new RTStringPanelMeter(meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_UNITS);
             meterNeedleIndicator1.NeedleLength = arcRadius * 0.8;
             meterNeedleIndicator1.NeedleOverhang = 0.1;
             meterNeedleIndicator2.NeedleLength = arcRadius * 0.6;
@@ -276,7 +276,7 @@ namespace com.ixnerel.rtgraphnet6
 
             tagPanelMeter.StringTemplate.TextBgMode = true;
             tagPanelMeter.StringTemplate.TextFont = defaultTagFont;
-            tagPanelMeter.AlarmIndicatorColorMode = 0;
+            tagPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             // The tag is nudged up by the scaled background line width so it clears the border.
             tagPanelMeter.PanelMeterNudge = new Point2D(0.0, lineWidth);
             unitsPanelMeter.PanelMeterPosition = 100;
@@ -288,7 +288,7 @@ namespace com.ixnerel.rtgraphnet6
             unitsPanelMeter.StringTemplate.TextBgMode = true;
             unitsPanelMeter.StringTemplate.TextFont = defaultUnitsFont;
             unitsPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-            unitsPanelMeter.AlarmIndicatorColorMode = 0;
+            unitsPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             unitsPanelMeter.Frame3DEnable = false;
             unitsPanelMeter.StringTemplate.TextBgMode = false;
 
@@ -304,7 +304,7 @@ namespace com.ixnerel.rtgraphnet6
             numericPanelMeter.NumericTemplate.TextFont = defaultDataValueFont;
             // DecimalPos 0 shows the readout as a whole number.
             numericPanelMeter.NumericTemplate.DecimalPos = 0;
-            numericPanelMeter.AlarmIndicatorColorMode = 2;
+            numericPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
 
           startArcAngle = 90.0;
           arcExtent = 360.0;

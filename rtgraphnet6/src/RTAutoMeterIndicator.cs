@@ -191,13 +191,13 @@ namespace com.ixnerel.rtgraphnet6
 			// Default thresholds on the default scale are a low alarm at 20, a high alarm at 70
 			// and a setpoint at 50. The setpoint alarm carries the "OK" message shown when neither
 			// limit applies.
-			lowAlarm = new RTAlarm(1,
+			lowAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM,
 				20.0);
 			lowAlarm.AlarmMessage = "Low Alarm";
 			lowAlarm.AlarmSymbolColor = Color.Blue;
 			lowAlarm.AlarmTextColor = Color.Blue;
 
-			highAlarm = new RTAlarm(2, 70.0);
+			highAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 70.0);
 			highAlarm.AlarmMessage = "High Alarm";
 			highAlarm.AlarmSymbolColor = Color.Red;
 			highAlarm.AlarmTextColor = Color.Red;
@@ -222,7 +222,7 @@ namespace com.ixnerel.rtgraphnet6
 			alarmPanelMeter.AlarmTemplate.TextFont = defaultAlarmFont;
 			alarmPanelMeter.SetPositionReference(numericPanelMeter);
 			alarmPanelMeter.PanelMeterNudge = new Point2D(0.0, -linew);
-			alarmPanelMeter.AlarmIndicatorColorMode = 2;
+			alarmPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
 
 			this.numericPanelMeter = new RTNumericPanelMeter((PhysicalCoordinates)meterFrame, processVariable, panelMeterAttribute);
 			numericPanelMeter.PanelMeterPosition = 36;
@@ -233,16 +233,16 @@ namespace com.ixnerel.rtgraphnet6
 			// Zero decimal places, so the readout shows whole numbers only. For example, 47.6 is
 			// displayed with no fractional digits.
 			numericPanelMeter.NumericTemplate.DecimalPos = 0;
-			numericPanelMeter.AlarmIndicatorColorMode = 2;
+			numericPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
 
-			this.tagPanelMeter = new RTStringPanelMeter((PhysicalCoordinates)meterFrame, processVariable, tagAttribute, 2); // 2 = show tag
+			this.tagPanelMeter = new RTStringPanelMeter((PhysicalCoordinates)meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_TAG_NAME); // 2 = show tag
 			tagPanelMeter.PanelMeterPosition = 13;
 			tagPanelMeter.StringTemplate.TextBgMode = true;
 			tagPanelMeter.StringTemplate.TextFont = defaultTagFont;
 			tagPanelMeter.PanelMeterNudge = new Point2D(0.0, linew);
-			tagPanelMeter.AlarmIndicatorColorMode = 0;
+			tagPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
-			this.unitsPanelMeter = new RTStringPanelMeter((PhysicalCoordinates)meterFrame, processVariable, tagAttribute, 3);
+			this.unitsPanelMeter = new RTStringPanelMeter((PhysicalCoordinates)meterFrame, processVariable, tagAttribute, RTStringPanelMeter.STRING_UNITS);
 			unitsPanelMeter.PanelMeterPosition = 100;
 			unitsPanelMeter.StringTemplate.XJust = 1;
 			unitsPanelMeter.StringTemplate.YJust = 0;
@@ -251,7 +251,7 @@ namespace com.ixnerel.rtgraphnet6
 			unitsPanelMeter.SetPositionReference(tagPanelMeter);
 			unitsPanelMeter.StringTemplate.TextFont = defaultUnitsFont;
 			unitsPanelMeter.PanelMeterNudge = new Point2D(0, 0);
-			unitsPanelMeter.AlarmIndicatorColorMode = 0;
+			unitsPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 			unitsPanelMeter.Frame3DEnable = false;
 			unitsPanelMeter.StringTemplate.TextBgMode = false;
 

@@ -41,12 +41,12 @@ namespace com.ixnerel.rtgraphnet6
             // Plot Background of graph
             plotBackground = new Background((WorkingCoordinates)coordinateSystem, 1, Color.White);
 
-            lowAlarm = new RTAlarm(1, 20.0);
+            lowAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 20.0);
             lowAlarm.AlarmMessage = "Low Alarm";
             lowAlarm.AlarmSymbolColor = Color.Blue;
             lowAlarm.AlarmTextColor = Color.Blue;
 
-            highAlarm = new RTAlarm(2, 70.0);
+            highAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 70.0);
             highAlarm.AlarmMessage = "High Alarm";
             highAlarm.AlarmSymbolColor = Color.Red;
             highAlarm.AlarmTextColor = Color.Red;
@@ -69,7 +69,7 @@ namespace com.ixnerel.rtgraphnet6
             numericPanelMeter.NumericTemplate.LineColor = Color.SpringGreen;
             numericPanelMeter.NumericTemplate.TextFont = RTAutoIndicator.defaultDataValueFont;
             numericPanelMeter.NumericTemplate.DecimalPos = 0;
-            numericPanelMeter.AlarmIndicatorColorMode = 2;
+            numericPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             numericPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
 
             alarmPanelMeter = new RTAlarmPanelMeter(coordinateSystem, processVariable, panelMeterAttribute);
@@ -80,26 +80,26 @@ namespace com.ixnerel.rtgraphnet6
             // The alarm meter is positioned relative to the numeric meter, which must already be
             // created.
             alarmPanelMeter.SetPositionReference(numericPanelMeter);
-            alarmPanelMeter.AlarmIndicatorColorMode = 2;
+            alarmPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
             // Offsets the alarm meter by the background border width in y, here (0.0, -3.0).
             alarmPanelMeter.PanelMeterNudge = new Point2D(0.0, -bw2);
 
-            tagPanelMeter = new RTStringPanelMeter(coordinateSystem, processVariable, tagAttribute, 2);
+            tagPanelMeter = new RTStringPanelMeter(coordinateSystem, processVariable, tagAttribute, RTStringPanelMeter.STRING_TAG_NAME);
             tagPanelMeter.PanelMeterPosition = 36;
             tagPanelMeter.StringTemplate.TextBgMode = true;
             tagPanelMeter.StringTemplate.TextFont = RTAutoIndicator.defaultTagFont;
             tagPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-            tagPanelMeter.AlarmIndicatorColorMode = 0;
+            tagPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             tagPanelMeter.SetPositionReference(numericPanelMeter);
             tagPanelMeter.Frame3DEnable = true;
 
-            unitsPanelMeter = new RTStringPanelMeter(coordinateSystem, processVariable, tagAttribute, 3);
+            unitsPanelMeter = new RTStringPanelMeter(coordinateSystem, processVariable, tagAttribute, RTStringPanelMeter.STRING_UNITS);
             unitsPanelMeter.PanelMeterPosition = 35;
             unitsPanelMeter.SetPositionReference(numericPanelMeter);
             unitsPanelMeter.StringTemplate.TextBgMode = false;
             unitsPanelMeter.StringTemplate.TextFont = RTAutoIndicator.defaultUnitsFont;
             unitsPanelMeter.PanelMeterNudge = new Point2D(0.0, 0.0);
-            unitsPanelMeter.AlarmIndicatorColorMode = 0;
+            unitsPanelMeter.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
             unitsPanelMeter.Frame3DEnable = false;
         } // End InitDefaults
 

@@ -321,11 +321,11 @@ namespace com.ixnerel.rtgraphnet6
 			// These alarms are created before any channel exists. InitRTProcessVar attaches these
 			// same three instances to every channel, so a change to one alarm affects all
 			// channels.
-			lowAlarm = new RTAlarm(1, (double)0);
+			lowAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, (double)0);
 			lowAlarm.AlarmMessage = "Low Alarm";
 			lowAlarm.AlarmSymbolColor = System.Drawing.Color.Blue;
 			lowAlarm.AlarmTextColor = System.Drawing.Color.Blue;
-			highAlarm = new RTAlarm(2, (double)1000);
+			highAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, (double)1000);
 			highAlarm.AlarmMessage = "High Alarm";
 			highAlarm.AlarmSymbolColor = System.Drawing.Color.Red;
 			highAlarm.AlarmTextColor = System.Drawing.Color.Red;

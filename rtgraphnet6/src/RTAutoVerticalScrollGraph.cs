@@ -377,11 +377,11 @@ namespace com.ixnerel.rtgraphnet6
             }
             // The alarms are created again on every InitDefaults and added to alarmList again, so
             // re-initializing keeps the older alarm objects in the list.
-            lowAlarm = new RTAlarm(1, 0);
+            lowAlarm = new RTAlarm(RTAlarm.LOW_VALUE_ALARM, 0);
             lowAlarm.AlarmMessage = "Low Alarm";
             lowAlarm.AlarmSymbolColor = Color.Blue;
             lowAlarm.AlarmTextColor = Color.Blue;
-            highAlarm = new RTAlarm(2, 1000);
+            highAlarm = new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 1000);
             highAlarm.AlarmMessage = "High Alarm";
             highAlarm.AlarmSymbolColor = Color.Red;
             highAlarm.AlarmTextColor = Color.Red;

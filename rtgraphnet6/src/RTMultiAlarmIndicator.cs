@@ -131,12 +131,12 @@ namespace com.ixnerel.rtgraphnet6
 
                         // Only alarm types 1, 2 and 3 get a symbol. Any other type reaches
                         // continue and adds nothing to the list.
-                        if (alarmObj.AlarmType == 1)
+                        if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                         {
                             symIdentifier = 7;
                         }
                         else
-                        if (alarmObj.AlarmType == 2)
+                        if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                         {
                             symIdentifier = 9;
                         }
@@ -169,12 +169,12 @@ namespace com.ixnerel.rtgraphnet6
                         alarmatts.SetFillFlag(true);
                         alarmatts.SetFillColor(alarmObj.AlarmSymbolColor);
 
-                        if (alarmObj.AlarmType == 1)
+                        if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                         {
                             symIdentifier = 4;
                         }
                         else
-                            if (alarmObj.AlarmType == 2)
+                            if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                         {
                             symIdentifier = 6;
                         }
@@ -231,12 +231,12 @@ namespace com.ixnerel.rtgraphnet6
                             alarmatts.SetFillFlag(true);
                             alarmatts.SetFillColor(alarmObj.AlarmSymbolColor);
 
-                            if (alarmObj.AlarmType == 1)
+                            if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                             {
                                 symIdentifier = 7;
                             }
                             else
-                           if (alarmObj.AlarmType == 2)
+                           if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                             {
                                 symIdentifier = 9;
                             }
@@ -271,12 +271,12 @@ namespace com.ixnerel.rtgraphnet6
                             alarmatts.SetFillFlag(true);
                             alarmatts.SetFillColor(alarmObj.AlarmSymbolColor);
 
-                            if (alarmObj.AlarmType == 1)
+                            if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                             {
                                 symIdentifier = 4;
                             }
                             else
-                                if (alarmObj.AlarmType == 2)
+                                if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                             {
                                 symIdentifier = 6;
                             }
@@ -366,7 +366,7 @@ namespace com.ixnerel.rtgraphnet6
                     // limit value. A type 1 band runs from the previous band's stop, or the axis
                     // minimum for the first entry, up to this limit. With limits 10 and 20 both of
                     // type 1 and an axis minimum of 0, the bands are 0 to 10 and then 10 to 20.
-                    if (alarmObj.AlarmType == 1)
+                    if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                     {
                         if (i == 0)
                             alarmstart = graphMin;
@@ -376,7 +376,7 @@ namespace com.ixnerel.rtgraphnet6
                         alarmstop = limitVal;
                     }
                     else
-                        if (alarmObj.AlarmType == 2)
+                        if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                     {
                         alarmstart = limitVal;
                         if (i == alarmlist.Count - 1)
@@ -460,7 +460,7 @@ namespace com.ixnerel.rtgraphnet6
 
                         // This uses the same banding rules as the single-channel version. Here
                         // every type other than 1 and 2 is treated as the between-neighbours case.
-                        if (alarmObj.AlarmType == 1)
+                        if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                         {
                             if (i == 0)
                                 alarmstart = graphMin;
@@ -470,7 +470,7 @@ namespace com.ixnerel.rtgraphnet6
                             alarmstop = limitVal;
                         }
                         else
-                            if (alarmObj.AlarmType == 2)
+                            if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                         {
                             alarmstart = limitVal;
                             if (i == alarmlist.Count - 1)

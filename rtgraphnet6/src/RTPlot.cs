@@ -355,7 +355,7 @@ protected Color GetAlarmTextColor(int channel, double pvalue, Color defaulttextc
             for (int i = 0; i < numalarms; i++)
             {
                 alarm = (RTAlarm)alarmlist[i];
-                if (alarm.AlarmType == 1)
+                if (alarm.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                 {
                     if(alarm.CheckAlarm(pvalue))
                     {
@@ -365,7 +365,7 @@ protected Color GetAlarmTextColor(int channel, double pvalue, Color defaulttextc
                 }
 
                 alarm = (RTAlarm)alarmlist[numalarms - i - 1];
-                if (alarm.AlarmType == 2)
+                if (alarm.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                 {
                     if(alarm.CheckAlarm(pvalue))
                     {

@@ -548,7 +548,7 @@ public class RTProcessVar : ChartObj
             {
                 OnAlarmTransitionEvent(alarm, ia);
             }
-            if (alarm.AlarmType == 1)
+            if (alarm.AlarmType == RTAlarm.LOW_VALUE_ALARM)
             {
                 if (alarmstate)
                 {
@@ -571,7 +571,7 @@ public class RTProcessVar : ChartObj
             {
                 OnAlarmTransitionEvent(alarm, i-ia-1);
             }
-            if (alarm.AlarmType == 2)
+            if (alarm.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
             {
                 if (alarmstate)
                 {
