@@ -123,7 +123,7 @@ namespace SyneVo
             double yframeMargin = 0.05;
 
             double xleft, xright, ytop, ybottom;
-            CartesianCoordinates graphCoordinates2 = new CartesianCoordinates(0.0, (double) 0.0,
+            CartesianCoordinates graphCoordinates2 = new CartesianCoordinates(0.0, 0.0,
                     1.0, 1.0);
 
             for (int i = 0; i < PIDProcessItems.Length; ++i)
@@ -600,7 +600,7 @@ namespace SyneVo
                 ControlSetpoints[currentTuningChannel].DefaultMaximumDisplayValue,
                 trackbarWidth / 10.0, 1.0, trackbarWidth / 10.0);
 			setpointTrackBar.Orientation = Orientation.Vertical;
-			setpointTrackBar.RTValue = (double) 1.0;
+			setpointTrackBar.RTValue = 1.0;
 			pidTrackBarControls.Add(setpointTrackBar);
 
             trackbarWidth = ControlOutputs[currentTuningChannel].DefaultMaximumDisplayValue -
@@ -842,9 +842,9 @@ namespace SyneVo
 
 				autoModeEnable[i] = true;
         
-				PIDControlLoops[i] = new RTPIDControl(ControlSetpoints[i].CurrentValue, (double) 0.0, ProportionalControl[i].CurrentValue,
-						IntegralControl[i].CurrentValue, DerivativeControl[i].CurrentValue/(double)100.0,
-						(double) samplePer/(double)60.0, alarmtrigger);
+				PIDControlLoops[i] = new RTPIDControl(ControlSetpoints[i].CurrentValue, 0.0, ProportionalControl[i].CurrentValue,
+						IntegralControl[i].CurrentValue, DerivativeControl[i].CurrentValue/100.0,
+						(double) samplePer/60.0, alarmtrigger);
 						
 			} // end for
 
@@ -935,23 +935,23 @@ namespace SyneVo
                 {
                 StartControl.ButtonChecked = true;
                 controlOn = true;
-				setpointTrackBar.RTValue = (double) 200.0;
-                proportionalControlTrackBar.RTValue = (double) 1.0;
-                integralControlTrackBar.RTValue = (double) 1.0;
-                derivativeControlTrackBar.RTValue = (double) 1.0;
+				setpointTrackBar.RTValue = 200.0;
+                proportionalControlTrackBar.RTValue = 1.0;
+                integralControlTrackBar.RTValue = 1.0;
+                derivativeControlTrackBar.RTValue = 1.0;
                
                 PIDControlLoops[currentTuningChannel].UpdatePIDIntermediateParameters( proportionalControlTrackBar.RTValue, 
                     integralControlTrackBar.RTValue, derivativeControlTrackBar.RTValue / 100.0, samplePeriod.CurrentValue / 60.0 );
                 }
 
-            if ( ( (count % 300) == 60 ) && ( setpointTrackBar.RTValue == (double) 200.0 ) ) 
-				setpointTrackBar.RTValue = (double) 400.0;
-            if ( ( (count % 300) == 120 ) && ( setpointTrackBar.RTValue == (double) 400.0 ) ) 
-				setpointTrackBar.RTValue = (double) 600.0;
-            if ( ( (count % 300) == 180 ) && ( setpointTrackBar.RTValue == (double) 600.0 ) ) 
-				setpointTrackBar.RTValue = (double) 700.0;
-            if ( ( (count % 300) == 240 ) && ( setpointTrackBar.RTValue == (double) 700.0 ) ) 
-				setpointTrackBar.RTValue = (double) 200.0;
+            if ( ( (count % 300) == 60 ) && ( setpointTrackBar.RTValue == 200.0 ) ) 
+				setpointTrackBar.RTValue = 400.0;
+            if ( ( (count % 300) == 120 ) && ( setpointTrackBar.RTValue == 400.0 ) ) 
+				setpointTrackBar.RTValue = 600.0;
+            if ( ( (count % 300) == 180 ) && ( setpointTrackBar.RTValue == 600.0 ) ) 
+				setpointTrackBar.RTValue = 700.0;
+            if ( ( (count % 300) == 240 ) && ( setpointTrackBar.RTValue == 700.0 ) ) 
+				setpointTrackBar.RTValue = 200.0;
 
             ControlSetpoints[currentTuningChannel].SetCurrentValue( setpointTrackBar.RTValue );
             }

@@ -804,7 +804,7 @@ namespace SyneVo
 			this.beatingHeart.DefaultMaximumDisplayValue = 5;
 			this.beatingHeart.DatasetEnableUpdate = true;
 			this.beatingHeart.AutoTruncateDataset = true;
-			this.beatingHeart.SetCurrentValue((double) this.beatingHeartValue);
+			this.beatingHeart.SetCurrentValue(this.beatingHeartValue);
 
 			this.heartRateValue = normalHeartRateValue;
 			this.heartRate = new RTProcessVar("Heart Rate", beatingHeartAttr);
@@ -814,7 +814,7 @@ namespace SyneVo
 			this.heartRate.DefaultMaximumDisplayValue = 200;
 			this.heartRate.DatasetEnableUpdate = true;
 			this.heartRate.AutoTruncateDataset = true;
-			this.heartRate.SetCurrentValue((double) this.heartRateValue);
+			this.heartRate.SetCurrentValue(this.heartRateValue);
 
 			this.respirationValue = normalRespirationValue;
 			this.respiration = new RTProcessVar("Respiration", beatingHeartAttr);
@@ -824,7 +824,7 @@ namespace SyneVo
 			this.respiration.DefaultMaximumDisplayValue = 30.0;
 			this.respiration.DatasetEnableUpdate = true;
 			this.respiration.AutoTruncateDataset = true;
-			this.respiration.SetCurrentValue((double) this.respirationValue);
+			this.respiration.SetCurrentValue(this.respirationValue);
 
 			this.bloodPressureValue = normalBloodPressureValue;
 			this.bloodPressure = new RTProcessVar("Blood Pressure", beatingHeartAttr);
@@ -834,7 +834,7 @@ namespace SyneVo
 			this.bloodPressure.DefaultMaximumDisplayValue = 200;
 			this.bloodPressure.DatasetEnableUpdate = true;
 			this.bloodPressure.AutoTruncateDataset = true;
-			this.bloodPressure.SetCurrentValue((double) this.bloodPressureValue);
+			this.bloodPressure.SetCurrentValue(this.bloodPressureValue);
 
 			this.perspirationValue = normalPerspirationValue;
 			this.perspiration = new RTProcessVar("Perspiration", beatingHeartAttr);
@@ -844,7 +844,7 @@ namespace SyneVo
 			this.perspiration.DefaultMaximumDisplayValue = 100;
 			this.perspiration.DatasetEnableUpdate = true;
 			this.perspiration.AutoTruncateDataset = true;
-			this.perspiration.SetCurrentValue((double) this.perspirationValue);
+			this.perspiration.SetCurrentValue(this.perspirationValue);
 
 			this.voiceStressValue = normalVoiceStressValue;
 			this.voiceStress = new RTProcessVar("Voice Stress", beatingHeartAttr);
@@ -854,7 +854,7 @@ namespace SyneVo
 			this.voiceStress.DefaultMaximumDisplayValue = 100;
 			this.voiceStress.DatasetEnableUpdate = true;
 			this.voiceStress.AutoTruncateDataset = true;
-			this.voiceStress.SetCurrentValue((double) this.voiceStressValue);
+			this.voiceStress.SetCurrentValue(this.voiceStressValue);
 
 			this.timeOfDay = new RTProcessVar("Current Time", beatingHeartAttr);
 			this.timeOfDay.SetCurrentValue((double) 0);
@@ -947,15 +947,15 @@ namespace SyneVo
 				this.timer1.Enabled = false;
 				this.timer2.Enabled = false;
 				bloodPressureValue = normalBloodPressureValue;
-				this.bloodPressure.SetCurrentValue((double) this.bloodPressureValue);
+				this.bloodPressure.SetCurrentValue(this.bloodPressureValue);
 				perspirationValue = normalPerspirationValue;
-				this.perspiration.SetCurrentValue((double) this.perspirationValue);
+				this.perspiration.SetCurrentValue(this.perspirationValue);
 				respirationValue = normalRespirationValue;
-				this.respiration.SetCurrentValue((double) this.respirationValue);
+				this.respiration.SetCurrentValue(this.respirationValue);
 				voiceStressValue = normalVoiceStressValue;
-				this.voiceStress.SetCurrentValue((double) this.voiceStressValue);
+				this.voiceStress.SetCurrentValue(this.voiceStressValue);
 				heartRateValue = normalHeartRateValue;
-				this.heartRate.SetCurrentValue((double) this.heartRateValue);
+				this.heartRate.SetCurrentValue(this.heartRateValue);
 				stopWatchDuration = 0;
 				this.stopWatch.SetCurrentValue((double) this.stopWatchDuration, 0.0);
 				SetScrollFrameEnable(ChartObj.INVISIBLE);
@@ -965,15 +965,15 @@ namespace SyneVo
 				// Reset only restores values. The timers keep their current state, so a running
 				// display continues from the baselines.
 				bloodPressureValue = normalBloodPressureValue;
-				this.bloodPressure.SetCurrentValue((double) this.bloodPressureValue);
+				this.bloodPressure.SetCurrentValue(this.bloodPressureValue);
 				perspirationValue = normalPerspirationValue;
-				this.perspiration.SetCurrentValue((double) this.perspirationValue);
+				this.perspiration.SetCurrentValue(this.perspirationValue);
 				respirationValue = normalRespirationValue;
-				this.respiration.SetCurrentValue((double) this.respirationValue);
+				this.respiration.SetCurrentValue(this.respirationValue);
 				voiceStressValue = normalVoiceStressValue;
-				this.voiceStress.SetCurrentValue((double) this.voiceStressValue);
+				this.voiceStress.SetCurrentValue(this.voiceStressValue);
 				heartRateValue = normalHeartRateValue;
-				this.heartRate.SetCurrentValue((double) this.heartRateValue);
+				this.heartRate.SetCurrentValue(this.heartRateValue);
 			}
 			else if (t1 == this.PauseButton)
 			{
@@ -1144,7 +1144,7 @@ namespace SyneVo
 			// Adds a small random jitter of at most ±0.005 to each cardiogram sample, so repeated
 			// cycles are not identical.
 			this.beatingHeartValue = cardiogram[heartcounter] + 0.01 * (0.5 - ChartSupport.GetRandomDouble());
-			this.beatingHeart.SetCurrentValue((double) this.beatingHeartValue);
+			this.beatingHeart.SetCurrentValue(this.beatingHeartValue);
 
 			// Reads back the values the process variables currently hold, so values forced by the
 			// Stop or Reset buttons become the starting point for the next step.
@@ -1156,7 +1156,7 @@ namespace SyneVo
 
 			// generate variations in heartRate
 			heartRateValue = heartRateValue + System.Math.Cos((double) (heartcounter / 100));
-			this.heartRate.SetCurrentValue((double) this.heartRateValue);
+			this.heartRate.SetCurrentValue(this.heartRateValue);
 
 			// generate readings for each channel variable.
 			double wavecounter = timer1counter / 5.0;
@@ -1182,7 +1182,7 @@ namespace SyneVo
 			// window.
 			bloodPressureValue = bloodPressureValue + trendreturnfactor
 			   + gain * ChartSupport.GetRandomDouble() * (System.Math.Cos(wavecounter / 4.0) * System.Math.Cos(wavecounter));
-			this.bloodPressure.SetCurrentValue((double) this.bloodPressureValue);
+			this.bloodPressure.SetCurrentValue(this.bloodPressureValue);
 
 			gain = 2;
 			trendreturnfactor = (normalRespirationValue - respirationValue) / 5.0;
@@ -1194,7 +1194,7 @@ namespace SyneVo
 			// trend pulls toward a normal of 15.
 			respirationValue = respirationValue + trendreturnfactor
 			   + gain * ChartSupport.GetRandomDouble() * System.Math.Sin(wavecounter / 2.0) * System.Math.Cos(wavecounter);
-			this.respiration.SetCurrentValue((double) this.respirationValue);
+			this.respiration.SetCurrentValue(this.respirationValue);
 
 			gain = 5;
 			trendreturnfactor = (normalPerspirationValue - perspirationValue) / 5.0;
@@ -1206,7 +1206,7 @@ namespace SyneVo
 			// toward a normal of 50.
 			perspirationValue = perspirationValue + trendreturnfactor
 			   + gain * ChartSupport.GetRandomDouble() * System.Math.Sin(wavecounter + 5) * System.Math.Cos(wavecounter);
-			this.perspiration.SetCurrentValue((double) this.perspirationValue);
+			this.perspiration.SetCurrentValue(this.perspirationValue);
 
 			gain = 5;
 			trendreturnfactor = (normalVoiceStressValue - voiceStressValue) / 5.0;
@@ -1218,7 +1218,7 @@ namespace SyneVo
 			voiceStressValue = voiceStressValue + trendreturnfactor
 			   + gain * ChartSupport.GetRandomDouble() * System.Math.Cos(wavecounter)
 			   + 10 * (0.5 - ChartSupport.GetRandomDouble());
-			this.voiceStress.SetCurrentValue((double) this.voiceStressValue);
+			this.voiceStress.SetCurrentValue(this.voiceStressValue);
 
 			// This counter advances once per timer2 tick and drives both the phase and the upflag
 			// windows.

@@ -32,7 +32,7 @@ namespace SyneVo
         {
             Font labelFont = Form1.font10Bold;
 
-            Rectangle2D rect1 = new Rectangle2D((double)0.0, (double)0.0, (double)1.0, (double)1.0);
+            Rectangle2D rect1 = new Rectangle2D(0.0, 0.0, 1.0, 1.0);
             // The face plate fills the whole control, 0 to 1 on both axes, and is added first so
             // it draws under the graph.
             RT3DFrame faceplate = new RT3DFrame(new CartesianCoordinates(), rect1, facePlateAttrib, 3);
@@ -156,10 +156,10 @@ namespace SyneVo
             currentTemperature1 = new RTProcessVar("Temp", new ChartAttribute(Color.Green, 1.0,
                             DashStyle.Solid, Color.Green));
             // The accepted range of -20 to 200 is wider than the 50 to 150 initial display range.
-            currentTemperature1.MinimumValue = (Double)(-20.00);
-            currentTemperature1.MaximumValue = (Double)200.00;
-            currentTemperature1.DefaultMinimumDisplayValue = (Double)50.0;
-            currentTemperature1.DefaultMaximumDisplayValue = (Double)150.0;
+            currentTemperature1.MinimumValue = -20.00;
+            currentTemperature1.MaximumValue = 200.00;
+            currentTemperature1.DefaultMinimumDisplayValue = 50.0;
+            currentTemperature1.DefaultMaximumDisplayValue = 150.0;
             currentTemperature1.SetCurrentValue(currentTemperatureValue1);
             currentTemperature1.AddAlarm(templowalarm);
             currentTemperature1.AddAlarm(temphighalarm);

@@ -204,11 +204,11 @@ public class RTBarIndicator : RTSingleValueIndicator {
 
 		// Works on a clone, so recoloring for an alarm never changes ChartObjAttributes.
 		templateAttrib = (ChartAttribute)ChartObjAttributes.Clone();   /* get bar color */
-		value = GetCurrentProcessValue((int)primaryChannel);
+		value = GetCurrentProcessValue(primaryChannel);
 
 		/* Change normal color to alarm color if present */
 		if (AlarmIndicatorColorMode == AlarmColorModeFull) {
-			templateAttrib.FillColor = GetAlarmFillColor((int)primaryChannel, value);
+			templateAttrib.FillColor = GetAlarmFillColor(primaryChannel, value);
 			templateAttrib.PrimaryColor = templateAttrib.FillColor;
 		}
 		if (BarOrient == HorizontalOrient) {
@@ -476,7 +476,7 @@ public class RTBarIndicator : RTSingleValueIndicator {
             }
         }
         // Strings are placed relative to the solid bar rectangle, whichever subtype was drawn.
-        DrawRTIndicatorStrings(g2, (int)primaryChannel, fillrect);
+        DrawRTIndicatorStrings(g2, primaryChannel, fillrect);
     }
 
     //  Draw the indicator at the current annotation point.
@@ -513,12 +513,12 @@ public class RTBarIndicator : RTSingleValueIndicator {
     /// </summary>
     public override bool CheckIntersection(Point2D testpoint, NearestPointData np) {
         bool flag = false;
-        double barV = GetCurrentProcessValue((int)primaryChannel);
+        double barV = GetCurrentProcessValue(primaryChannel);
         double xx = barV;
         double yy = barOffset;
         Rectangle2D r1 = new Rectangle2D();   // used to calculate bar rectangle in user coordinates
         Point2D temppoint = ChartObjScale.ConvertCoord(WorldCoords, testpoint, DeviceCoords);
-        barV = GetCurrentProcessValue((int)primaryChannel);
+        barV = GetCurrentProcessValue(primaryChannel);
         if (BarOrient == HorizontalOrient) {
             xx = barV;
             yy = barOffset;

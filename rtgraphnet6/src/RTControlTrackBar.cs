@@ -25,32 +25,32 @@ public class RTControlTrackBar : TrackBar
 		// An empty range would make the later divisions zero, so a 100-unit span is forced.
 		if ((rtMinimum == rtMaximum))
 			{
-			if (rtMinimum == (double) 0.0)
+			if (rtMinimum == 0.0)
 				{
-				rtMaximum = (double) 100.0;
+				rtMaximum = 100.0;
 				}
-			else if (rtMaximum == (double) 0.0)
+			else if (rtMaximum == 0.0)
 				{
-				rtMinimum = (double) 100.0;
+				rtMinimum = 100.0;
 				}
 			else
-				rtMaximum = rtMinimum + (double) 100.0;
+				rtMaximum = rtMinimum + 100.0;
 			}
-		if (rtSmallChange == (double) 0.0)
+		if (rtSmallChange == 0.0)
 			{
-			rtSmallChange = (rtMaximum - rtMinimum)/(double) 100.0;
+			rtSmallChange = (rtMaximum - rtMinimum)/100.0;
 			}
-		if (rtLargeChange == (double) 0.0)
+		if (rtLargeChange == 0.0)
 			{
-			rtLargeChange = (rtMaximum - rtMinimum)/(double) 10.0;
+			rtLargeChange = (rtMaximum - rtMinimum)/10.0;
 			}
-		if (rtTickFrequency == (double) 0.0)
+		if (rtTickFrequency == 0.0)
 			rtTickFrequency = rtLargeChange;
 		// Caps the tick count near 100. For example, range 0..10000 with tick 10 gives 1000 ticks,
 		// so the tick becomes 100.
-		if (((rtMaximum - rtMinimum)/rtTickFrequency) > (double) 100.0)
+		if (((rtMaximum - rtMinimum)/rtTickFrequency) > 100.0)
 			{
-			rtTickFrequency = (rtMaximum - rtMinimum)/(double) 100.0;
+			rtTickFrequency = (rtMaximum - rtMinimum)/100.0;
 			}
 		return (retval);
 		}

@@ -275,7 +275,7 @@ namespace com.ixnerel.rtgraphnet6
 		leftXAxisLabels.CalcAutoAxisLabels();
 		rightXAxisLabels.AxisLabelsEnds = 1;
 		// Each half is drawn only when its span exceeds 100 units.
-		if((leftXAxis.AxisMax - leftXAxis.AxisMin) > (double) 100.0)
+		if((leftXAxis.AxisMax - leftXAxis.AxisMin) > 100.0)
 			{
 			leftXAxisMax = leftXAxis.AxisMax;
 			leftXAxisMin = leftXAxis.AxisMin;
@@ -285,7 +285,7 @@ namespace com.ixnerel.rtgraphnet6
 			if(leftYAxisGrid != null)
 				leftYAxisGrid.Draw(g2);
 			}
-		if((rightXAxis.AxisMax - rightXAxis.AxisMin) > (double) 100.0)
+		if((rightXAxis.AxisMax - rightXAxis.AxisMin) > 100.0)
 			{
 			leftXAxisMax = leftXAxis.AxisMax;
 			leftXAxisMin = leftXAxis.AxisMin;

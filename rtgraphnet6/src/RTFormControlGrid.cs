@@ -543,7 +543,7 @@ namespace com.ixnerel.rtgraphnet6
                 int idx = FindControlIndex(cntrl);
                 // idx may be -1 for a control not in the list. Any null process variable that
                 // results is checked for before it is written.
-                RTProcessVar RTDataSource = GetRTProcessVar((int)idx);
+                RTProcessVar RTDataSource = GetRTProcessVar(idx);
                 switch (objtype)
                 {
                     case RTFormControl.FORM_CONTROL_TRACKBAR:
@@ -653,7 +653,7 @@ namespace com.ixnerel.rtgraphnet6
             if (objtype != RTFormControl.FORM_CONTROL_SIMPLE)
             {
                 int idx = FindControlIndex((Control)sender);
-                RTProcessVar RTDataSource = GetRTProcessVar((int)idx);
+                RTProcessVar RTDataSource = GetRTProcessVar(idx);
                 switch (objtype)
                 {
                     case RTFormControl.FORM_CONTROL_TRACKBAR:

@@ -156,17 +156,13 @@ namespace com.ixnerel.rtgraphnet6
                 xval = this.FillBaseValue;
                 yval = (y - offset);
                 barheight = this.BarWidth;
-                double _temp2 = x;
-                double _temp3 = this.FillBaseValue;
-                barwidth = _temp2 - _temp3;
+                barwidth = x - this.FillBaseValue;
             }
             else
             {
-                yval = (double)this.FillBaseValue;
+                yval = this.FillBaseValue;
                 xval = (x - offset);
-                double _temp5 = y;
-                double _temp6 = (double)this.FillBaseValue;
-                barheight = _temp5 - _temp6;
+                barheight = y - this.FillBaseValue;
                 barwidth = this.BarWidth;
             }
             rect.SetFrame(xval, yval, barwidth, barheight);
