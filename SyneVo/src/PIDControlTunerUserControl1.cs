@@ -96,10 +96,10 @@ namespace SyneVo
             Font panelMeterFont2 = Form1.font12;
             ChartAttribute plotAttr = new ChartAttribute(Color.Green, 1.0, DashStyle.Solid,
                     Color.Green);
-            double minValue = 1.0;
-            double maxValue = 0.0;
-            int isVertical = 1;
-            int ticmarkStyle = 0;
+            double barWidth = 1.0;
+            double barBase = 0.0;
+            int barOrient = 1;
+            int barJust = 0;
        
             ChartAttribute graphBorderAttr = new ChartAttribute(Color.SteelBlue, 1.0,
                     DashStyle.Solid, Color.Black);
@@ -181,7 +181,7 @@ namespace SyneVo
                 chartview4.AddChartObject(barLabels);
 
                 RTBarIndicator barGraph = new RTBarIndicator(graphCoordinates2, PIDProcessItems[i],
-                        minValue, maxValue, plotAttr, (int) ticmarkStyle, isVertical );
+                        barWidth, barBase, plotAttr, barJust, barOrient );
 
                 barGraph.IndicatorBackground = new ChartAttribute(Color.Black, 1.0, DashStyle.Solid,
                         Color.Black);
@@ -253,11 +253,11 @@ namespace SyneVo
             Font panelMeterFont1 = Form1.font12Numeric;
             Font panelMeterFont2 = Form1.font12;
 
-            double centerValue =  0.25;
-            double centerDelay =  0.00;
-            double centerEdge  =  0.33;
-            int ticmarkStyle = 0;
-            int isVertical = 1;
+            double barWidth =  0.25;
+            double barBase =  0.00;
+            double barSpacing  =  0.33;
+            int barJust = 0;
+            int barOrient = 1;
 
             ChartAttribute graphBorderAttr = new ChartAttribute(Color.SteelBlue, 1.0,
                         DashStyle.Solid, Color.Black);
@@ -331,8 +331,8 @@ namespace SyneVo
                         ControlSetpoints[currentTuningChannel], ControlOutputs[currentTuningChannel] };
 			
             RTMultiBarIndicator barGraph = new RTMultiBarIndicator(graphCoordinates3,
-                        plottedVars, centerValue, centerEdge, centerDelay,
-                        plotArray, (int) ticmarkStyle, isVertical);
+                        plottedVars, barWidth, barSpacing, barBase,
+                        plotArray, barJust, barOrient);
 
             RTAlarmIndicator alarmI = new RTAlarmIndicator(barAxis,
                     barGraph);

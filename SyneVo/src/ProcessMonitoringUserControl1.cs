@@ -110,9 +110,9 @@ namespace SyneVo
             Font numericFont = Form1.font12Numeric;
             Font stringFont = Form1.font10;
             ChartAttribute bgStyle = new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green);
-            double currentValue = 1;
-            double setpointValue = 0.0;
-            int scaleModeInternal = 0;
+            double barWidth = 1;
+            double barBase = 0.0;
+            int barJust = 0;
             int orientation = 1;
 
             // attributes used for the panel meters and the 3D frame around the graph
@@ -193,14 +193,14 @@ namespace SyneVo
                 chartview1.AddChartObject(axislabels1);
 
                 // Create a bar indicator object.
-                RTBarIndicator needleIndicator1 = new RTBarIndicator(cartesian1, PIDProcessItems[i],
-                      currentValue, setpointValue, bgStyle, scaleModeInternal, orientation);
+                RTBarIndicator barIndicator1 = new RTBarIndicator(cartesian1, PIDProcessItems[i],
+                      barWidth, barBase, bgStyle, barJust, orientation);
 
-                needleIndicator1.IndicatorBackground = new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
+                barIndicator1.IndicatorBackground = new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
 
                 // The alarm indicator is tied to this bar's axis, so limit marks are drawn against
                 // the same scale as the bar.
-                RTAlarmIndicator alarmIndicator1 = new RTAlarmIndicator(linearaxis1, needleIndicator1);
+                RTAlarmIndicator alarmIndicator1 = new RTAlarmIndicator(linearaxis1, barIndicator1);
                 chartview1.AddChartObject(alarmIndicator1);
 
                 // Create a numeric panel meter for the current value.
@@ -214,7 +214,7 @@ namespace SyneVo
                 numericmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
                 numericmeter1.ContrastTextAlarmColor = Color.White;
 
-                needleIndicator1.AddPanelMeter(numericmeter1);
+                barIndicator1.AddPanelMeter(numericmeter1);
 
                 RTAlarmPanelMeter alarmpanelmeter1 = new RTAlarmPanelMeter(cartesian1, bStyle);
                 alarmpanelmeter1.PanelMeterPosition = 35;
@@ -225,7 +225,7 @@ namespace SyneVo
                 // alarm text.
                 alarmpanelmeter1.SetPositionReference(numericmeter1);
                 alarmpanelmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_FILL;
-                needleIndicator1.AddPanelMeter(alarmpanelmeter1);
+                barIndicator1.AddPanelMeter(alarmpanelmeter1);
 
                 // Create a tag name.
                 RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(cartesian1, bStyle1, RTStringPanelMeter.STRING_TAG_NAME);
@@ -237,9 +237,9 @@ namespace SyneVo
                 stringmeter1.PanelMeterNudge = new Point2D(0, 0);
                 stringmeter1.AlarmIndicatorColorMode = RTPlot.COLOR_INDICATOR_NONE;
 
-                needleIndicator1.AddPanelMeter(stringmeter1);
+                barIndicator1.AddPanelMeter(stringmeter1);
 
-                chartview1.AddChartObject(needleIndicator1);
+                chartview1.AddChartObject(barIndicator1);
             }
 
             // Create a drawing title.
@@ -270,10 +270,10 @@ namespace SyneVo
             Font numericFont = Form1.font12Numeric;
             Font stringFont = Form1.font12;
 
-            double currentValue = 0.25;
-            double setpointValue = 0.0;
-            double actuatorValue = 0.33;
-            int scaleModeInternal = 0;
+            double barWidth = 0.25;
+            double barBase = 0.0;
+            double barSpacing = 0.33;
+            int barJust = 0;
             int orientation = 1;
 
             // attributes used for the panel meters and the 3D frame around the graph
@@ -346,8 +346,8 @@ namespace SyneVo
                 PIDProcessItems[currentTuningChannel], ControlSetpoints[currentTuningChannel], ControlOutputs[currentTuningChannel]
             };
 
-            RTMultiBarIndicator barIndicator1 = new RTMultiBarIndicator(cartesian1, pvs, currentValue, actuatorValue,
-                setpointValue, tagStyles, scaleModeInternal, orientation);
+            RTMultiBarIndicator barIndicator1 = new RTMultiBarIndicator(cartesian1, pvs, barWidth, barSpacing,
+                barBase, tagStyles, barJust, orientation);
 
             RTAlarmIndicator alarmIndicator1 = new RTAlarmIndicator(linearaxis1, barIndicator1);
             chartview1.AddChartObject(alarmIndicator1);
@@ -798,18 +798,18 @@ namespace SyneVo
             ChartAttribute bndlStyle = new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
             // Set needle gauge configuration.
             double startAngle = 225;
-            double minAngle = 270;
+            double arcExtent = 270;
             double dataMin = 0;
             double dataMax = 120;
             bool clockwise = false;
-            double needleLength = 0.70;
-            double axisLabelMargin = 0;
-            double centerDistance = -0.1;
+            double arcRadius = 0.70;
+            double centerX = 0;
+            double centerY = -0.1;
             Font labelFont = Form1.font12;
             ChartAttribute bStyle2 = new ChartAttribute(Color.LightBlue, 2, DashStyle.Solid, Color.White);
 
-            RTMeterCoordinates rtmetercoordinates1 = new RTMeterCoordinates(startAngle, minAngle, dataMin, dataMax, clockwise,
-                axisLabelMargin, centerDistance, needleLength);
+            RTMeterCoordinates rtmetercoordinates1 = new RTMeterCoordinates(startAngle, arcExtent, dataMin, dataMax, clockwise,
+                centerX, centerY, arcRadius);
 
             Rectangle2D boundingRect1 = new Rectangle2D(0.01, 0.3, 0.20, 0.3);
             RT3DFrame rt3dframe1 = new RT3DFrame(rtmetercoordinates1, boundingRect1, bStyle2, 3);
@@ -900,19 +900,19 @@ namespace SyneVo
 
             ChartAttribute bndlStyle = new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
             double startAngle = 225;
-            double minAngle = 270;
+            double arcExtent = 270;
             double dataMin = 0;
             double dataMax = 100;
             bool clockwise = false;
-            double needleLength = 0.70;
-            double axisLabelMargin = 0;
-            double centerDistance = -0.1;
+            double arcRadius = 0.70;
+            double centerX = 0;
+            double centerY = -0.1;
             Font labelFont = Form1.font12;
 
             ChartAttribute bStyle2 = new ChartAttribute(Color.LightBlue, 2, DashStyle.Solid, Color.White);
 
-            RTMeterCoordinates rtmetercoordinates1 = new RTMeterCoordinates(startAngle, minAngle, dataMin, dataMax, clockwise,
-                axisLabelMargin, centerDistance, needleLength);
+            RTMeterCoordinates rtmetercoordinates1 = new RTMeterCoordinates(startAngle, arcExtent, dataMin, dataMax, clockwise,
+                centerX, centerY, arcRadius);
 
             Rectangle2D boundingRect1 = new Rectangle2D(0.23, 0.3, 0.20, 0.3);
             RT3DFrame rt3dframe1 = new RT3DFrame(rtmetercoordinates1, boundingRect1, bStyle2, 3);

@@ -42,10 +42,10 @@ namespace SyneVo
 
         private void InitializeScrollGraph()
         {
-            Double graphVerticalOffset = 0.15;
-            Double graphHorizontalOffset = 0.25;
-            Double graphHeight = 0.90;
-            Double graphWidth = 0.85;
+            Double graphLeft = 0.15;
+            Double graphTop = 0.25;
+            Double graphRight = 0.90;
+            Double graphBottom = 0.85;
 
             Font font = Form1.font12;
 
@@ -59,7 +59,7 @@ namespace SyneVo
             TimeCoordinates Coordinates1 = new TimeCoordinates(t0, currentTemperature1.DefaultMinimumDisplayValue, t1, currentTemperature1.DefaultMaximumDisplayValue);
             // These four fractions are the plot-area border within the control, in normalized
             // window units.
-            Coordinates1.SetGraphBorderDiagonal(graphVerticalOffset, graphHorizontalOffset, graphHeight, graphWidth);
+            Coordinates1.SetGraphBorderDiagonal(graphLeft, graphTop, graphRight, graphBottom);
 
             Background wb1 = new Background(Coordinates1, 0, Color.White);
             AddChartObject(wb1);

@@ -105,23 +105,21 @@ namespace SyneVo
             Background vumeterbackground = new Background((PhysicalCoordinates)lct, 0, Color.White);
             AddChartObject(vumeterbackground);
 
-            ChartAttribute axisattrib = new ChartAttribute(Color.Green, 3, DashStyle.Solid, Color.Green);
-            double xintercept = 1;
-            double yintercept = currentTemperature1.DefaultMinimumDisplayValue;
-            int end1just = 0;
-            int end2just = 1;
+            ChartAttribute barAttrib = new ChartAttribute(Color.Green, 3, DashStyle.Solid, Color.Green);
+            double barWidth = 1;
+            double barBase = currentTemperature1.DefaultMinimumDisplayValue;
+            int barJust = 0;
+            int barOrient = 1;
             LinearAxis vuaxis1 = new LinearAxis((PhysicalCoordinates)lct, 1);
             AddChartObject(vuaxis1);
             NumericAxisLabels vuaxis1_labels = new NumericAxisLabels(vuaxis1);
             AddChartObject(vuaxis1_labels);
 
-            // xintercept is passed as the bar width (1, the full scale width) and yintercept as
-            // the bar base (the display minimum).
-            barplot = new CustomRTBarIndicator(lct, currentTemperature1, xintercept, yintercept, axisattrib, end1just, end2just);
+            barplot = new CustomRTBarIndicator(lct, currentTemperature1, barWidth, barBase, barAttrib, barJust, barOrient);
             barplot.IndicatorBackground = new ChartAttribute(Color.Black, 1, DashStyle.Solid, Color.Black);
             barplot.SegmentSpacing = 1.0;
             barplot.SegmentWidth = 1.0;
-            barplot.IndicatorSubType = 2;
+            barplot.IndicatorSubType = RTBarIndicator.SubtypeSegmentedBar;
             barplot.SegmentValueRoundMode = 2;
 
             // Draws the alarm limit markers against the axis, so they follow the limits as they
