@@ -307,7 +307,7 @@ namespace SyneVo
 
         // For each process variable used create a graph layer consisting of an RTSimpleValuePlot and an RTValueScroll
 
-        scrollFrame1 = new RTScrollFrame(this, inputChannel1, pTransform1, 13);
+        scrollFrame1 = new RTScrollFrame(this, inputChannel1, pTransform1, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME);
         scrollFrame1.AddProcessVar(inputChannel2);
 		// A margin of zero means the scroll frame rescales with no extra headroom.
 		scrollFrame1.ScrollRescaleMargin = 0.0;

@@ -393,7 +393,7 @@ namespace SyneVo
 			ChartCalendar time1 = new ChartCalendar(DateTime.Now);
 			ChartCalendar time2 = new ChartCalendar(DateTime.Now);
 			
-            time2.Add(13, 60);
+            time2.Add(ChartCalendar.SECOND, 60);
 
             double viewportMinY = PIDProcessItems[currentTuningChannel].DefaultMinimumDisplayValue;
             double viewportMaxY = PIDProcessItems[currentTuningChannel].DefaultMaximumDisplayValue;
@@ -480,7 +480,7 @@ namespace SyneVo
 			
 			scrollFrame1 = new RTScrollFrame(this,
 					plottedVars[0], timeAxisCoordinates1,
-					12);
+					RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
 			scrollFrame1.AddProcessVar(plottedVars[1]);
 			scrollFrame1.AddProcessVar(plottedVars[2]);
 

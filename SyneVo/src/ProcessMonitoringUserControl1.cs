@@ -406,7 +406,7 @@ namespace SyneVo
             ChartCalendar defaultEndTime = new ChartCalendar(DateTime.Now);     // final x-axis value
             // Field 13 with 60 adds sixty seconds to the end time, setting the initial visible
             // window.
-            defaultEndTime.Add(13, 60);     // 60 seconds later
+            defaultEndTime.Add(ChartCalendar.SECOND, 60);     // 60 seconds later
             double minimumYAxisValue = PIDProcessItems[currentTuningChannel].DefaultMinimumDisplayValue;                      // initial y-axis value
             double maximumYAxisValue = PIDProcessItems[currentTuningChannel].DefaultMaximumDisplayValue;                      // final y-axis value
 
@@ -489,7 +489,7 @@ namespace SyneVo
             };
 
             // Setup the rescaling area of the graph by placing the RTScrollFrame object on top of it.
-            scrollFrame1 = new RTScrollFrame(this, pvs[0], cartesian1, 12);
+            scrollFrame1 = new RTScrollFrame(this, pvs[0], cartesian1, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
 
             // We add additional PVs to the RTScrollFrame object for scrollable rescaling to do autoscaling based on additional PVs.
             scrollFrame1.AddProcessVar(pvs[1]);

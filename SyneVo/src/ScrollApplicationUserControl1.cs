@@ -51,7 +51,7 @@ namespace SyneVo
 
             ChartCalendar bTime = new ChartCalendar();
             ChartCalendar eTime = new ChartCalendar();
-            eTime.Add(13, 60);
+            eTime.Add(ChartCalendar.SECOND, 60);
             // The initial y range comes from the 0..150 default display values. The -20..200
             // limits are not used here. The x span runs from now to eTime, which is the starting
             // width of the scrolling window.
@@ -97,9 +97,9 @@ namespace SyneVo
             this.AddChartObject(vertcalelabs);
 
 
-            scrollFrame = new RTScrollFrame(this, currentTemperature1, scrollPcoords, 12);
+            scrollFrame = new RTScrollFrame(this, currentTemperature1, scrollPcoords, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
             scrollFrame.AddProcessVar(currentTemperature2);
-            scrollFrame.ScrollScaleModeY = 1;
+            scrollFrame.ScrollScaleModeY = RTScrollFrame.CHART_SCROLL_AXIS_AUTO_FULL;
             // Auto-rescaling waits for 100 samples. It then keeps a 5% margin around the data.
             scrollFrame.MinSamplesForAutoScale = 100;
             scrollFrame.ScrollRescaleMargin = 0.05;

@@ -52,9 +52,9 @@ namespace SyneVo
             ChartAttribute attrib = new ChartAttribute(Color.Yellow, 3.0, DashStyle.Solid);
             ChartCalendar t0 = new ChartCalendar(DateTime.Now);
             ChartCalendar t1 = new ChartCalendar(DateTime.Now);
-            // The end time is the start time plus 120 in calendar field 13, which sets the width
-            // of the initial scroll window.
-            t1.Add(13, 120);
+            // The end time is the start time plus 120 seconds, which sets the width of the initial
+            // scroll window.
+            t1.Add(ChartCalendar.SECOND, 120);
             // The y range comes from the process variable's default display limits, 50 to 150.
             TimeCoordinates Coordinates1 = new TimeCoordinates(t0, currentTemperature1.DefaultMinimumDisplayValue, t1, currentTemperature1.DefaultMaximumDisplayValue);
             // These four fractions are the plot-area border within the control, in normalized
@@ -103,7 +103,7 @@ namespace SyneVo
 
             // The scroll frame is tied to currentTemperature1 and rescales Coordinates1 as new
             // samples come in.
-            scrollFrame = new RTScrollFrame(this, currentTemperature1, Coordinates1, 12);
+            scrollFrame = new RTScrollFrame(this, currentTemperature1, Coordinates1, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_ROLLING_TIMESTAMP);
             scrollFrame.ScrollScaleModeY = 0;
             // A 0.01 margin leaves a little room past the data when the y scale is recalculated.
             scrollFrame.ScrollRescaleMargin = .01;
