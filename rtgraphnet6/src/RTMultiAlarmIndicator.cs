@@ -133,17 +133,17 @@ namespace com.ixnerel.rtgraphnet6
                         // continue and adds nothing to the list.
                         if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                         {
-                            symIdentifier = 7;
+                            symIdentifier = RTSymbol.RT_ARROW_UP;
                         }
                         else
                         if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                         {
-                            symIdentifier = 9;
+                            symIdentifier = RTSymbol.RT_ARROW_DOWN;
                         }
                         else
                         if (alarmObj.AlarmType == 3)
                         {
-                            symIdentifier = 8;
+                            symIdentifier = RTSymbol.RT_ARROW_UPDOWN;
                         }
                         else
                         {
@@ -171,17 +171,17 @@ namespace com.ixnerel.rtgraphnet6
 
                         if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                         {
-                            symIdentifier = 4;
+                            symIdentifier = RTSymbol.RT_ARROW_RIGHT;
                         }
                         else
                             if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                         {
-                            symIdentifier = 6;
+                            symIdentifier = RTSymbol.RT_ARROW_LEFT;
                         }
                         else
                             if (alarmObj.AlarmType == 3)
                         {
-                            symIdentifier = 5;
+                            symIdentifier = RTSymbol.RT_ARROW_LEFTRIGHT;
                         }
                         else
                         {
@@ -233,17 +233,17 @@ namespace com.ixnerel.rtgraphnet6
 
                             if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                             {
-                                symIdentifier = 7;
+                                symIdentifier = RTSymbol.RT_ARROW_UP;
                             }
                             else
                            if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                             {
-                                symIdentifier = 9;
+                                symIdentifier = RTSymbol.RT_ARROW_DOWN;
                             }
                             else
                            if (alarmObj.AlarmType == 3)
                             {
-                                symIdentifier = 8;
+                                symIdentifier = RTSymbol.RT_ARROW_UPDOWN;
                             }
                             else
                             {
@@ -273,17 +273,17 @@ namespace com.ixnerel.rtgraphnet6
 
                             if (alarmObj.AlarmType == RTAlarm.LOW_VALUE_ALARM)
                             {
-                                symIdentifier = 4;
+                                symIdentifier = RTSymbol.RT_ARROW_RIGHT;
                             }
                             else
                                 if (alarmObj.AlarmType == RTAlarm.HIGH_VALUE_ALARM)
                             {
-                                symIdentifier = 6;
+                                symIdentifier = RTSymbol.RT_ARROW_LEFT;
                             }
                             else
                                 if (alarmObj.AlarmType == 3)
                             {
-                                symIdentifier = 5;
+                                symIdentifier = RTSymbol.RT_ARROW_LEFTRIGHT;
                             }
                             else
                             {
