@@ -231,7 +231,7 @@ namespace SyneVo
 
             // Coordinate transform used to map the data to the screen
             pTransform1 = new CartesianCoordinates(0, -10.0, .1, 10);
-        pTransform1.SetGraphBorderDiagonal(0.125, 0.05, .92, .34);	//Explicitly set the graph boundaries. Left,top, width, height. All values 0 to 1.
+        pTransform1.SetGraphBorderDiagonal(0.125, 0.05, .92, .34);	//Explicitly set the graph boundaries. Left, top, right, bottom. All values 0 to 1.
 
             // Draw bisque background over the entire screen (# 0)
             Background aBackground = new Background(pTransform1, 0, Color.Bisque);
@@ -305,7 +305,7 @@ namespace SyneVo
         this.AddChartObject(nal2);
 
 
-        // For each process variable used create a graph layer consisting of an RTSimpleValuePlot and an RTValueScroll
+        // For each process variable used create a graph layer consisting of an RTSimpleSingleValuePlot and an RTScrollFrame
 
         scrollFrame1 = new RTScrollFrame(this, inputChannel1, pTransform1, RTScrollFrame.CHART_SCROLL_AXIS_FIXWIDTH_WITH_FIXED_STARTTIME);
         scrollFrame1.AddProcessVar(inputChannel2);

@@ -824,7 +824,7 @@ namespace SyneVo
             ChartAttribute bStyle3 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.Black);
             ChartAttribute bStyle4 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.White);
 
-            // Create a string panel meter to display the pressure tag name.
+            // Create a string panel meter to display the pressure units.
             RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, RTStringPanelMeter.STRING_UNITS);
             stringmeter1.PanelMeterPosition = 47;
             stringmeter1.StringTemplate.XJust = 1;
@@ -835,7 +835,7 @@ namespace SyneVo
             stringmeter1.Frame3DEnable = false;
             rtmeterindicator1.AddPanelMeter(stringmeter1);
 
-            // Set up panel meters to display the pressure units and value.
+            // Set up a panel meter to display the pressure tag name.
             RTStringPanelMeter stringmeter2 = new RTStringPanelMeter(rtmetercoordinates1, inletPressure, bStyle4, RTStringPanelMeter.STRING_TAG_NAME);
             stringmeter2.PanelMeterPosition = 44;
             stringmeter2.StringTemplate.XJust = 1;
@@ -926,7 +926,7 @@ namespace SyneVo
             ChartAttribute bStyle3 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.Black);
             ChartAttribute bStyle4 = new ChartAttribute(Color.SteelBlue, 1, DashStyle.Solid, Color.White);
 
-            // Create a string panel meter to display the pressure tag name.
+            // Create a string panel meter to display the pressure units.
             RTStringPanelMeter stringmeter1 = new RTStringPanelMeter(rtmetercoordinates1, outletPressure, bStyle4, RTStringPanelMeter.STRING_UNITS);
             stringmeter1.PanelMeterPosition = 47;
             stringmeter1.StringTemplate.XJust = 1;

@@ -79,8 +79,8 @@ namespace SyneVo
             const double wt_x2 = 0.25;
             const double wt_y2 = 0.60;
             // The y range comes from the default display range of the tank level, 0 to 100. The
-            // bar base on line 78 uses the same minimum, so the bar grows up from the bottom of
-            // the plot.
+            // bar base below uses the same minimum, so the bar grows up from the bottom of the
+            // plot.
             CartesianCoordinates plot_coordinate = new CartesianCoordinates(0.0, tankLevel.DefaultMinimumDisplayValue, 1.0, tankLevel.DefaultMaximumDisplayValue);
             plot_coordinate.SetGraphBorderDiagonal(wt_x1, wt_y1, wt_x2, wt_y2);
 

@@ -519,7 +519,7 @@ namespace com.ixnerel.rtgraphnet6
       /// <param name="g2">The graphics surface to draw the 3D effect on.</param>
       public override void Draw(Graphics g2)
 		{
-         // The configured width is captured before line 430 forces width 1 for the rectangle
+         // The configured width is captured before width 1 is forced for the rectangle
          // conversion, and it is restored at the end.
          double saveLineWidth = LineWidth;
          // A disabled object returns before any state changes, so there is nothing to restore.
@@ -530,8 +530,8 @@ namespace com.ixnerel.rtgraphnet6
 			// by ResizeMultiplier, becomes the bevel thickness instead.
 			ChartObjAttributes.LineWidth = 1.0; // special local case when calculating new rectangle dimensions for frame 
 			ChartObjScale.SetCurrentAttributes(ChartObjAttributes);
-			// frameRect is used here before the null check on line 435, so a null FrameRect fails
-			// at this call first.
+			// frameRect is used here before the null check below, so a null FrameRect fails at
+			// this call first.
 			Rectangle2D tdrect = ChartObjScale.ConvertRect(0,frameRect,PositionType);
 			if(ChartObjAttributes.FillFlag)
 				ChartObjScale.DrawFillRectangle(g2, tdrect);
@@ -543,8 +543,7 @@ namespace com.ixnerel.rtgraphnet6
             // multiplier of 1.5 gives 3, which takes the thin line path.
             Box3d1(g2, tdrect, saveLineWidth*ResizeMultiplier,ChartObjAttributes.PrimaryColor);
 			}
-         // Writes back the width saved on line 426, undoing the temporary width of 1 set on line
-         // 430.
+         // Writes back the width saved at the start, undoing the temporary width of 1.
          LineWidth = saveLineWidth;
 		}
       /// <summary>Returns the bounding rectangle of the three dimensional effect. Returns the RT3DFrame::FrameRect object</summary>

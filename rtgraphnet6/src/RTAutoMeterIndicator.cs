@@ -150,8 +150,8 @@ namespace com.ixnerel.rtgraphnet6
 		void InitDefaults()
 		{
 			// This first read comes from the inherited background, which is replaced a few lines
-			// below. Line 170 reads the width again so that the panel meter nudges use the new 3.0
-			// border width.
+			// below. The width is read again after that, so that the panel meter nudges use the
+			// new 3.0 border width.
 			double linew = graphBackground.ChartObjAttributes.LineWidth;
 			chartObjType = 5465;
 			SetMinimumSize(new Size(25, 25));

@@ -612,7 +612,7 @@ namespace com.ixnerel.rtgraphnet6
                 double lx = backgroundlinethickness + gapw;
                 // In the horizontal layout the tag panel sits at the bottom right and is moved
                 // left past the end bulb. The nudge is not wrapped in an absolute value, unlike
-                // the margin on line 554.
+                // the margin computed above.
                 if (barEndBulb)
                     tagPanelMeter.PanelMeterNudge = new Point2D(-(2 * gapw + avg_bar_width_pixels * (multiBarPlot.BarEndBulbScaleFactor - multiBarPlot.BarEndBulbOffset)), 0);
                 else

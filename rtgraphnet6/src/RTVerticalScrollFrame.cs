@@ -834,8 +834,8 @@ namespace com.ixnerel.rtgraphnet6
 						break;
 					}
 
-					// The computed Y limits go into timeMin and timeMax, because line 773 sets the
-					// Y scale from these fields and not from ymin and ymax.
+					// The computed Y limits go into timeMin and timeMax, because the rescale below
+					// sets the Y scale from these fields and not from ymin and ymax.
 					timeMax = ymax;
 					timeMin = ymin;
 				}
