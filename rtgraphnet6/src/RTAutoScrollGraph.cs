@@ -90,7 +90,7 @@ namespace com.ixnerel.rtgraphnet6
 		/// gives 60000 (60 × 1000), 10 gives 3600000 (60 × 60000), and 5, 6 and 7 all give 86400000
 		/// (24 × 3600000). Any other code falls back to 1000.
 		/// </summary>
-		private double CalcTimeBaseMutliplier(int timebase)
+		private double CalcTimeBaseMultiplier(int timebase)
 		{
 			double mtp = 1000;
 			switch (timebase)
@@ -130,7 +130,7 @@ namespace com.ixnerel.rtgraphnet6
 			// The multiplier has to be set before the bounds are built, because the x span is
 			// expressed in it. With the defaults (100 and code 13) the x range is 0 to 100 × 1000
 			// = 100000, and the y range is 0 to 10.
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			CartesianCoordinates ccoord = new CartesianCoordinates(0.0, mmin,
 					initialTimeSpanSeconds * timeBaseMultiplier, mmax);
 			// The border frame is copied only when one already exists. Cloning it keeps the new
@@ -149,7 +149,7 @@ namespace com.ixnerel.rtgraphnet6
 		public void InitRTAutoScrollGraph(double minx, double miny, double maxx, double maxy)
 		{
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			// set the default coordinate systems
 			InitCoordinateSystem(0);
 			coordinateSystem.SetCoordinateBounds(minx * timeBaseMultiplier, miny, maxx * timeBaseMultiplier, maxy);
@@ -158,7 +158,7 @@ namespace com.ixnerel.rtgraphnet6
 		public void InitRTAutoScrollGraph(TimeSpan minx, double miny, TimeSpan maxx, double maxy)
 		{
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			// set the default coordinate systems
 			InitCoordinateSystem(1);
 			coordinateSystem.SetCoordinateBounds(minx.TotalMilliseconds, miny, maxx.TotalMilliseconds, maxy);
@@ -167,7 +167,7 @@ namespace com.ixnerel.rtgraphnet6
 		public void InitRTAutoScrollGraph(double minx, double miny, double maxx, double maxy, int scaletype)
 		{
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			// set the default coordinate systems
 			InitCoordinateSystem(scaletype);
 			coordinateSystem.SetCoordinateBounds(minx * timeBaseMultiplier, miny, maxx * timeBaseMultiplier, maxy);
@@ -183,7 +183,7 @@ namespace com.ixnerel.rtgraphnet6
 			ChartCalendar maxTim = new ChartCalendar(maxx);
 			InitCoordinateSystem(2);
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			((TimeCoordinates)coordinateSystem).SetTimeCoordinateBounds(minTim, miny, maxTim, maxy);
 			InitDefaults();
 		}
@@ -191,7 +191,7 @@ namespace com.ixnerel.rtgraphnet6
 		{
 			InitCoordinateSystem(2);
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			((TimeCoordinates)coordinateSystem).SetTimeCoordinateBounds(minx, miny, maxx, maxy);
 			InitDefaults();
 		}
@@ -229,7 +229,7 @@ namespace com.ixnerel.rtgraphnet6
 		public void SetInitialScale(double minx, double miny, double maxx, double maxy, int scaletype)
 		{
 			graphTimeBase = 14;
-			timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+			timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
 			// set the default coordinate systems
 			InitCoordinateSystem(scaletype);
 			coordinateSystem.SetCoordinateBounds(minx * timeBaseMultiplier, miny, maxx * timeBaseMultiplier, maxy);

@@ -74,11 +74,11 @@ namespace com.ixnerel.rtgraphnet6
         private StandardLegend chartLegend;
         private System.ComponentModel.IContainer components;
         /// <summary>
-        /// CalcTimeBaseMutliplier - helper method to figure out the tick mutliplier.
+        /// CalcTimeBaseMultiplier - helper method to figure out the tick multiplier.
         /// </summary>
         /// <param name="timebase">time base of the graph</param>
         /// <returns>number of milliseconds in one unit of the time base</returns>
-        double CalcTimeBaseMutliplier(int timebase)
+        double CalcTimeBaseMultiplier(int timebase)
         {
             double mult = 1000;
             switch (timebase)
@@ -132,7 +132,7 @@ namespace com.ixnerel.rtgraphnet6
             // 1 is the elapsed-time coordinate type. It is set first so the bounds built after it
             // replace a coordinate system of the right type.
             InitCoordinateSystem(1);    // elapsed time coordinates
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             // The default y span is 0 to 100 seconds at the seconds time base, stored in
             // milliseconds: 100 * 1000 = 100000.
             CartesianCoordinates l_Coords = new CartesianCoordinates(xmin, 0 * timeBaseMultiplier, xmax, initialTimeSpanSeconds * timeBaseMultiplier);
@@ -157,7 +157,7 @@ namespace com.ixnerel.rtgraphnet6
             // Every InitRTAutoScrollGraph overload fixes the time base at milliseconds, so
             // timeBaseMultiplier becomes 1 and y bounds are stored as given.
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             InitCoordinateSystem(CARTESIAN_TYPE);
             // The y bounds are scaled the same way later timestamps are scaled, so data and axis
             // stay in the same units.
@@ -174,7 +174,7 @@ namespace com.ixnerel.rtgraphnet6
         public void InitRTAutoScrollGraph(double minx, TimeSpan miny, double maxx, TimeSpan maxy) 
         {
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             InitCoordinateSystem(ELAPSEDTIME_TYPE);
             coordinateSystem.SetCoordinateBounds(minx, miny.TotalMilliseconds, maxx, maxy.TotalMilliseconds);
             InitDefaults();
@@ -191,7 +191,7 @@ namespace com.ixnerel.rtgraphnet6
         public void InitRTAutoScrollGraph(double minx, double miny, double maxx, double maxy, int scaletype)
         {
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             InitCoordinateSystem(scaletype);
             coordinateSystem.SetCoordinateBounds(minx, timeBaseMultiplier * miny, maxx, timeBaseMultiplier * maxy);
             InitDefaults();
@@ -211,7 +211,7 @@ namespace com.ixnerel.rtgraphnet6
             // UTC_TYPE to have produced TimeCoordinates.
             InitCoordinateSystem(UTC_TYPE);
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             ((TimeCoordinates)coordinateSystem).SetTimeCoordinateBounds(minx, c_min, maxx, c_max);
             InitDefaults();
         }
@@ -226,7 +226,7 @@ namespace com.ixnerel.rtgraphnet6
         {
             InitCoordinateSystem(UTC_TYPE);
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             ((TimeCoordinates)coordinateSystem).SetTimeCoordinateBounds(minx, miny, maxx, maxy);
             InitDefaults();
         }
@@ -291,7 +291,7 @@ namespace com.ixnerel.rtgraphnet6
         public void SetInitialScale(double minx, double miny, double maxx, double maxy, int scaletype)
         {
             graphTimeBase = 14;		// milliseconds
-            timeBaseMultiplier = CalcTimeBaseMutliplier(graphTimeBase);
+            timeBaseMultiplier = CalcTimeBaseMultiplier(graphTimeBase);
             // This replaces the coordinate system without InitDefaults, so existing axes and plots
             // still point at the old one until BuildChart calls UpdateCoordinateSystems.
             InitCoordinateSystem(scaletype);
