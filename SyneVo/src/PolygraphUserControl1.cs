@@ -103,10 +103,9 @@ namespace SyneVo
 		/// </summary>
 		int heartcounter = 0;
 		/// <summary>
-		/// Advanced in timer2_Tick, not timer1_Tick. It sets the phase and the upflag windows of
-		/// the simulation.
+		/// Advanced in timer2_Tick. It sets the phase and the upflag windows of the simulation.
 		/// </summary>
-		int timer1counter = 0;
+		int timer2counter = 0;
 		double timeSpan = 30.0;
 		/// <summary>
 		/// One heartbeat shape of 11 samples, one per timer2 tick. At a 200 ms interval a beat
@@ -1159,11 +1158,11 @@ namespace SyneVo
 			this.heartRate.SetCurrentValue(this.heartRateValue);
 
 			// generate readings for each channel variable.
-			double wavecounter = timer1counter / 5.0;
+			double wavecounter = timer2counter / 5.0;
 			bool upflag = false;
 			// upflag is true for 100 ticks out of every 400 (counter 200–299, 600–699, …). During
 			// those windows the gains below rise to make a burst of larger swings.
-			if (((timer1counter / 100) % 4) == 2)
+			if (((timer2counter / 100) % 4) == 2)
 				upflag = true;
 			else
 				upflag = false;
@@ -1222,7 +1221,7 @@ namespace SyneVo
 
 			// This counter advances once per timer2 tick and drives both the phase and the upflag
 			// windows.
-			timer1counter++;
+			timer2counter++;
 		}
 
         /// <summary>
