@@ -682,11 +682,11 @@ namespace SyneVo
         inputChannel2.TruncateProcessVarDataset(0);
 
         double channel1FrequencyOffset = 0;
-        double cochannel1FrequencyOffset = 0;
+        double channel2FrequencyOffset = 0;
         // Random offsets are drawn once per refresh, so the frequency of each trace drifts
         // slightly between ticks: channel 1 stays within 60 ±2.5 and channel 2 within 10 ±1.
         channel1FrequencyOffset = 5.0 * (0.5 - ChartSupport.GetRandomDouble());
-        cochannel1FrequencyOffset = 2.0 * (0.5 - ChartSupport.GetRandomDouble());
+        channel2FrequencyOffset = 2.0 * (0.5 - ChartSupport.GetRandomDouble());
         // Spreads the selected time base over numtimepoints steps: index 3 gives 0.1 / 500 =
         // 0.0002 per point, so the trace covers 0..0.1.
         double deltaTime = (double)timeBaseRanges[currentTimeBaseIndex] / ((double)numtimepoints);
@@ -697,7 +697,7 @@ namespace SyneVo
             dtime += deltaTime;
             inputChannelValue1 = 8 * Math.Sin((60.0 + channel1FrequencyOffset) * dtime) + 1.0 * (0.5 - ChartSupport.GetRandomDouble());
             inputChannel1.SetCurrentValue(dtime, inputChannelValue1);
-            inputChannelValue2 = 6 * Math.Sin((10.0 + cochannel1FrequencyOffset) * dtime) + .5 * (0.5 - ChartSupport.GetRandomDouble());
+            inputChannelValue2 = 6 * Math.Sin((10.0 + channel2FrequencyOffset) * dtime) + .5 * (0.5 - ChartSupport.GetRandomDouble());
             inputChannel2.SetCurrentValue(dtime, inputChannelValue2);
         }
     }
