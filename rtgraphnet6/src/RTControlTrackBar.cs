@@ -73,7 +73,6 @@ public class RTControlTrackBar : TrackBar
 	public RTControlTrackBar() : base()
 		{
 		InitializeFormControlTrackbar();
-		InitDefaults();
 		}
 	private void InitializeFormControlTrackbar (double minvalue,  double maxvalue, double largechange, double smallchange, double tickfrequency)
 		{

@@ -107,8 +107,6 @@ namespace com.ixnerel.rtgraphnet6
 		 		this.rightYAxisGrid.Copy(source.rightYAxisGrid);
 			if(this.leftYAxisGrid != null)
 		 		this.leftYAxisGrid.Copy(source.leftYAxisGrid);
-			if(this.rightXAxisGrid != null)
-		 		this.rightXAxisGrid.Copy(source.rightXAxisGrid);
 			this.maxXValue = source.maxXValue;
 			}
 		}
