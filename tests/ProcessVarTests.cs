@@ -51,6 +51,8 @@ namespace Tests
             pv.SetCurrentValue(1000, 10);
             pv.SetCurrentValue(2000, 120);
             Assert.Equal(new double[] { 2, 120, 10, 1000 }, new[] { pv.ProcessVarDataset.NumberDatapoints, pv.GetHistoryValue(0), pv.GetHistoryValue(1), pv.GetHistoryPoint(1).X });
+            // A back count past the oldest point reads the oldest point.
+            Assert.Equal(1000, pv.GetHistoryPoint(5).X);
         }
 
         // The 5th point trims the dataset to its newest 3 (one event, carrying the 2 removed); the 6th just adds.

@@ -657,11 +657,11 @@ public class RTProcessVar : ChartObj
     {
         int dbufind;
         Point2D pt = new Point2D(0.0, 0.0);
-        if (processVarDataset != null)
+        if (processVarDataset != null && processVarDataset.NumberDatapoints > 0)
         {
-           // The clamp keeps the index at -1 or above, not at 0. With 5 points, backcount 9 gives
-           // index 5 - 5 - 1 = -1, which is out of range. An empty dataset also gives -1.
-           backcount = Math.Min(processVarDataset.NumberDatapoints, backcount);
+           // A backcount past the oldest point reads the oldest point. With 5 points, backcount 9
+           // gives index 5 - 4 - 1 = 0. An empty dataset returns (0, 0).
+           backcount = Math.Min(processVarDataset.NumberDatapoints - 1, backcount);
            dbufind = processVarDataset.NumberDatapoints;
            pt = processVarDataset.GetDataPoint(dbufind-backcount-1);
         }
