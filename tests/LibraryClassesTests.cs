@@ -74,6 +74,26 @@ namespace Tests
             }
         }
 
+        // A clone of a form control places and frames the same control: a 0.5 x 0.5 size in the
+        // 240 x 80 plot area is a 120 x 40 frame, less the 3 px border each side, plus 2.
+        [Fact]
+        public void ClonedFormControlDrawsTheControl()
+        {
+            CartesianCoordinates scale = new CartesianCoordinates(0, 0, 1, 1);
+            scale.SetGraphBorderDiagonal(0.1, 0.1, 0.9, 0.9);
+            using (Button button = new Button())
+            using (ChartView view = new ChartView { Size = new Size(300, 100) })
+            using (Graphics g = Graphics.FromImage(new Bitmap(300, 100)))
+            {
+                RTFormControl control = new RTFormControl(scale, button, Attrib) { ControlSize = new Dimension(0.5, 0.5) };
+                control.SetLocation(0.2, 0.8);
+                view.AddChartObject((RTFormControl)control.Clone());
+                view.Draw(g);
+                Assert.Same(view, button.Parent);
+                Assert.Equal(new Size(116, 36), button.Size);
+            }
+        }
+
         internal static void Press(Control c, params string[] steps)
         {
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);

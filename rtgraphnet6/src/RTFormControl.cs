@@ -90,12 +90,20 @@ namespace com.ixnerel.rtgraphnet6 {
         #region assignment and clone
 
         /// <summary>
-        /// Only the GraphObj state is copied; a null source leaves this object unchanged.
+        /// The control itself is shared with the source, not duplicated; the frame and size are
+        /// copied. A null source leaves this object unchanged.
         /// </summary>
         public  void  Copy(RTFormControl source)
         {
             if(source != null)
+            {
 		    	base.Copy(source);
+		    	formControl = source.formControl;
+		    	controlSize = new Dimension(source.controlSize.Width, source.controlSize.Height);
+		    	controlBackground = source.controlBackground;
+		    	frame3D = (RT3DFrame)source.frame3D.Clone();
+		    	frame3DEnable = source.frame3DEnable;
+            }
         }
 
         public override Object Clone () {
