@@ -36,6 +36,31 @@ namespace Tests
             }
         }
 
+        // An alarm line whose limit lies past the top of the scale is clipped to the plot area,
+        // whichever constructor ties the indicator to its bar (same view and plot area as above).
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AlarmLinePastTheScaleStaysInThePlotArea(bool fromAxis)
+        {
+            CartesianCoordinates scale = new CartesianCoordinates(0, 0, 10, 100);
+            scale.SetGraphBorderDiagonal(0.2, 0.1, 0.8, 0.9);
+            RTProcessVar pv = new RTProcessVar("T", new ChartAttribute(Color.Red, 1, DashStyle.Solid, Color.Red));
+            pv.AddAlarm(new RTAlarm(RTAlarm.HIGH_VALUE_ALARM, 110) { AlarmSymbolColor = Color.Red }); // device y 4
+            RTBarIndicator bar = new RTBarIndicator(scale, pv, 4, 0, new ChartAttribute(Color.Green, 1, DashStyle.Solid, Color.Green),
+                ChartPlot.BAR_JUST_CENTER, ChartObj.VERT_DIR);
+            RTAlarmIndicator alarms = fromAxis ? new RTAlarmIndicator(new LinearAxis(scale, ChartObj.Y_AXIS), bar) : new RTAlarmIndicator(scale, bar);
+            alarms.AlarmIndicatorMode = RTAlarmIndicator.RT_ALARM_BARLINE;
+            using (ChartView view = new ChartView { Size = new Size(200, 200), BackColor = Color.White })
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                view.AddChartObject(alarms);
+                view.Draw(g);
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(100, 4).ToArgb());
+            }
+        }
+
         // The frame rescales on the view's draw as the program's screens set it up: 101 (or 50)
         // samples at times tEnd-n+1..tEnd, values -3 (oldest) .. 23 (newest), initial scale
         // x 0..100, y 1..9.5 (not rounded), view 400 x 300 with plot area x 40..360, y 30..270.

@@ -347,6 +347,7 @@ namespace com.ixnerel.rtgraphnet6
         ///                       This axis should be the one containing the plot.</param>
         /// <param name="rtplot">The RTPlot associated with the alarm region</param>
         public RTAlarmIndicator(Axis sourceaxis, RTPlot rtplot) {
+            InitDefaults();
             primaryAxis = sourceaxis;
             // The indicator draws in the axis's own scale, so limit values map exactly where the
             // plot draws.
@@ -379,6 +380,7 @@ namespace com.ixnerel.rtgraphnet6
         public RTAlarmIndicator(PhysicalCoordinates transform, RTPlot rtplot) {
             // No axis is set here, so the axis defaults to a new LinearAxis. Background bands then
             // take their open-ended limits from that default axis.
+            InitDefaults();
             SetChartObjScale(transform);
             primaryPlot = rtplot;
         }
