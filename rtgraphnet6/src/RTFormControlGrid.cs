@@ -172,9 +172,9 @@ namespace com.ixnerel.rtgraphnet6
             // This constructor always starts with 16 default channels, regardless of how many
             // controls are later supplied.
             MakeDefaultDatasource(16);
-            this.InitDefaults();
             formControlTemplate = new RTFormControlPanelMeter(transform);
             formControlTemplate.InternalAction = false;
+            this.InitDefaults();
             this.SetChartObjScale(transform);
         }
 
@@ -198,9 +198,9 @@ namespace com.ixnerel.rtgraphnet6
             // its own channel.
             if (datasource == null) datasource=MakeDefaultDatasource(formcontrolarray.Count);
             SetRTDataSource(datasource);
-            this.InitDefaults();
             formControlTemplate = new RTFormControlPanelMeter(transform, formcontrolarray, attrib);
             formControlTemplate.InternalAction = false;
+            this.InitDefaults();
             this.SetChartObjScale(transform);
             this.SetChartObjAttributes(attrib);
             do
