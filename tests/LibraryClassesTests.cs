@@ -120,13 +120,17 @@ namespace Tests
         }
 
         // The polygraph's Start/Stop/Reset/Pause row: checking one selection button unchecks the other.
-        [Fact]
-        public void SelectionButtonsInGridCheckOneAtATime()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SelectionButtonsInGridCheckOneAtATime(bool gridded)
         {
             RTControlButton start = new RTControlButton(RTControlButton.BUTTON_SELECTION), stop = new RTControlButton(RTControlButton.BUTTON_SELECTION);
             RTControlButton reset = new RTControlButton(RTControlButton.BUTTON_MOMENTARY), pause = new RTControlButton(RTControlButton.BUTTON_TOGGLE);
             start.ButtonChecked = true;
-            new RTFormControlGrid(new CartesianCoordinates(0, 0, 1, 1), null, new ArrayList { start, stop, reset, pause }, 4, 1, Attrib);
+            ArrayList buttons = new ArrayList { start, stop, reset, pause };
+            if (gridded) new RTFormControlGrid(new CartesianCoordinates(0, 0, 1, 1), null, buttons, 4, 1, Attrib);
+            else new RTFormControlGrid(new CartesianCoordinates(0, 0, 1, 1), null, buttons, Attrib);
             Press(stop);
             Assert.Equal(new[] { false, true }, new[] { start.ButtonChecked, stop.ButtonChecked });
             Press(pause);

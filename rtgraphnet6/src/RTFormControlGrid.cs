@@ -200,9 +200,14 @@ namespace com.ixnerel.rtgraphnet6
             SetRTDataSource(datasource);
             formControlTemplate = new RTFormControlPanelMeter(transform, formcontrolarray, attrib);
             formControlTemplate.InternalAction = false;
+            if (this.internalAction)
+            {
+                for (int i = 0; i < formcontrolarray.Count; i++) SetEventHandler((System.Windows.Forms.Control)formcontrolarray[i]);
+            }
             this.InitDefaults();
             this.SetChartObjScale(transform);
             this.SetChartObjAttributes(attrib);
+            InitializeRadioButtons();
             do
             {
                 // Columns are widened until the grid can hold every channel, and rows stay at 1.
